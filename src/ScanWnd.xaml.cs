@@ -1,0 +1,377 @@
+using System;
+using System.Text;
+using System.Windows;
+using System.Windows.Media.Media3D;
+using System.Runtime.InteropServices;
+using System.Windows.Interop;
+using System.Windows.Media.Imaging;
+using System.Windows.Threading;
+using System.Diagnostics;
+using scanApi;
+using HelixToolkit.Wpf;
+using System.Xml;
+using System.Xml.XPath;
+using System.Threading;
+
+namespace WelraTro
+{
+    /// <summary>
+    /// ScanWnd.xaml 的互動邏輯
+    /// </summary>
+
+    public partial class ScanWnd : Window
+    {
+        public bool _nMM = true;
+        private ControlButtonEnable AllBtnEnable = new ControlButtonEnable();
+        private int m_nMaxIndex = 2;
+        public bool _bFirstInitAnalyze = true;
+        public bool _bFirstInitRxForm = true;
+        private int[] _HeelAnalyzeExist = new int[2];
+        private Point[] _HeelPoint = new Point[6] { new Point(0, 0), new Point(0, 0), new Point(0, 0), new Point(0, 0), new Point(0, 0), new Point(0, 0) };
+        private int[] _FrontalAnalyzeExist = new int[2];
+        private Point[] _FrontalPoint = new Point[6] { new Point(0, 0), new Point(0, 0), new Point(0, 0), new Point(0, 0), new Point(0, 0), new Point(0, 0) };
+        private CScanStateSink scanstateSink = new CScanStateSink();
+
+        public ScanWnd()
+        {
+            InitializeComponent();
+            Microsoft.Win32.SystemEvents.PowerModeChanged += OnPowerChange;
+            hScanWnd = this;
+
+            DataContext = AllBtnEnable;
+
+            gvLandmarker_L.SelectedIndex = -1;
+            gvLandmarker_R.SelectedIndex = -1;
+
+            string ModuleString = AppDomain.CurrentDomain.BaseDirectory;
+            string strLogo = ModuleString + "Customize\\Logo\\Logo.png";
+            BtnLogo.Icon = new BitmapImage(new Uri(strLogo));
+
+            BtnNewScan.ToolTip = MainWindow.LanguageConverter.Convert(17);
+            FirstName.WatermarkText = MainWindow.LanguageConverter.Convert(18);
+            LastName.WatermarkText = MainWindow.LanguageConverter.Convert(19);
+            Optional.WatermarkText = MainWindow.LanguageConverter.Convert(31);
+            Male.Content = MainWindow.LanguageConverter.Convert(20);
+            Female.Content = MainWindow.LanguageConverter.Convert(21);
+            ScanLabel.Content = MainWindow.LanguageConverter.Convert(24);
+            AnalyzeLabel.Content = MainWindow.LanguageConverter.Convert(25);
+            RxFormLabel.Content = MainWindow.LanguageConverter.Convert(26);
+
+            BtnDisplay.ToolTip = MainWindow.LanguageConverter.Convert(41);
+            BtnFullScreen.ToolTip = MainWindow.LanguageConverter.Convert(42);
+            BtnAnnotate.ToolTip = MainWindow.LanguageConverter.Convert(44);
+            BtnReport.ToolTip = MainWindow.LanguageConverter.Convert(44);
+            BtnHeelLaser.ToolTip = MainWindow.LanguageConverter.Convert(27);
+            BtnFlip.ToolTip = MainWindow.LanguageConverter.Convert(45);
+            BtnSetting.ToolTip = MainWindow.LanguageConverter.Convert(22);
+            BtnOptional.ToolTip = MainWindow.LanguageConverter.Convert(31);
+            BtnBack.ToolTip = MainWindow.LanguageConverter.Convert(36);
+            BtnForward.ToolTip = MainWindow.LanguageConverter.Convert(122);
+            NavigateName.Text = MainWindow.LanguageConverter.Convert(24);
+
+            BtnSanLeft.ToolTip = MainWindow.LanguageConverter.Convert(35);
+            BtnSanRight.ToolTip = MainWindow.LanguageConverter.Convert(35);
+            BtnSanDuo.ToolTip = MainWindow.LanguageConverter.Convert(35);
+            BtnBackLeft.ToolTip = MainWindow.LanguageConverter.Convert(36);
+            BtnBackRight.ToolTip = MainWindow.LanguageConverter.Convert(36);
+            BtnBackDuo.ToolTip = MainWindow.LanguageConverter.Convert(36);
+
+            GP_ScanFoot.Header = MainWindow.LanguageConverter.Convert(61);
+            GP_PositiveModel.Content = MainWindow.LanguageConverter.Convert(38);
+            MoveFootLeft.Text = MainWindow.LanguageConverter.Convert(49);
+            MoveFootRight.Text = MainWindow.LanguageConverter.Convert(49);
+
+            GP_File_Folder.Header = MainWindow.LanguageConverter.Convert(53);
+            GP_File_Folder_Select.Content = MainWindow.LanguageConverter.Convert(54);
+            GP_File_Format.Header = MainWindow.LanguageConverter.Convert(55);
+            GP_Format_1.Content = MainWindow.LanguageConverter.Convert(56);
+            GP_Format_2.Content = MainWindow.LanguageConverter.Convert(57);
+            GP_Format_3.Content = MainWindow.LanguageConverter.Convert(58);
+            GP_Picture.Content = MainWindow.LanguageConverter.Convert(72);
+            GP_Video_1.Content = MainWindow.LanguageConverter.Convert(15);
+            GP_Video_2.Content = MainWindow.LanguageConverter.Convert(16);
+
+            GP_AXIS.Header = MainWindow.LanguageConverter.Convert(69);
+            GP_AXIS_1.Content = MainWindow.LanguageConverter.Convert(70);
+            GP_AXIS_2.Content = MainWindow.LanguageConverter.Convert(71);
+
+            GP_Decimation.Header = MainWindow.LanguageConverter.Convert(75);
+            GP_Shoe_Size_By.Header = MainWindow.LanguageConverter.Convert(87);
+            GP_Shoe_Size_By_1.Content = MainWindow.LanguageConverter.Convert(88);
+            GP_Shoe_Size_By_2.Content = MainWindow.LanguageConverter.Convert(89);
+
+            GP_HighSpeed.Header = MainWindow.LanguageConverter.Convert(50);
+            HighSpeedSelect_1.Content = MainWindow.LanguageConverter.Convert(51);
+            HighSpeedSelect_2.Content = MainWindow.LanguageConverter.Convert(52);
+            ScanSpeedWarning.Text = MainWindow.LanguageConverter.Convert(48);
+
+            GP_UNIT.Header = MainWindow.LanguageConverter.Convert(84);
+            GP_UNIT_1.Content = MainWindow.LanguageConverter.Convert(85);
+            GP_UNIT_2.Content = MainWindow.LanguageConverter.Convert(86);
+
+            ShoeSizeSetting.Header = MainWindow.LanguageConverter.Convert(74);
+            GP_SHOE_SIZE.Header = MainWindow.LanguageConverter.Convert(76);
+            GP_SHOE_SIZE_1.Content = MainWindow.LanguageConverter.Convert(77);
+            GP_SHOE_SIZE_2.Content = MainWindow.LanguageConverter.Convert(78);
+            GP_SHOE_SIZE_3.Content = MainWindow.LanguageConverter.Convert(79);
+            GP_SHOE_FOOT_GAP.Header = MainWindow.LanguageConverter.Convert(82);
+            GP_SHOE_FOOT_GAP_ALLOW.Header = MainWindow.LanguageConverter.Convert(83);
+
+            GP_SCAN_MODE.Header = MainWindow.LanguageConverter.Convert(59);
+            GP_BareFoot.Content = MainWindow.LanguageConverter.Convert(60);
+            GP_FootShape.Content = MainWindow.LanguageConverter.Convert(37);
+            GP_Foam.Content = MainWindow.LanguageConverter.Convert(121);
+            GP_PlasterCast.Content = MainWindow.LanguageConverter.Convert(66);
+
+            GP_FootShape_LASER_EXP.Header = MainWindow.LanguageConverter.Convert(119);
+            GP_FOAM_LASER_EXP.Header = MainWindow.LanguageConverter.Convert(119);
+            GP_PlasterCast_LASER_EXP.Header = MainWindow.LanguageConverter.Convert(119);
+            GP_FootShape_Color_EXP.Header = MainWindow.LanguageConverter.Convert(120);
+            GP_FOAM_Color_EXP.Header = MainWindow.LanguageConverter.Convert(120);
+            GP_PlasterCast_Color_EXP.Header = MainWindow.LanguageConverter.Convert(120);
+
+            NominalShoeSize.Content = MainWindow.LanguageConverter.Convert(352);
+            OptionalSelect1.Content = MainWindow.LanguageConverter.Convert(339);
+            OptionalSelect2.Content = MainWindow.LanguageConverter.Convert(340);
+            OptionalSelect3.Content = MainWindow.LanguageConverter.Convert(341);
+            OptionalSelect4.Content = MainWindow.LanguageConverter.Convert(342);
+            OptionalSelect5.Content = MainWindow.LanguageConverter.Convert(343);
+            OptionalSelect6.Content = MainWindow.LanguageConverter.Convert(344);
+            OptionalSelect7.Content = MainWindow.LanguageConverter.Convert(345);
+            OptionalSelect8.Content = MainWindow.LanguageConverter.Convert(346);
+            OptionalSelect9.Content = MainWindow.LanguageConverter.Convert(347);
+            OptionalSelect10.Content = MainWindow.LanguageConverter.Convert(348);
+
+            AnalyzeSelect.Content = MainWindow.LanguageConverter.Convert(63);
+            PrefabSelect.Content = MainWindow.LanguageConverter.Convert(65);
+            RxFormSelect.Content = MainWindow.LanguageConverter.Convert(26);
+            UploadAfterSaving.Content = MainWindow.LanguageConverter.Convert(28);
+
+            view1.Content = MainWindow.LanguageConverter.Convert(100);
+            view2.Content = MainWindow.LanguageConverter.Convert(99);
+
+            BtnPerspective.ToolTip = MainWindow.LanguageConverter.Convert(40);
+            BtnPerspective_A.ToolTip = MainWindow.LanguageConverter.Convert(40);
+            BtnDisplay_A.ToolTip = MainWindow.LanguageConverter.Convert(41);
+            BtnFullScreen_A.ToolTip = MainWindow.LanguageConverter.Convert(42);
+
+            menu_Plantar.Header = MainWindow.LanguageConverter.Convert(100);
+            menu_Medial.Header = MainWindow.LanguageConverter.Convert(101);
+            menu_Lateral.Header = MainWindow.LanguageConverter.Convert(102);
+            menu_Toe.Header = MainWindow.LanguageConverter.Convert(103);
+            menu_Heel.Header = MainWindow.LanguageConverter.Convert(104);
+            menu_Med45.Header = MainWindow.LanguageConverter.Convert(105);
+            menu_Lat45.Header = MainWindow.LanguageConverter.Convert(106);
+            menu_Dorsal.Header = MainWindow.LanguageConverter.Convert(99);
+
+            Scanmenu_Plantar.Header = MainWindow.LanguageConverter.Convert(100);
+            Scanmenu_Medial.Header = MainWindow.LanguageConverter.Convert(101);
+            Scanmenu_Lateral.Header = MainWindow.LanguageConverter.Convert(102);
+            Scanmenu_Toe.Header = MainWindow.LanguageConverter.Convert(103);
+            Scanmenu_Heel.Header = MainWindow.LanguageConverter.Convert(104);
+            Scanmenu_Med45.Header = MainWindow.LanguageConverter.Convert(105);
+            Scanmenu_Lat45.Header = MainWindow.LanguageConverter.Convert(106);
+            Scanmenu_Dorsal.Header = MainWindow.LanguageConverter.Convert(99);
+
+            opentabitem1.Header = MainWindow.LanguageConverter.Convert(110);
+            opentabitem2.Header = MainWindow.LanguageConverter.Convert(111);
+
+            BtnPerspective_A.ToolTip = MainWindow.LanguageConverter.Convert(40);
+            BtnDisplay_A.ToolTip = MainWindow.LanguageConverter.Convert(41);
+            BtnFullScreen_A.ToolTip = MainWindow.LanguageConverter.Convert(42);
+            BtnMeasureLeft.ToolTip = MainWindow.LanguageConverter.Convert(42);
+            BtnMeasureRight.ToolTip = MainWindow.LanguageConverter.Convert(42);
+            Optional_0.Header = MainWindow.LanguageConverter.Convert(321);
+            Optional_1.Header = MainWindow.LanguageConverter.Convert(322);
+            Optional_2.Header = MainWindow.LanguageConverter.Convert(323);
+            Optional_3.Header = MainWindow.LanguageConverter.Convert(324);
+            Optional_4.Header = MainWindow.LanguageConverter.Convert(325);
+            GP_Nomina_Shoe.Header = MainWindow.LanguageConverter.Convert(352);
+            DressShoeField.Header = MainWindow.LanguageConverter.Convert(353);
+            AthleticField.Header = MainWindow.LanguageConverter.Convert(354);
+            CasualField.Header = MainWindow.LanguageConverter.Convert(355);
+            HeelsField.Header = MainWindow.LanguageConverter.Convert(356);
+            HeightWeightUnit_Metric.Content = MainWindow.LanguageConverter.Convert(92);
+            HeightWeightUnit_British.Content = MainWindow.LanguageConverter.Convert(93);
+            Optional_5.Text = MainWindow.LanguageConverter.Convert(326);
+            Optional_6.Text = MainWindow.LanguageConverter.Convert(327);
+            Optional_7.Text = MainWindow.LanguageConverter.Convert(328);
+            Optional_8.Text = MainWindow.LanguageConverter.Convert(329);
+            Optional_9.Text = MainWindow.LanguageConverter.Convert(330);
+            Optional_10.Text = MainWindow.LanguageConverter.Convert(331);
+            Optional_11.Text = MainWindow.LanguageConverter.Convert(332);
+            Optional_12.Text = MainWindow.LanguageConverter.Convert(333);
+            Optional_13.Text = MainWindow.LanguageConverter.Convert(334);
+            Optional_14.Text = MainWindow.LanguageConverter.Convert(335);
+
+        }
+        private void OnPowerChange(object s, Microsoft.Win32.PowerModeChangedEventArgs e)
+        {
+            switch (e.Mode)
+            {
+                case Microsoft.Win32.PowerModes.Resume:
+                    Thread.Sleep(2000);
+                    App.mylsrSdk.SetSetting(1000, 1);
+                    break;
+                case Microsoft.Win32.PowerModes.StatusChange:
+                    break;
+                case Microsoft.Win32.PowerModes.Suspend:
+                    break;
+            }
+        }
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (App.bCommandLine == 1)
+            {
+                BtnNewScan.Visibility = Visibility.Hidden;
+                BtnSetting.Visibility = Visibility.Hidden;
+                HasHeelCamera = App.InitInfo.HasHeelCam > 0;
+            }
+
+            AllBtnEnable.DUO_TYPE = IsDuo;
+            AllBtnEnable.Single_TYPE = !IsDuo;
+            AllBtnEnable.NotUSOLX_TYPE = !IsZendalixX;
+
+            double Height, Width;
+
+
+            System.Windows.Rect workingArea = SystemParameters.WorkArea;
+            Height = workingArea.Height;
+            Width = System.Windows.SystemParameters.WorkArea.Width;
+            Top = 0;
+            this.Height = Height;
+            Left = 0;
+            this.Width = Width;
+            _dbOldWndWidth = this.Width;
+            _dbOldWndLeft = Left;
+
+            filename.Text = " ";
+            if (!HasHeelCamera && !HasFrontalCamera)
+            {
+                columnHeelView.Visibility = System.Windows.Visibility.Collapsed;
+                columnHeelView.Width = new System.Windows.GridLength(0);
+            }
+
+        }
+
+        private IntPtr View3DLeftMsgFilter(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
+        {
+            handled = false;
+            return IntPtr.Zero;
+        }
+
+        private void BtnLogo_Click(object sender, RoutedEventArgs e)
+        {
+            string ModuleString = AppDomain.CurrentDomain.BaseDirectory;
+            string SettingPath = ModuleString + "Customize\\Settings\\SettingInfomation.xml";
+
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+
+            xmlDocument.Load(SettingPath);
+
+            XmlElement rootNode = null;
+
+            rootNode = xmlDocument.DocumentElement;
+
+            XmlNodeList WebNode = null;
+
+            WebNode = rootNode.GetElementsByTagName("WebPage");
+
+            foreach (XmlNode node in WebNode)
+            {
+                if (node.InnerText.Length < 1) break;
+                System.Diagnostics.Process.Start(node.InnerText);
+                break;
+            }
+
+
+        }
+
+        public bool Test_FileSave()
+        {
+            if (!_bFileSaved && hScanWnd.AllBtnEnable.Has3DFileC)
+            {
+                MyDialogBox dialog = new MyDialogBox();
+                dialog.Owner = this;
+                dialog.WarnText.Text = MainWindow.LanguageConverter.Convert(115);
+                dialog.BtnOk.Content = MainWindow.LanguageConverter.Convert(116);
+                dialog.BtnCancel.Content = MainWindow.LanguageConverter.Convert(117);
+                var result = dialog.ShowDialog();
+                if (result == true)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            else
+            {
+                return true;
+            }
+        }
+
+
+
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            if (!_bFileSaved && hScanWnd.AllBtnEnable.Has3DFileC)
+            {
+                MyDialogBox dialog = new MyDialogBox();
+                dialog.Owner = this;
+                dialog.WarnText.Text = MainWindow.LanguageConverter.Convert(115);
+                dialog.BtnOk.Content = MainWindow.LanguageConverter.Convert(116);
+                dialog.BtnCancel.Content = MainWindow.LanguageConverter.Convert(117);
+                var result = dialog.ShowDialog();
+                if (result == false)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+
+                App.mylsrSdk.Unadvise_ScanState();
+                App.mylsrSdk.ReleaseSdk();
+
+                MainWindow.bScanWndOpen = false;
+                _bFileSaved = false;
+
+                if (App.bCommandLine == 1)
+                {
+                    Clipboard.SetDataObject("4", true);
+                    Environment.Exit(0);
+                }
+            }
+            else if (!_bFileSaved && !hScanWnd.AllBtnEnable.Has3DFileC)
+            {
+                App.mylsrSdk.Unadvise_ScanState();
+                App.mylsrSdk.ReleaseSdk();
+
+                MainWindow.bScanWndOpen = false;
+                _bFileSaved = false;
+
+                if (App.bCommandLine == 1)
+                {
+                    Clipboard.SetDataObject("7", true);
+                    Environment.Exit(0);
+                }
+            }
+            else
+            {
+                App.mylsrSdk.Unadvise_ScanState();
+                App.mylsrSdk.ReleaseSdk();
+
+                MainWindow.bScanWndOpen = false;
+                _bFileSaved = false;
+
+                if (App.bCommandLine == 1)
+                {
+                    Clipboard.SetDataObject("5", true);
+                    Environment.Exit(0);
+                }
+            }
+        }
+
+    }
+}

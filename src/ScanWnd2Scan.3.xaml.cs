@@ -1,0 +1,304 @@
+using System;
+using System.Windows;
+using System.Windows.Media.Imaging;
+using Intersoft.Client.Framework;
+
+namespace WelraTro
+{
+    public partial class ScanWnd2Scan : Window
+    {
+        private void BtnDisplay_Click(object sender, RoutedEventArgs e)
+        {
+            int displayMode = 0;
+            App.mylsrSdk.ChangeDisplay(out displayMode);
+            if (displayMode == 0)
+            {
+                BtnDisplay.Icon = new BitmapImage(new Uri("/WelraTro;component/image/color.png", UriKind.RelativeOrAbsolute));
+            }
+            if (displayMode == 1)
+            {
+                BtnDisplay.Icon = new BitmapImage(new Uri("/WelraTro;component/image/solid.png", UriKind.RelativeOrAbsolute));
+            }
+            if (displayMode == 2)
+            {
+                BtnDisplay.Icon = new BitmapImage(new Uri("/WelraTro;component/image/isomap2.png", UriKind.RelativeOrAbsolute));
+            }
+        }
+
+        private void ClosePopup_Click(object sender, RoutedEventArgs e)
+        {
+            SettingDlg.IsOpen = false;
+        }
+
+        private void GP_Shoe_Size_By_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            if (e.OriginalSource == GP_Shoe_Size_By_1)
+            {
+                App.mylsrSdk.SetSetting(0, 0);
+                return;
+            }
+            if (e.OriginalSource == GP_Shoe_Size_By_2)
+            {
+                App.mylsrSdk.SetSetting(0, 1);
+            }
+        }
+
+        private void GP_SCAN_MODE_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            _ScanMode = 0;
+            if (e.OriginalSource == GP_BareFoot)
+                _ScanMode = 0;
+            else if (e.OriginalSource == GP_FootShape)
+                _ScanMode = 1;
+            else if (e.OriginalSource == GP_Foam)
+                _ScanMode = 2;
+            else if (e.OriginalSource == GP_PlasterCast)
+                _ScanMode = 3;
+
+            ApplyScanModeToControls();
+            App.mylsrSdk.SetSetting(4, _ScanMode);
+            UpdateAnalyzeState();
+        }
+
+        private void UpdateModeSelection()
+        {
+            if (nHasPsword == 2)
+            {
+                AnalyzeSelect.IsEnabled = false;
+                AnalyzeSelect.CheckedState = false;
+            }
+
+            int value = 0;
+            App.mylsrSdk.GetSetting(0, 4, out value);
+            if (value == 0)
+            {
+                GP_BareFoot.CheckedState = true;
+                GP_FootShape.CheckedState = false;
+                GP_PlasterCast.CheckedState = false;
+                GP_Foam.CheckedState = false;
+                _ScanMode = 0;
+            }
+            else if (value == 1)
+            {
+                GP_BareFoot.CheckedState = false;
+                GP_FootShape.CheckedState = true;
+                GP_PlasterCast.CheckedState = false;
+                GP_Foam.CheckedState = false;
+                _ScanMode = 1;
+            }
+            else if (value == 2)
+            {
+                GP_BareFoot.CheckedState = false;
+                GP_FootShape.CheckedState = false;
+                GP_PlasterCast.CheckedState = false;
+                GP_Foam.CheckedState = true;
+                _ScanMode = 2;
+            }
+            else if (value == 3)
+            {
+                GP_BareFoot.CheckedState = false;
+                GP_FootShape.CheckedState = false;
+                GP_PlasterCast.CheckedState = true;
+                GP_Foam.CheckedState = false;
+                _ScanMode = 3;
+            }
+
+            App.mylsrSdk.GetSetting(0, 5, out value);
+            GP_PositiveModel.CheckedState = value == 1;
+
+            GP_PositiveModel.IsEnabled = false;
+            GP_PositiveModel.CheckedState = false;
+            App.mylsrSdk.SetSetting(5, 0);
+
+            ApplyScanModeToControls();
+        }
+
+        private void ApplyScanModeToControls()
+        {
+            switch (_ScanMode)
+            {
+                case 0:
+                case 1:
+                    SetExposureControls(_ScanMode == 1, false, false);
+                    GP_PositiveModel.IsEnabled = true;
+                    AnalyzeLabel.Visibility = _nANALYZE == 1 ? Visibility.Visible : Visibility.Collapsed;
+                    App.mylsrSdk.SetSetting(6, _nANALYZE);
+                    break;
+                case 2:
+                case 3:
+                    SetExposureControls(false, _ScanMode == 3, _ScanMode == 2);
+                    GP_PositiveModel.IsEnabled = false;
+                    GP_PositiveModel.CheckedState = false;
+                    AnalyzeLabel.Visibility = Visibility.Collapsed;
+                    App.mylsrSdk.SetSetting(6, 0);
+                    break;
+            }
+
+            if (MainWindow.nDeviceType == 2)
+            {
+                GP_PositiveModel.IsEnabled = false;
+                GP_PositiveModel.CheckedState = false;
+            }
+        }
+
+        private void SetExposureControls(bool footShape, bool plasterCast, bool foam)
+        {
+            cbxFootShapeExp.IsEnabled = footShape;
+            GP_FootShape_LASER_EXP.IsEnabled = footShape;
+            GP_FootShape_Color_EXP.IsEnabled = footShape;
+            FootShapeLaserExpAllowSlider.IsEnabled = footShape;
+            FootShapeColorExpAllowSlider.IsEnabled = footShape;
+
+            cbxPlasterCastExp.IsEnabled = plasterCast;
+            GP_PlasterCast_LASER_EXP.IsEnabled = plasterCast;
+            GP_PlasterCast_Color_EXP.IsEnabled = plasterCast;
+            PlasterCastLaserExpAllowSlider.IsEnabled = plasterCast;
+            PlasterCastColorExpAllowSlider.IsEnabled = plasterCast;
+
+            cbxFoamExp.IsEnabled = foam;
+            GP_FOAM_LASER_EXP.IsEnabled = foam;
+            GP_FOAM_Color_EXP.IsEnabled = foam;
+            FoamLaserExpAllowSlider.IsEnabled = foam;
+            FoamColorExpAllowSlider.IsEnabled = foam;
+        }
+
+        private void GP_Format_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            if (e.OriginalSource == GP_Format_1)
+            {
+                App.mylsrSdk.SetSetting(8, 0);
+                return;
+            }
+            if (e.OriginalSource == GP_Format_2)
+            {
+                App.mylsrSdk.SetSetting(8, 1);
+                return;
+            }
+            App.mylsrSdk.SetSetting(8, 2);
+        }
+
+        private void GP_VideoCamera_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            if (e.OriginalSource == GP_Video_1)
+            {
+                App.mylsrSdk.SetSetting(45, 0);
+                return;
+            }
+            App.mylsrSdk.SetSetting(45, 1);
+        }
+
+        private void Analyze_Click(object sender, RoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            UpdateAnalyzeState();
+        }
+
+        private void UpdateAnalyzeState()
+        {
+            if (AnalyzeSelect.CheckedState == true)
+            {
+                _nANALYZE = 1;
+                AnalyzeLabel.Visibility = Visibility.Visible;
+                UpdateNavigateName();
+            }
+            else
+            {
+                _nANALYZE = 0;
+                AnalyzeLabel.Visibility = Visibility.Collapsed;
+            }
+
+            int nextIndex = 0;
+            if (AnalyzeSelect.CheckedState == true)
+                nextIndex = 1;
+            if (RxFormSelect.CheckedState == true)
+                nextIndex = 2;
+
+            if (nextIndex <= m_nSelectIndex)
+            {
+                BtnForward.Icon = new BitmapImage(new Uri("/WelraTro;component/image/save v2.png", UriKind.RelativeOrAbsolute));
+                BtnForward.ToolTip = MainWindow.LanguageConverter.Convert(122);
+            }
+            else
+            {
+                BtnForward.Icon = new BitmapImage(new Uri("/WelraTro;component/image/nextv2.png", UriKind.RelativeOrAbsolute));
+                BtnForward.ToolTip = MainWindow.LanguageConverter.Convert(30);
+            }
+
+            UpdateNavigateName();
+            App.mylsrSdk.SetSetting(6, _nANALYZE);
+        }
+
+        private void UpdateNavigateName()
+        {
+            if (MyTab.SelectedIndex == 0)
+                NavigateName.Text = MainWindow.LanguageConverter.Convert(24);
+            if (MyTab.SelectedIndex == 1)
+                NavigateName.Text = MainWindow.LanguageConverter.Convert(25);
+            if (MyTab.SelectedIndex == 2)
+                NavigateName.Text = MainWindow.LanguageConverter.Convert(64);
+        }
+
+        private void AllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (!_bInit)
+                return;
+
+            int allowance = (int)AllowSlider.Value;
+            App.mylsrSdk.SetSetting(3, allowance);
+        }
+
+        private void GP_UNIT_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            if (e.OriginalSource == GP_UNIT_1)
+            {
+                App.mylsrSdk.SetSetting(1, 0);
+                return;
+            }
+            if (e.OriginalSource == GP_UNIT_2)
+            {
+                App.mylsrSdk.SetSetting(1, 1);
+            }
+        }
+
+        private void GP_SHOE_SIZE_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+
+            if (e.OriginalSource == GP_SHOE_SIZE_1)
+            {
+                showSFGap.Visibility = Visibility.Visible;
+                App.mylsrSdk.SetSetting(2, 0);
+                return;
+            }
+            if (e.OriginalSource == GP_SHOE_SIZE_2)
+            {
+                showSFGap.Visibility = Visibility.Visible;
+                App.mylsrSdk.SetSetting(2, 1);
+                return;
+            }
+            if (e.OriginalSource == GP_SHOE_SIZE_3)
+            {
+                showSFGap.Visibility = Visibility.Hidden;
+                App.mylsrSdk.SetSetting(2, 2);
+            }
+        }
+    }
+}

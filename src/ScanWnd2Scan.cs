@@ -1,0 +1,725 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Xml.Serialization;
+using System.Windows.Media.Imaging;
+using System.Windows.Automation.Provider;
+using Intersoft.Client.Framework;
+using Intersoft.Client.UI.Controls;
+using Intersoft.Client.UI.Data;
+using Intersoft.Client.UI.Navigation;
+using WelraTro.Extended;
+
+namespace WelraTro
+{
+	public partial class ScanWnd2Scan : Window
+	{
+		#region 按钮事件
+		private void RxForm_Click(object sender, RoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+            if (_Busy)
+                return;
+            _Busy = true;
+            if (RxFormSelect.CheckedState == true)
+            {
+                _nRxForm = 1;
+                App.mylsrSdk.SetSetting(7, 1);
+                RxFormLabel.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                _nRxForm = 0;
+                App.mylsrSdk.SetSetting(7, 0);
+                RxFormLabel.Visibility = Visibility.Hidden;
+            }
+
+            int nSelectIndex = 0;
+            if (AnalyzeSelect.CheckedState == true)
+                nSelectIndex = 1;
+            if (RxFormSelect.CheckedState == true)
+                nSelectIndex = 2;
+            if (nSelectIndex <= m_nSelectIndex)
+            {
+                BtnForward.Icon = new BitmapImage(new Uri("/WelraTro;component/image/save v2.png", UriKind.Relative));
+                BtnForward.ToolTip = MainWindow.LanguageConverter.Convert(122);
+            }
+            else
+            {
+                BtnForward.Icon = new BitmapImage(new Uri("/WelraTro;component/image/nextv2.png", UriKind.Relative));
+                BtnForward.ToolTip = MainWindow.LanguageConverter.Convert(30);
+            }
+            if (MyTab.SelectedIndex == 0)
+            {
+                NavigateName.Text = MainWindow.LanguageConverter.Convert(24);
+            }
+            if (MyTab.SelectedIndex == 1)
+            {
+                NavigateName.Text = MainWindow.LanguageConverter.Convert(25);
+            }
+            if (MyTab.SelectedIndex == 2)
+            {
+                NavigateName.Text = MainWindow.LanguageConverter.Convert(64);
+            }
+            _Busy = false;
+        }
+
+		private void UploadAfterSaving_Click(object sender, RoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+            if (_Busy)
+                return;
+            _Busy = true;
+            if (UploadAfterSaving.CheckedState == true)
+            {
+                App.mylsrSdk.SetSetting(46, 1);
+            }
+            else
+            {
+                App.mylsrSdk.SetSetting(46, 0);
+            }
+            _Busy = false;
+        }
+
+		private void BtnDisplay_A_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy)
+                return;
+            _Busy = true;
+            int i32Flg = 0;
+            App.mylsrSdk.AnalyzeChangeDisplay(out i32Flg);
+            if (i32Flg == 0)
+                BtnDisplay_A.Icon = new BitmapImage(new Uri("/WelraTro;component/image/color.png", UriKind.Relative));
+            if (i32Flg == 1)
+                BtnDisplay_A.Icon = new BitmapImage(new Uri("/WelraTro;component/image/solid.png", UriKind.Relative));
+            if (i32Flg == 2)
+                BtnDisplay_A.Icon = new BitmapImage(new Uri("/WelraTro;component/image/isomap2.png", UriKind.Relative));
+            _Busy = false;
+        }
+
+		private void Plantar_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(5);
+        }
+
+		private void Dorsal_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(0);
+        }
+
+		private void Medial_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(2);
+        }
+
+		private void Lateral_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(1);
+        }
+
+		private void Toe_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(3);
+        }
+
+		private void Heel_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(4);
+        }
+
+		private void Med45_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(7);
+        }
+
+		private void Lat45_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.AnalyzeViews(6);
+        }
+
+		private void GP_Axis_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+            if (e.OriginalSource == GP_AXIS_1)
+            {
+                App.mylsrSdk.SetSetting(10, 0);
+            }
+            else if (e.OriginalSource == GP_AXIS_2)
+            {
+                App.mylsrSdk.SetSetting(10, 1);
+            }
+        }
+
+		private void AllowSlider_P_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (!_bInit)
+                return;
+            int i32Temp = (int)AllowSlider_P.Value;
+            App.mylsrSdk.SetSetting(11, 20 * i32Temp);
+        }
+
+		private void BtnFullScreen_Click(object sender, RoutedEventArgs e)
+        {
+            if (BtnFullScreen.CheckedState == true)
+            {
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = false;
+                if (hScanWnd.AllBtnEnable.Single_TYPE)
+                {
+                    BtnSanLeft.Visibility = System.Windows.Visibility.Collapsed;
+                    BtnBackLeft.Visibility = System.Windows.Visibility.Collapsed;
+                    BtnSanRight.Visibility = System.Windows.Visibility.Collapsed;
+                    BtnBackRight.Visibility = System.Windows.Visibility.Collapsed;
+                    BtnLeft.IsHitTestVisible = false;
+                    BtnRight.IsHitTestVisible = false;
+                }
+                double width = System.Windows.SystemParameters.WorkArea.Width;
+                Width = width;
+                Left = 1;
+                App.mylsrSdk.RefreshPos(0, 0);
+            }
+            else
+            {
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = true;
+                if (hScanWnd.AllBtnEnable.Single_TYPE)
+                {
+                    BtnSanLeft.Visibility = System.Windows.Visibility.Visible;
+                    BtnBackLeft.Visibility = System.Windows.Visibility.Visible;
+                    BtnSanRight.Visibility = System.Windows.Visibility.Visible;
+                    BtnBackRight.Visibility = System.Windows.Visibility.Visible;
+                    BtnLeft.IsHitTestVisible = true;
+                    BtnRight.IsHitTestVisible = true;
+                }
+                Width = _dbOldWndWidth;
+                Left = _dbOldWndLeft;
+                App.mylsrSdk.RefreshPos(0, 1);
+            }
+        }
+
+		private void BtnFullScreen_A_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy)
+                return;
+            _Busy = true;
+            if (BtnFullScreen_A.CheckedState == true)
+            {
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = false;
+                double width = System.Windows.SystemParameters.WorkArea.Width;
+                Width = width;
+                Left = 1;
+                App.mylsrSdk.RefreshPos(1, 0);
+            }
+            else
+            {
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = true;
+                Width = _dbOldWndWidth;
+                Left = _dbOldWndLeft;
+                App.mylsrSdk.RefreshPos(1, 1);
+            }
+            _Busy = false;
+        }
+
+		private void DragWindow(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            DragMove();
+        }
+
+		private void CloseMainWnd(object sender, RoutedEventArgs e)
+        {
+            if (_Busy)
+                return;
+            if (!_bInit)
+                return;
+            Close();
+        }
+
+		private void Window_LocationChanged(object sender, EventArgs e)
+        {
+            App.mylsrSdk.Update3DToolLocation();
+        }
+
+		private void MiniWnd(object sender, RoutedEventArgs e)
+        {
+            WindowState = System.Windows.WindowState.Minimized;
+        }
+
+		private void GP_View_Checked(object sender, ISRoutedEventArgs e)
+        {
+            if (!_bInit)
+                return;
+            if (e.OriginalSource == view1)
+            {
+                App.mylsrSdk.SetSetting(12, 0);
+            }
+            else if (e.OriginalSource == view2)
+            {
+                App.mylsrSdk.SetSetting(12, 1);
+            }
+        }
+
+		private void ScanPlantar_Click(object sender, ISRoutedEventArgs e)
+        {
+			App.mylsrSdk.Scan3DViews(5);
+        }
+
+		private void ScanDorsal_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(0);
+        }
+
+		private void ScanMedial_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(2);
+        }
+
+		private void ScanLateral_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(1);
+        }
+
+		private void ScanToe_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(3);
+        }
+
+		private void ScanHeel_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(4);
+        }
+
+		private void ScanMed45_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(7);
+        }
+
+		private void ScanLat45_Click(object sender, ISRoutedEventArgs e)
+        {
+            App.mylsrSdk.Scan3DViews(6);
+        }
+
+		private void BtnReport_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy)
+                return;
+            _Busy = true;
+            App.mylsrSdk.SaveResult(101, 1, 1);
+            ReportWnd otherwindow = new ReportWnd();
+            otherwindow.SetFather(0);
+            otherwindow.ShowDialog();
+            _Busy = false;
+        }
+
+		private void BtnMeasureLeft_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy)
+                return;
+            _Busy = true;
+            if (BtnMeasureLeft.CheckedState == true)
+            {
+                BtnAnnotate.IsEnabled = false;
+                BtnReport.IsEnabled = false;
+                hScanWnd.AllBtnEnable.Has3DFileLR = false;
+                BtnMeasureRight.Visibility = System.Windows.Visibility.Collapsed;
+                BtnRight_A.Visibility = System.Windows.Visibility.Collapsed;
+                if (hScanWnd.AllBtnEnable.AnnotateEnable)
+                {
+                    scrollviewLM_L.Visibility = System.Windows.Visibility.Visible;
+                }
+                else
+                {
+                    scrollviewLM_L.Visibility = System.Windows.Visibility.Collapsed;
+                }
+                scrollviewLM_R.Visibility = System.Windows.Visibility.Collapsed;
+                D3ViewRight_A.Visibility = System.Windows.Visibility.Collapsed;
+                for (int i = 0; i < 4; i++)
+                    Foot_Visible_Left[i].ItemLeftSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                {
+                    Foot_Collection_L[i].ItemLeftSeeVisibility = true;
+                }
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                {
+                    Foot_Collection_W[i].ItemLeftSeeVisibility = true;
+                }
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                {
+                    Foot_Collection_H[i].ItemLeftSeeVisibility = true;
+                }
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                {
+                    Foot_Collection_A[i].ItemLeftSeeVisibility = true;
+                }
+                ((ColumnDefinitionExtended)ThreeDLayoutRoot.ColumnDefinitions[3]).Visible = false;
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = false;
+                App.mylsrSdk.RefreshPos(1, 0);
+            }
+            else
+            {
+                BtnAnnotate.IsEnabled = true;
+                BtnReport.IsEnabled = true;
+                hScanWnd.AllBtnEnable.Has3DFileLR = _bHasFootLR;
+                BtnMeasureRight.Visibility = System.Windows.Visibility.Visible;
+                BtnRight_A.Visibility = System.Windows.Visibility.Visible;
+                scrollviewLM_L.Visibility = System.Windows.Visibility.Collapsed;
+                scrollviewLM_R.Visibility = System.Windows.Visibility.Collapsed;
+                D3ViewRight_A.Visibility = System.Windows.Visibility.Visible;
+                for (int i = 0; i < 4; i++)
+                    Foot_Visible_Left[i].ItemLeftSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                {
+                    Foot_Collection_L[i].ItemLeftSeeVisibility = false;
+                }
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                {
+                    Foot_Collection_W[i].ItemLeftSeeVisibility = false;
+                }
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                {
+                    Foot_Collection_H[i].ItemLeftSeeVisibility = false;
+                }
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                {
+                    Foot_Collection_A[i].ItemLeftSeeVisibility = false;
+                }
+                ((ColumnDefinitionExtended)ThreeDLayoutRoot.ColumnDefinitions[3]).Visible = true;
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = true;
+                App.mylsrSdk.RefreshPos(1, 1);
+            }
+            _Busy = false;
+        }
+
+		private void BtnMeasureRight_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy)
+                return;
+            _Busy = true;
+            if (BtnMeasureRight.CheckedState == true)
+            {
+                BtnAnnotate.IsEnabled = false;
+                BtnReport.IsEnabled = false;
+                hScanWnd.AllBtnEnable.Has3DFileLR = false;
+                BtnMeasureLeft.Visibility = System.Windows.Visibility.Collapsed;
+                BtnLeft_A.Visibility = System.Windows.Visibility.Collapsed;
+                if (hScanWnd.AllBtnEnable.AnnotateEnable)
+                {
+                    scrollviewLM_R.Visibility = System.Windows.Visibility.Visible;
+                }
+                else
+                {
+                    scrollviewLM_R.Visibility = System.Windows.Visibility.Collapsed;
+                }
+                D3ViewLeft_A.Visibility = System.Windows.Visibility.Collapsed;
+                ((ColumnDefinitionExtended)ThreeDLayoutRoot.ColumnDefinitions[1]).Visible = false;
+                for (int i = 0; i < 4; i++)
+                    Foot_Visible_Right[i].ItemRightSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                {
+                    Foot_Collection_L[i].ItemRightSeeVisibility = true;
+                }
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                {
+                    Foot_Collection_W[i].ItemRightSeeVisibility = true;
+                }
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                {
+                    Foot_Collection_H[i].ItemRightSeeVisibility = true;
+                }
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                {
+                    Foot_Collection_A[i].ItemRightSeeVisibility = true;
+                }
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = false;
+                App.mylsrSdk.RefreshPos(1, 0);
+            }
+            else
+            {
+                BtnAnnotate.IsEnabled = true;
+                BtnReport.IsEnabled = true;
+                hScanWnd.AllBtnEnable.Has3DFileLR = _bHasFootLR;
+                BtnMeasureLeft.Visibility = System.Windows.Visibility.Visible;
+                BtnLeft_A.Visibility = System.Windows.Visibility.Visible;
+                scrollviewLM_R.Visibility = System.Windows.Visibility.Collapsed;
+                D3ViewLeft_A.Visibility = System.Windows.Visibility.Visible;
+                ((ColumnDefinitionExtended)ThreeDLayoutRoot.ColumnDefinitions[1]).Visible = true;
+                for (int i = 0; i < 4; i++)
+                    Foot_Visible_Right[i].ItemRightSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                {
+                    Foot_Collection_L[i].ItemRightSeeVisibility = false;
+                }
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                {
+                    Foot_Collection_W[i].ItemRightSeeVisibility = false;
+                }
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                {
+                    Foot_Collection_H[i].ItemRightSeeVisibility = false;
+                }
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                {
+                    Foot_Collection_A[i].ItemRightSeeVisibility = false;
+                }
+                ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = true;
+                App.mylsrSdk.RefreshPos(1, 1);
+            }
+            _Busy = false;
+        }
+
+		private void gvLandmarker_L_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
+		{
+			int nSelect = gvLandmarker_L.SelectedIndex;
+			if (nSelect < 0 || nSelect > LandMarkerSelect_Collection_L.Count - 1)
+				return;
+			for (int i = 0; i < LandMarkerSelect_Collection_L.Count; i++)
+			{
+				LandMarkerSelect_Collection_L[i].SetLandMarkerImageByState(0);
+			}
+			LandMarkerSelect_Collection_L[nSelect].SetLandMarkerImageByState(1);
+			App.mylsrSdk.SetLandMarkerHighlight(nSelect, 0);
+		}
+
+		private void gvLandmarker_R_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
+		{
+			int nSelect = gvLandmarker_R.SelectedIndex;
+			if (nSelect < 0 || nSelect > LandMarkerSelect_Collection_R.Count - 1)
+				return;
+			for (int i = 0; i < LandMarkerSelect_Collection_R.Count; i++)
+			{
+				LandMarkerSelect_Collection_R[i].SetLandMarkerImageByState(0);
+			}
+			LandMarkerSelect_Collection_R[nSelect].SetLandMarkerImageByState(1);
+			App.mylsrSdk.SetLandMarkerHighlight(nSelect, 1);
+		}
+
+		private void Foot_LeftSee_Clicked(object sender, RoutedEventArgs e)
+		{
+			bool bSee = Foot_Visible_Left[0].ItemLeftSee;
+			int nAllIndex = 0;
+			for (int i = 0; i < 7; i++)
+			{
+				Foot_Collection_L[i].ItemLeftSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
+			}
+			nAllIndex += 7;
+			bSee = Foot_Visible_Left[1].ItemLeftSee;
+			for (int i = 0; i < 4; i++)
+			{
+				Foot_Collection_W[i].ItemLeftSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
+			}
+			nAllIndex += 4;
+			bSee = Foot_Visible_Left[2].ItemLeftSee;
+			for (int i = 0; i < 1; i++)
+			{
+				Foot_Collection_H[i].ItemLeftSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
+			}
+			nAllIndex += 1;
+			bSee = Foot_Visible_Left[3].ItemLeftSee;
+			for (int i = 0; i < 1; i++)
+			{
+				Foot_Collection_A[i].ItemLeftSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 1);
+			}
+			nAllIndex += 1;
+		}
+		private void Foot_RightSee_Clicked(object sender, RoutedEventArgs e)
+		{
+			bool bSee = Foot_Visible_Right[0].ItemRightSee;
+			int nAllIndex = 0;
+			for (int i = 0; i < 7; i++)
+			{
+				Foot_Collection_L[i].ItemRightSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
+			}
+			nAllIndex += 7;
+			bSee = Foot_Visible_Right[1].ItemRightSee;
+			for (int i = 0; i < 4; i++)
+			{
+				Foot_Collection_W[i].ItemRightSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
+			}
+			nAllIndex += 4;
+			bSee = Foot_Visible_Right[2].ItemRightSee;
+			for (int i = 0; i < 1; i++)
+			{
+				Foot_Collection_H[i].ItemRightSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
+			}
+			nAllIndex += 1;
+			bSee = Foot_Visible_Right[3].ItemRightSee;
+			for (int i = 0; i < 1; i++)
+			{
+				Foot_Collection_A[i].ItemRightSee = bSee;
+				int nSee = bSee ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 1);
+			}
+			nAllIndex += 1;
+		}
+
+		private void gvFoot_L_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
+        {
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_L.SelectedIndex);
+        }
+
+		private void gvFoot_W_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
+        {
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_W.SelectedIndex + 7);
+        }
+
+		private void gvFoot_H_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
+        {
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_H.SelectedIndex + 11);
+        }
+
+		private void gvFoot_A_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
+        {
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_A.SelectedIndex + 12);
+        }
+
+		private void UXGridView_LostFocus(object sender, RoutedEventArgs e)
+        {
+            App.mylsrSdk.SetMeasurementHighlight(-1);
+        }
+
+		private void ItemLeftSee_Clicked(object sender, RoutedEventArgs e)
+		{
+			int nAllIndex = 0;
+			for (int i = 0; i < 7; i++)
+			{
+				bool bVisible_T = Foot_Collection_L[i].ItemLeftSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 0, 0);
+			}
+			nAllIndex += 7;
+			for (int i = 0; i < 4; i++)
+			{
+				bool bVisible_T = Foot_Collection_W[i].ItemLeftSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 0, 0);
+			}
+			nAllIndex += 4;
+			for (int i = 0; i < 1; i++)
+			{
+				bool bVisible_T = Foot_Collection_H[i].ItemLeftSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 0, 0);
+			}
+			nAllIndex += 1;
+			for (int i = 0; i < 1; i++)
+			{
+				bool bVisible_T = Foot_Collection_A[i].ItemLeftSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 0, 1);
+			}
+			nAllIndex += 1;
+		}
+
+		private void ItemRightSee_Clicked(object sender, RoutedEventArgs e)
+        {
+			int nAllIndex = 0;
+			for (int i = 0; i < 7; i++)
+			{
+				bool bVisible_T = Foot_Collection_L[i].ItemRightSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 1, 0);
+			}
+			nAllIndex += 7;
+			for (int i = 0; i < 4; i++)
+			{
+				bool bVisible_T = Foot_Collection_W[i].ItemRightSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 1, 0);
+			}
+			nAllIndex += 4;
+			for (int i = 0; i < 1; i++)
+			{
+				bool bVisible_T = Foot_Collection_H[i].ItemRightSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 1, 0);
+			}
+			nAllIndex += 1;
+			for (int i = 0; i < 1; i++)
+			{
+				bool bVisible_T = Foot_Collection_A[i].ItemRightSee;
+				int nSee_T = bVisible_T ? 1 : 0;
+				App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee_T, 1, 1);
+			}
+			nAllIndex += 1;
+		}
+
+		private void UpBtnLeft_Click(object sender, RoutedEventArgs e)
+		{
+			App.mylsrSdk.ChangeShoeSizeDelta(0, 1);
+		}
+		private void DownBtnLeft_Click(object sender, RoutedEventArgs e)
+		{
+			App.mylsrSdk.ChangeShoeSizeDelta(0, -1);
+		}
+		private void UpBtnRight_Click(object sender, RoutedEventArgs e)
+		{
+			App.mylsrSdk.ChangeShoeSizeDelta(1, 1);
+		}
+		private void DownBtnRight_Click(object sender, RoutedEventArgs e)
+		{
+			App.mylsrSdk.ChangeShoeSizeDelta(1, -1);
+		}
+
+		private void BtnFlip_Click(object sender, RoutedEventArgs e)
+        {
+            MyDialogBox dlg = new MyDialogBox();
+            dlg.Owner = this;
+            dlg.WarnText.Text = MainWindow.LanguageConverter.Convert(46);
+            dlg.BtnOk.Content = MainWindow.LanguageConverter.Convert(116);
+            dlg.BtnCancel.Content = MainWindow.LanguageConverter.Convert(117);
+            bool? result = dlg.ShowDialog();
+            if (result == false)
+            {
+                return;
+            }
+            else
+            {
+                App.mylsrSdk.FlipLRFoot(1);
+                LoadHeelPoint();
+                LoadFrontalPoint2D();
+            }
+        }
+		private void BtnOptional_Click(object sender, RoutedEventArgs e)
+		{
+			if (!_bInit)
+				return;
+			OptionalDlg.IsOpen = !OptionalDlg.IsOpen;
+		}
+
+		private void OptionalClosePopup_Click(object sender, RoutedEventArgs e)
+		{
+			OptionalDlg.IsOpen = false;
+		}
+		private void LaserExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (!_bInit)
+                return;
+            int i32Temp = (int)PlasterCastLaserExpAllowSlider.Value;
+            App.mylsrSdk.SetSetting(30, i32Temp);
+        }
+        private void ColorExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (!_bInit)
+                return;
+            int i32Temp = (int)PlasterCastColorExpAllowSlider.Value;
+            App.mylsrSdk.SetSetting(31, i32Temp);
+        }
+		#endregion
+	}
+
+}

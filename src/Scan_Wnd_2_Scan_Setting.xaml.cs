@@ -1,0 +1,1551 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+
+namespace WelraTro
+{
+    public partial class ScanWnd2Scan : Window
+    {
+        byte last_baseshoe = 0;
+
+        byte selected_GP_Scan_Mode1 = 0;
+        byte selected_GP_Scan_Format1 = 0;
+
+        byte selected_GP_View1 = 0;
+        byte selected_GP_Shoe_Size1 = 0;
+
+        byte selected_GP_Unit1 = 0;
+
+        byte selected_GP_ATHLETIC = 0;
+        byte selected_GP_ORTHO1 = 0;
+        byte selected_GP_DIMENSION1 = 0;
+
+        #region 약식 Button, Popup, Text 이벤트 Handler
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼을 클릭했을 때 SettingDlg.IsOpen = true, Main.islock = 0, Mouse Pointer True, FootSettingInfo.GP_SCAN_MODE
+        /// SAVE_PATH 값과 GP_File_Folder.Content Not Null일 경우 Header와 Content에 Annotation Setting 결과 표시
+        /// </summary>
+        private void BtnSetting_Click(object sender, RoutedEventArgs e)
+        {
+            if (BtnSetting.IsChecked == true)
+            {
+                ClearOrderInformation();
+
+                last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+                Main.islock = false;
+
+                SettingDlg.IsOpen = true;
+
+                SettingDlg.Name = "scanpage"; // PopUP에 scanpage란 Name 줌
+
+                System.Windows.Input.Cursor cur;
+                cur = System.Windows.Input.Cursors.Arrow;
+                this.Cursor = cur; // Mouse Pointer 보이게 하는 기능(Wait..)에서 원래 모양으로 변경
+
+                if (String.IsNullOrEmpty(FootSettingInfo.SAVE_PATH) == false)
+                {
+                    if (GP_File_Folder.Content != null)
+                        GP_File_Folder.Header = GP_File_Folder.Content;
+
+                    SaveFolderTxt.Text = FootSettingInfo.SAVE_PATH;
+
+                    if (FootSettingInfo.SAVE_PATH != Program.CUSTOMER_FOLDER)
+                    {
+                        if (FootSettingInfo.SAVE_PATH == Program.ORDER_NETWORK_DRIVE)
+                        {
+                            Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0049");    // "Prefab 서버 전송";
+
+                            GP_File_Folder_Name.Content = MultilingualClass.MultiLangClass.GetTopMsg("0055");     // "네트워크 드라이브"
+                        }
+                        else
+                        {
+                            Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0053");    // "연구실 폴더로 전송";
+
+                            GP_File_Folder_Name.Content = MultilingualClass.MultiLangClass.GetTopMsg("0054");     //"Disk에 저장"
+                        }
+                    }
+                    else
+                    {
+                        Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0052");        // "Folder ");
+                        GP_File_Folder_Name.Content = "";
+                    }
+
+                }
+
+                Main.isWheel = false;
+            }
+            else
+            {
+                ClosePopup_Click(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// Annotation Pop-Up Window에서 오른쪽 상단 취소(X) 버튼 눌렀을 때 SettingDlg.IsOpen = false
+        /// </summary>
+        private void OptionalClosePopup_Click(object sender, RoutedEventArgs e)
+        {
+            SettingDlg.IsOpen = false;
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting Popup Window에서 오른쪽 상단 취소(X) 버튼 눌렀을 때 SettingDlg.IsOpen = false
+        /// 약식 탭 Camera 갯수에 따른 Scan Button 사용 여부와 Maker Color 설정 제외
+        /// </summary>
+        private void ClosePopup_Click(object sender, RoutedEventArgs e)
+        {
+            SettingDlg.IsOpen = false;
+
+            OptionalSelect1.IsChecked = false;
+            OptionalSelect2.IsChecked = false;
+            OptionalSelect3.IsChecked = false;
+            OptionalSelect4.IsChecked = false;
+            OptionalSelect5.IsChecked = false;
+            OptionalSelect6.IsChecked = false;
+            OptionalSelect7.IsChecked = false;
+            OptionalSelect8.IsChecked = false;
+            OptionalSelect9.IsChecked = false;
+            OptionalSelect10.IsChecked = false;
+            NominalShoeSize.IsChecked = false;
+
+            if (FootSettingInfo.VIDEOCOUNT == 2)
+            {
+                if (FootSettingInfo.GP_VIDEO == 0)
+                {
+                    if (FootSettingInfo.GP_SCAN_MODE == 2)
+                    {
+                        last_GP_Scan_Mode1 = 0;
+                    }
+                    else
+                    {
+                        last_GP_Scan_Mode1 = FootSettingInfo.GP_SCAN_MODE;
+                    }
+
+                    BtnRight.IsEnabled = true;
+                    Center_BtnMakeColor_Red.IsEnabled = false;
+                    Center_BtnStory_Width.IsEnabled = true;
+                    Center_BtnStory_Height.IsEnabled = false;
+
+
+                    if (FootSettingInfo.GP_SCAN_MODE == 0)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 1)
+                    {
+                        if (D11_FootType > 0)
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Visible;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        else
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Collapsed;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 2)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 3)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 4)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 5)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 6)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Visible;
+                    }   
+                    else if (FootSettingInfo.GP_SCAN_MODE == 7)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 8)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }                  
+                    else
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                        FootSettingInfo.GP_SCAN_MODE = 1;
+                        last_GP_Scan_Mode1 = 1;
+                    }
+                }
+                else if (FootSettingInfo.GP_VIDEO == 1)
+                {
+                    last_GP_Scan_Mode1 = 2;
+                }
+
+                /********************* 그림자 없이 스캔, Add 2016-08-02 *********************/
+                if (FootSettingInfo.GP_DIMENSION != 2)
+                {
+                    if (Device_ST_Slave == false || Device_ST_Slave == null)
+                    {
+                        Center_BtnScan_Green.IsEnabled = false;
+
+                        last_GP_Scan_Mode1 = 1;
+                    }
+                }
+            }
+            else
+            {
+                if (FootSettingInfo.GP_VIDEO == 0)
+                {
+                    if (FootSettingInfo.GP_SCAN_MODE == 2) // Device_ST_Slave = false  LegSupport Mode = 0
+                    {
+                        last_GP_Scan_Mode1 = 0;
+                    }
+                    else
+                    {
+                        last_GP_Scan_Mode1 = FootSettingInfo.GP_SCAN_MODE;
+                    }
+
+                    Center_BtnMakeColor_Red.IsEnabled = false;
+                    Center_BtnStory_Width.IsEnabled = true;
+                    Center_BtnStory_Height.IsEnabled = false;
+
+                    if (FootSettingInfo.GP_SCAN_MODE == 0)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 1) // FootScan Only
+                    {
+                        if (D11_FootType > 0)
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Visible;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        else
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Collapsed;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 2)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 3)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 4)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 5)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 6)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Visible;
+
+
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 7)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+
+
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 8)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+
+
+                    }
+                  
+                    else
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Visible;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                }
+            }
+
+            Main.isWheel = true;
+        }
+
+        #endregion
+
+        #region 약식 Option, 설정 이벤트 Handler
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Foot Shape 선택시 SlideBar 보여줌
+        /// </summary>
+        private void cbxFootShapeExp_SelectionChanged(object sender, Intersoft.Client.Framework.SelectionChangedEventArgs e)
+        {
+            if (cbxFootShapeExp.SelectedIndex == 0)
+                FootShapeLaserExpAllowSlider.Value = 3;
+            else if (cbxFootShapeExp.SelectedIndex == 1)
+                FootShapeLaserExpAllowSlider.Value = 18;
+            else if (cbxFootShapeExp.SelectedIndex == 2)
+                FootShapeLaserExpAllowSlider.Value = 18;
+            else
+                FootShapeLaserExpAllowSlider.Value = 10;
+
+
+            if (cbxFootShapeExp.SelectedIndex == 0)
+                FootShapeColorExpAllowSlider.Value = 30;
+            else if (cbxFootShapeExp.SelectedIndex == 1)
+                FootShapeColorExpAllowSlider.Value = 70;
+            else if (cbxFootShapeExp.SelectedIndex == 2)
+                FootShapeColorExpAllowSlider.Value = 50;
+            else
+                FootShapeColorExpAllowSlider.Value = 30;
+
+        }
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Foam 선택시 SlideBar 보여줌
+        /// </summary>
+        private void cbxFoamExp_SelectionChanged(object sender, Intersoft.Client.Framework.SelectionChangedEventArgs e)// 각 Mode별 Laser, Color Slider 설정
+        {
+            if (cbxFoamExp.SelectedIndex == 0)
+                FoamLaserExpAllowSlider.Value = 3;
+            else if (cbxFoamExp.SelectedIndex == 1)
+                FoamLaserExpAllowSlider.Value = 18;
+            else if (cbxFoamExp.SelectedIndex == 2)
+                FoamLaserExpAllowSlider.Value = 10;
+            else
+                FoamLaserExpAllowSlider.Value = 10;
+
+            if (cbxFoamExp.SelectedIndex == 0)
+                FoamColorExpAllowSlider.Value = 30;
+            else if (cbxFoamExp.SelectedIndex == 1)
+                FoamColorExpAllowSlider.Value = 70;
+            else if (cbxFoamExp.SelectedIndex == 2)
+                FoamColorExpAllowSlider.Value = 50;
+            else
+                FoamColorExpAllowSlider.Value = 30;
+
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 PlasterCast 선택시 SlideBar 보여줌
+        /// </summary>
+        private void cbxObjectExp_SelectionChanged(object sender, Intersoft.Client.Framework.SelectionChangedEventArgs e)
+        {
+            if (cbxPlasterCastExp.SelectedIndex == 0)
+                PlasterCastLaserExpAllowSlider.Value = 3;
+            else if (cbxPlasterCastExp.SelectedIndex == 1)
+                PlasterCastLaserExpAllowSlider.Value = 18;
+            else if (cbxPlasterCastExp.SelectedIndex == 2)
+                PlasterCastLaserExpAllowSlider.Value = 10;
+            else
+                PlasterCastLaserExpAllowSlider.Value = 10;
+
+
+            if (cbxPlasterCastExp.SelectedIndex == 0)
+                PlasterCastColorExpAllowSlider.Value = 30;
+            else if (cbxPlasterCastExp.SelectedIndex == 1)
+                PlasterCastColorExpAllowSlider.Value = 60;
+            else if (cbxPlasterCastExp.SelectedIndex == 2)
+                PlasterCastColorExpAllowSlider.Value = 50;
+            else
+                PlasterCastColorExpAllowSlider.Value = 30;
+        }
+
+        /// <summary>
+        /// Height, Weight를 선택할 때 무게 단위를 UNIT_WEIGHT_Kg나 UNIT_WEIGHT_Lb로 변경하기 위해 사용
+        /// </summary>
+        private void HeightWeightUnit_Click(object sender, RoutedEventArgs e)
+        {
+            if (HeightWeightUnit_Metric.IsChecked == true)
+            {
+                if (MB_HeightUnit.Text != MultilingualClass.MultiLangClass.GetTopMsg("0056"))     //"Cm")
+                {
+                    MB_HeightUnit.Text = MultilingualClass.MultiLangClass.GetTopMsg("0056");     //"Cm";                
+                }
+
+                    MB_WeightUnit.Text = ImageSourcePath.UNIT_WEIGHT_Kg;
+
+                FootSettingInfo.GP_OPTION_UNIT_OF_WEIGHT = 0;
+                FootSettingInfo.GP_OPTION_UNIT = 0;
+            }
+            else
+            {
+                if (MB_HeightUnit.Text != MultilingualClass.MultiLangClass.GetTopMsg("0057"))     //"Inch")
+                {
+                    MB_HeightUnit.Text = MultilingualClass.MultiLangClass.GetTopMsg("0057");     //"Inch";
+                }
+
+                    MB_WeightUnit.Text = ImageSourcePath.UNIT_WEIGHT_Lb;
+
+                FootSettingInfo.GP_OPTION_UNIT_OF_WEIGHT = 1;
+                FootSettingInfo.GP_OPTION_UNIT = 1;
+            }
+
+            Paint3DPointCloud.PD_LeftFootGraph.SetMeasuringUnit(FootSettingInfo.GP_OPTION_UNIT);
+            Paint3DPointCloud.PD_RightFootGraph.SetMeasuringUnit(FootSettingInfo.GP_OPTION_UNIT);
+        }
+  
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Shoe_Size 체크 박스 체크 여부 (UI 변경)
+        /// </summary>
+        private void NominalShoeSize_Click(object sender, RoutedEventArgs e)
+        {
+            if (NominalShoeSize.IsChecked == true)
+            {
+                FootSettingInfo.GP_NOMINALSHOESIZEFLAG = 1;
+                GP_Nomina_Shoe.Header = GP_Nomina_Shoe.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_NOMINALSHOESIZEFLAG = 0;
+                GP_Nomina_Shoe.Header = GP_Nomina_Shoe.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Heel Height 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect1_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect1.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x01);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfE);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Counter 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect2_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect2.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x02);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfd);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 ToeBaseLine 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect3_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect3.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x04);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfb);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 MetaAngle 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect4_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect4.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x08);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xf7);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Fifth Meta 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect5_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect5.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x10);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xef);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 FFB 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect6_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect6.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x20);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xdf);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 FH Angle 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect7_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect7.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x40);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xbf);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 HFV(Heel Angle) 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect8_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect8.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x80);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0x7f);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Arch 체크 박스 체크 여부 (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect9_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect9.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x100);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xef);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 HAV(Hallux Angle) 체크 박스 체크 여부
+        /// (Visible로 봐야하는데 Check 여부로 보이는 것 같음)
+        /// </summary>
+        private void OptionalSelect10_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (OptionalSelect10.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x200);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0x0fd);
+                GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Analyze 체크 박스 체크 여부
+        /// Left_Pat.Image, Right_Pat.Image
+        /// </summary>
+        private void Analyze_Click(object sender, RoutedEventArgs e)
+        {
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (AnalyzeSelect.IsChecked == true)
+            {
+                RxFormSelect.IsEnabled = true;
+                FootSettingInfo.GP_ANALYZE = 1;
+
+                Left_Pat.Visibility = Visibility.Visible;
+                Right_Pat.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                RxFormSelect.IsChecked = false;
+                RxFormSelect.IsEnabled = false;
+
+                FootSettingInfo.GP_ANALYZE = 0;
+                FootSettingInfo.GP_RXFORM = 0;
+
+                Left_Pat.Visibility = Visibility.Collapsed;
+                Right_Pat.Visibility = Visibility.Collapsed;
+            }
+
+            GP_Picture.IsChecked = true;
+            NominalShoeSize.IsChecked = false;
+
+            FootSettingInfo.GP_OPTION_NOMINALSHOESIZEFLAG = 0;
+
+            if (LicenseClass.Base.FOOTMARKER_LICENSE == true)
+            {
+                FootCounterBox.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                FootCounterBox.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Print 체크 박스 체크 여부
+        /// Orthotic License - > 유지보수 Package를 제외하고 기본 제공
+        /// </summary>
+        private void RxForm_Click(object sender, RoutedEventArgs e)
+        {
+            main_ = new Main((App)System.Windows.Application.Current);
+
+            if (RxFormSelect.IsChecked == true)
+            {
+                bool print_option;
+
+                print_option = reference_for_app_path(System.Windows.Forms.Application.StartupPath);
+
+                // print_option = true 경우 해당
+                if (print_option == true)
+                {
+                    AnalyzeSelect.IsChecked = true;
+                    RxFormSelect.IsChecked = true;
+
+                    FootSettingInfo.GP_ANALYZE = 1;
+                    FootSettingInfo.GP_RXFORM = 1;
+
+                    FootSettingInfo.PrintModule = Main.Path_Install_OrthoReport.ToString();
+                    FootSettingInfo.PrintVersion = Convert.ToInt32(Main.VER);
+
+                    SaveFolderTxt.Text = FootSettingInfo.PrintModule;
+
+                    if (PrefabSelect.IsChecked == false)
+                    {
+                        PrefabSelect.IsChecked = true;
+                        GP_File_Folder.IsEnabled = true;
+                        GP_Shoe_Size_By.IsEnabled = true;
+                        GP_AXIS.IsEnabled = true;
+
+                        ClearOrderInformation();
+
+                        USOForm Message = new USOForm((App)System.Windows.Application.Current);
+                        Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+                        Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("109")
+                                                  + MultilingualClass.ErrorClass.GetErrorMsg("201");
+                        var DLG = Message.ShowDialog();
+                    }
+
+                    if (StorageInfo.checkUsb == StorageInfo.checkFolder)
+                    {
+                        ClearOrderInformation();
+
+                        USOForm Message = new USOForm((App)System.Windows.Application.Current);
+                        Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+                        Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("109")
+                                                  + MultilingualClass.ErrorClass.GetErrorMsg("202");
+                        var DLG = Message.ShowDialog();
+
+                        StorageInfo.checkFolder = -1;
+                    }
+
+                    if ((Program.DEFAULT_SCAN_ORDER_BASEPATH != "") && (System.IO.Directory.Exists(Program.DEFAULT_SCAN_ORDER_BASEPATH)))
+                    {
+                        GP_File_Folder.Header = MultilingualClass.ErrorClass.GetErrorMsg("110");
+                    }
+                    else
+                    {
+                        GP_File_Folder.Header = GP_File_Folder.Content;
+                    }
+                }
+                else // print_option = false 경우 해당
+                {
+                    RxFormSelect.IsChecked = false;
+                    FootSettingInfo.GP_RXFORM = 0;
+
+                    USOForm Message = new USOForm((App)System.Windows.Application.Current);
+                    Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+                    Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("103");
+                    var DLG = Message.ShowDialog();
+                }
+            }
+            else
+            {
+                FootSettingInfo.GP_RXFORM = 0;
+                FootSettingInfo.PrintModule = "";
+                FootSettingInfo.PrintVersion = 0;
+            }
+        }
+
+        private bool reference_for_app_path(string path)
+        {
+            string str1, str2, str3;
+            bool result = false;
+
+            if (Main.Check_File == "C:\\Program Files\\Orthotics")
+            {
+                str1 = "C:\\Program Files\\Orthotics\\DxPrinter.exe";
+                str2 = "C:\\Program Files\\Orthotics\\OldMPD.exe";
+
+                if (File.Exists(path + "\\ReporterOrthotics.exe"))
+                {
+                    str3 = path + "\\files\\ReporterOrthotics.exe";
+
+                    FileInfo file = new FileInfo(str3);
+                    if (file.Length > 6000000)
+                    {
+                        result = true;
+                        Main.Install_Check = 0;
+                        Main.Install_OrthoReport = new Uri(str1);
+                        Main.Path_Install_OrthoReport = str3;
+                        Main.Path_Install_Ver_OrthoReport = Main.Path_Install_OrthoReport;
+                        Main.VER = Main.DxPrint;
+                    }
+                    else
+                    {
+                        result = false;
+                        Main.Install_Check = 0;
+                        Main.Path_Install_OrthoReport = "";
+                    }
+                }
+                else
+                {
+                    if (File.Exists(path + "\\OldReport.exe"))
+                    {
+                        str3 = path + "\\OldReport.exe";
+
+                        FileInfo file = new FileInfo(str3);
+                        if (file.Length > 6000000)
+                        {
+                            result = true;
+                            Main.Install_Check = 1;
+                            Main.Install_OrthoReport = new Uri(str2);
+                            Main.Path_Install_OrthoReport = str3;
+                            Main.Path_Install_Ver_OrthoReport = Main.Path_Install_OrthoReport;
+                            Main.VER = Main.OldPrint;
+                        }
+                        else
+                        {
+                            result = false;
+                            Main.Install_Check = 1;
+                            Main.Path_Install_OrthoReport = "";
+                        }
+                    }
+                    else
+                    {
+                        result = false;
+                        Main.Install_Check = -1;
+                    }
+                }
+            }
+            else if (Main.Check_File == "C:\\Program Files(x86)\\Orthotics")
+            {
+                str1 = "C:\\Program Files(x86)\\Orthotics\\DxPrinter.exe";
+                str2 = "C:\\Program Files(x86)\\Orthotics\\OldMPD.exe";
+                if (File.Exists(path + "\\ReporterOrthotics.exe"))
+                {
+                    str3 = path + "\\files\\ReporterOrthotics.exe";
+
+                    FileInfo file = new FileInfo(str3);
+                    if (file.Length > 6000000)
+                    {
+                        result = true;
+                        Main.Install_Check = 0;
+
+                        FootSettingInfo.PrintModule = str3;
+
+                        Main.Install_OrthoReport = new Uri(str1);
+                        Main.Path_Install_OrthoReport = str3;
+                        Main.Path_Install_Ver_OrthoReport = Main.Path_Install_OrthoReport;
+                        Main.VER = Main.DxPrint;
+                    }
+                    else
+                    {
+                        result = false;
+                        Main.Install_Check = 0;
+                        Main.Path_Install_OrthoReport = "";
+                    }
+                }
+                else
+                {
+                    if (File.Exists(path + "\\OldReport.exe"))
+                    {
+                        str3 = path + "\\OldReport.exe";
+
+                        FileInfo file = new FileInfo(str3);
+                        if (file.Length > 6000000)
+                        {
+                            result = true;
+                            Main.Install_Check = 1;
+
+                            FootSettingInfo.PrintModule = str3;
+
+                            Main.Install_OrthoReport = new Uri(str2);
+                            Main.Path_Install_OrthoReport = str3;
+                            Main.Path_Install_Ver_OrthoReport = Main.Path_Install_OrthoReport;
+                            Main.VER = Main.OldPrint;
+                        }
+                        else
+                        {
+                            result = false;
+                            Main.Install_Check = 1;
+                            Main.Path_Install_OrthoReport = "";
+                        }
+                    }
+                    else
+                    {
+                        result = false;
+                        Main.Install_Check = -1;
+                    }
+                }
+            }
+            else
+            {
+                FootSettingInfo.PrintModule = "";
+                FootSettingInfo.PrintVersion = 0;
+                Main.Install_Check = -1;
+            }
+
+            return result;
+        }
+        #endregion
+
+        #region 약식 File Format 이벤트 Handler
+        private uint pos_calib = 0;
+        private void GP_Video_1_Checked(object sender, RoutedEventArgs e)
+        {
+            if (reference_for_app_path(System.Windows.Forms.Application.StartupPath) == true) // Rx form Exe & DLL 제어
+            {
+                RxFormSelect.IsEnabled = true;
+            }
+
+            MAX_XPOS = 1920;
+
+            TRIGGER_SEPERATE = 0;
+
+            last_GP_Scan_Mode1 = FootSettingInfo.GP_SCAN_MODE;
+            FootSettingInfo.GP_SCAN_MODE = last_GP_Scan_Mode1;
+
+            FootSettingInfo.GP_SCAN_MODE = selected_GP_Scan_Mode1;
+
+            if (FootSettingInfo.GP_SYSTEM == 2)
+            {
+                FootSettingInfo.GP_SCAN_MODE = 0; // C200, LegSupport Mode
+            }
+
+            // 1 C3 Thickness
+            RuffmaxInterface.RuffmaxThickTable = (byte)0x0;
+
+            // 2. C3 PCA Calibration Table
+            RuffmaxInterface.POSout = RuffmaxInterface.UsbReadData(0x24, 2) + 1;
+
+            if (RuffmaxInterface.POSout == 0)
+            {
+                StringBuilder sBuilder = new StringBuilder();
+                sBuilder.AppendLine("RuffmaxInterface.POSout is Zero!!!");
+                ErrorHandling(sBuilder);
+            }
+            else
+            {
+                FootSettingInfo.POS_CALIB = (int)RuffmaxInterface.POSout;
+            }
+            
+            pos_calib = RuffmaxInterface.POSout;
+            RuffmaxInterface.RuffmaxWritePCA_CalibrataionTable();
+
+            RuffmaxInterface.USB_vpp_dac = RuffmaxInterface.UsbReadData(0x06, 0);
+            RuffmaxInterface.USB_vcom_dac = RuffmaxInterface.UsbReadData(0x00, 0);
+
+            if (RuffmaxInterface.USB_vpp_dac == 0)
+            {
+                RuffmaxInterface.USB_vpp_dac = 0x1ef;
+            }
+
+            if (RuffmaxInterface.USB_vcom_dac == 0)
+            {
+                RuffmaxInterface.USB_vcom_dac = 0x1d5;
+            }
+
+            RuffmaxInterface.writePLL(RuffmaxInterface.USB_vpp_dac, RuffmaxInterface.USB_vcom_dac);
+        }
+
+        /// <summary>
+        /// 약식 File Keep Format CCD Setting
+        /// </summary>
+        private void GP_Video_2_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_RXFORM = 0;
+
+            RxFormSelect.IsEnabled = false;
+
+            TRIGGER_SEPERATE = 0;
+
+            if (FootSettingInfo.GP_FOOTVERSION >= 2)
+            {
+                MAX_YPOS = 1280;
+                MAX_XPOS = 1280;
+            }
+            else
+            {
+                MAX_YPOS = 960;
+                MAX_XPOS = 1280;
+            }
+
+            last_GP_Scan_Mode1 = FootSettingInfo.GP_SCAN_MODE;
+            FootSettingInfo.GP_SCAN_MODE = last_GP_Scan_Mode1;
+
+            if (FootSettingInfo.GP_SYSTEM == 2)
+            {
+                FootSettingInfo.GP_SCAN_MODE = 0; // C200, LegSupport Mode
+            }
+            if (RuffmaxInterface.DetectDevice() == 1 && RuffmaxInterface.Ruffmax2DChecking())
+            {
+                RuffmaxInterface.Ruffmax2DWritePCA_TABLE_RGBLA();
+
+                pos_calib = (uint)FootSettingInfo.POS_CALIB;
+            }
+            else
+            {
+                // Sensor Table
+                {
+                    if (pos_calib != FootSettingInfo.POS_CALIB)
+                    {
+                        pos_calib = (uint)FootSettingInfo.POS_CALIB;
+
+                        RuffmaxInterface.RuffmaxWritePCA_CalibrataionTable();
+                    }
+                    
+                    if (RuffmaxInterface.Ruffmax2DChecking())
+                    {
+                        RuffmaxInterface.UsbWriteData(0x19, 0xf0, 1);
+                        RuffmaxInterface.UsbWriteData(0x18, 0x00, 1);
+                        RuffmaxInterface.UsbWriteData(0x18, 0x01, 1);
+
+                        RuffmaxInterface.Ruffmax2DWritePCA_8bit();
+                    }                    
+                }
+            }
+
+            RuffmaxInterface.USB_vpp_dac = RuffmaxInterface.UsbReadData(0x06, 0);
+            RuffmaxInterface.USB_vcom_dac = RuffmaxInterface.UsbReadData(0x00, 0);
+
+            if (RuffmaxInterface.USB_vpp_dac == 0)
+            {
+                RuffmaxInterface.USB_vpp_dac = 0x1ef;
+            }
+
+            if (RuffmaxInterface.USB_vcom_dac == 0)
+            {
+                RuffmaxInterface.USB_vcom_dac = 0x1d5;
+            }
+            RuffmaxInterface.writePLL((int)RuffmaxInterface.USB_vpp_dac, (int)RuffmaxInterface.USB_vcom_dac);
+            RuffmaxInterface.RuffmaxThickTable = 0x0;
+        }
+        #endregion
+
+        #region 약식 Scan Mode 이벤트 Handler
+        private void GP_SCAN_MODE_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_SCAN_MODE = selected_GP_Scan_Mode1;
+
+            if (FootSettingInfo.GP_SCAN_MODE == 0)
+            {
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 1)
+            {
+                if (D11_FootType > 0)
+                {
+                    Center_SlideBar.Visibility = Visibility.Collapsed;
+                    Center_SlideBar1.Visibility = Visibility.Visible;
+                    Center_SlideBar2.Visibility = Visibility.Collapsed;
+                    Center_SlideBar3.Visibility = Visibility.Collapsed;
+                }
+                else
+                {
+                    Center_SlideBar.Visibility = Visibility.Collapsed;
+                    Center_SlideBar1.Visibility = Visibility.Collapsed;
+                    Center_SlideBar2.Visibility = Visibility.Collapsed;
+                    Center_SlideBar3.Visibility = Visibility.Collapsed;
+                }
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 2)
+            {
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Visible;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 3)
+            {
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Visible;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 4)
+            {
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Visible;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 5)
+            {
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Visible;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 6) // 최종 Plaster Mode
+            {
+                SPACE_ANGLE_SCAN = true;
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Visible;
+            }
+            else if (FootSettingInfo.GP_SCAN_MODE == 7)
+            {
+                SPACE_ANGLE_SCAN = true;
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Collapsed;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+
+            else
+            {
+                Center_SlideBar.Visibility = Visibility.Collapsed;
+                Center_SlideBar1.Visibility = Visibility.Visible;
+                Center_SlideBar2.Visibility = Visibility.Collapsed;
+                Center_SlideBar3.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>
+        /// LegSupport Mode 선택 했을 때
+        /// </summary>
+        private void GP_BareFoot_Click(object sender, RoutedEventArgs e)
+        {
+            if (GP_BareFoot.IsChecked == true)
+            {
+                FootSettingInfo.GP_SCAN_MODE = 2;
+            }
+            else
+            {
+                FootSettingInfo.GP_SCAN_MODE = 1;
+            }
+        }
+
+        private void GP_PositiveModel_Clicked(object sender, RoutedEventArgs e)
+        {
+            if (LicenseClass.Base.LOCKAPP != LicenseClass.Base.EYESIGHT)
+            {
+                if (LicenseClass.Base.FVF_LICENSE == true)
+                {
+                    if (GP_PositiveModel.IsChecked == true)
+                    {
+                        FootSettingInfo.GP_ScanVerifyPositiveEnabler = 1;
+                    }
+                    else
+                    {
+                        FootSettingInfo.GP_ScanVerifyPositiveEnabler = 0;
+                    }
+                }
+                else
+                {
+                    GP_PositiveModel.IsChecked = false;
+                    FootSettingInfo.GP_ScanVerifyPositiveEnabler = 0;
+                }
+            }
+            else
+            {
+                GP_PositiveModel.IsChecked = false;
+                FootSettingInfo.GP_ScanVerifyPositiveEnabler = 0;
+            }
+        }
+        #endregion
+
+        #region Laser 강도 조정 슬라이드 바 Handler
+
+        #region Foot Shape Slider
+        private void FootShapeLaserExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.FootShapeLaserPO = FootShapeLaserExpAllowSlider.Value;
+        }
+        private void FootShapeColorExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.FootShapeColorPO = FootShapeColorExpAllowSlider.Value;
+        }
+        #endregion // Foot Shape Slider
+
+        #region Foam Slider
+        private void FoamLaserExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.FoamLaserPO = FoamLaserExpAllowSlider.Value;
+        }
+        private void FoamColorExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.FoamColorPO = FoamColorExpAllowSlider.Value;
+        }
+        #endregion // Foam Slider
+
+        #region PlasterCast Slider
+        private void LaserExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.LaserPO = PlasterCastLaserExpAllowSlider.Value;
+        }
+
+        private void ColorExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.ColorPO = PlasterCastColorExpAllowSlider.Value;
+        }
+        #endregion // PlasterCast Slider
+
+        #endregion 
+
+        #region Scan File Format 이벤트 함수
+
+        private void GP_Format_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_SCAN_FORMAT = selected_GP_Scan_Format1;
+            FootSettingInfo.GP_RXFORM = 0;
+
+            GP_Picture.IsEnabled = false;
+
+            // Rx Form 화면에서 File Format No 선택시 RxForm 비활성화  
+            AnalyzeSelect.IsChecked = false;
+            RxFormSelect.IsChecked = false;
+            RxFormSelect.IsEnabled = false;
+
+            FootSettingInfo.GP_ANALYZE = 0;
+            FootSettingInfo.GP_RXFORM = 0;
+        }
+        #endregion
+
+        #region Scan Folder 설정 이벤트 함수
+
+        private void GP_File_Folder_Select_Click(object sender, RoutedEventArgs e)
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog
+            {
+                InitialDirectory = Program.CUSTOMER_FOLDER,
+                ValidateNames = false,                              // Check for valid filename
+                ShowReadOnly = false,                               // Prevent selection of readonly files
+                CheckFileExists = false,
+                DereferenceLinks = false,
+                AddExtension = false,
+                FileName = "Select the folder",
+                Filter = "Folders | None"
+            };
+
+            if (dialog.ShowDialog() == true)
+            {
+                string selectedPath = System.IO.Path.GetDirectoryName(dialog.FileName);
+
+                if (selectedPath == "")
+                {
+                    FootSettingInfo.SAVE_PATH = Program.CUSTOMER_FOLDER;
+                    GP_File_Folder2.Content = FootSettingInfo.SAVE_PATH;
+
+                    GP_File_Folder_Name.Content = "";
+                }
+                else
+                {
+                    SaveFolderTxt.Text = selectedPath;
+
+                    FootSettingInfo.SAVE_PATH = selectedPath;
+                    GP_File_Folder2.Content = FootSettingInfo.SAVE_PATH;
+
+                    GP_File_Folder_Name.Content = TextDecoding.GetSelectedFolderName(FootSettingInfo.SAVE_PATH.ToString());
+
+                    if (FootSettingInfo.SAVE_PATH.ToString() != Program.CUSTOMER_FOLDER)
+                    {
+                        if (FootSettingInfo.SAVE_PATH.ToString() == Program.ORDER_NETWORK_DRIVE)
+                        {
+                            Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0049");      // "Prefab 서버 전송";
+                        }
+                        else
+                        {
+                            Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0053");      // "연구실 폴더로 전송";
+                        }
+                    }
+                    else
+                    {
+                        Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0052");          // "Folder 설정";
+                        GP_File_Folder_Name.Content = "";
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Image 저장 설정 이벤트 함수
+
+        private void GP_PICTURE_Click(object sender, RoutedEventArgs e)
+        {
+            if (GP_Picture.IsChecked == true)
+            {
+                FootSettingInfo.GP_PICTURE = 1;
+            }
+            else
+            {
+                FootSettingInfo.GP_PICTURE = 0;
+            }
+        }
+        #endregion
+
+        #region HighSpeed 이벤트 함수
+        /// <summary>
+        /// 초고속 Mode 선택 했을 때
+        /// </summary>
+        private void HighSpeedSelect_Click(object sender, RoutedEventArgs e)
+        {
+            if (HighSpeedSelect_1.IsChecked == true)
+            {
+                FootSettingInfo.GP_OPTION_HIGH_SPEED_MODE = 0;
+                File_Delet_Select = 0;
+            }
+            else
+            {
+                FootSettingInfo.GP_OPTION_HIGH_SPEED_MODE = 1;
+                File_Delet_Select = 1;
+            }
+        }
+
+        #endregion
+
+        #region View 설정 이벤트 함수
+
+        private void GP_View_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_VIEW = selected_GP_View1;
+
+            if (FootSettingInfo.GP_VIEW == 0)
+            {
+                DefaultView();
+            }
+            else
+            {
+                ShoeCounterColorView();
+            }
+        }
+        #endregion
+
+        #region Shoe Size 설정 이벤트 함수
+        private void GP_SHOE_SIZE_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_SHOE_SIZE = selected_GP_Shoe_Size1;
+        }
+        #endregion
+
+        #region Size 환산 설정 이벤트 함수
+        private void GP_UNIT_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_UNIT = selected_GP_Unit1;
+
+            if (FootSettingInfo.GP_UNIT == 0)
+            {
+                FootSettingInfo.GP_MeasuringUnit = 10;
+            }
+            else
+            {
+                FootSettingInfo.GP_MeasuringUnit = 25.4;
+            }
+
+            FootSettingInfo.GP_MeasuringPitch = (Convert.ToDouble(FootSettingInfo.GP_MeasuringUnit) / Convert.ToDouble(FootSettingInfo.GP_PRODUCT_RESOLUTION_DEFAULT)); // 32.0
+            Paint3DPointCloud.PD_LeftFootGraph.SetMeasuringUnit((ushort)FootSettingInfo.GP_UNIT);
+            Paint3DPointCloud.PD_RightFootGraph.SetMeasuringUnit((ushort)FootSettingInfo.GP_UNIT);
+        }
+        #endregion
+
+        #region Axis 환산 설정 이벤트 함수
+        private void GP_Axis_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_AXIS = selected_GP_ATHLETIC;
+
+            if (FootSettingInfo.GP_AXIS == 1)
+            {
+                StringBuilder AxisStr = new StringBuilder();
+                AxisStr.AppendFormat("1) {0}", MultilingualClass.MultiLangClass.GetTopMsg("0109")); // "RxForm 사용 시 Medial Axis 기준을 선택하실 수 없습니다."
+                AxisStr.AppendFormat("2) {0}", MultilingualClass.MultiLangClass.GetTopMsg("0083")); // "외부 Input Device 사용/미사용 여부를 확인바랍니다.\n입력하신 외부 device Access Code를 확인하여 주시기 바랍니다."
+
+                XMessageBox.Show(AxisStr.ToString(), MultilingualClass.ErrorClass.GetErrorMsg("104"));
+            }
+        }
+        #endregion
+
+        #region 분류 기준 설정 이벤트 함수
+
+        private void GP_Shoe_Size_By_Checked(object sender, RoutedEventArgs e)
+        {
+            FootSettingInfo.GP_ATHLETIC = selected_GP_ORTHO1;
+        }
+        #endregion
+
+        #region Decimation 설정 이벤트 함수
+
+        private void AllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            FootSettingInfo.GP_SCAN_SHOE_FOOT_GAP = (byte)AllowSlider.Value;
+        }
+
+        private void AllowSlider_P_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            MitigationSlider = true;
+            int i = (int)AllowSlider_P.Value;
+            AllowSlider_P.Value = i;
+
+            FootSettingInfo.GP_OPTION_GRANULARITY_SENSITIVITY = (int)AllowSlider_P.Value;
+
+            Center_BtnMakeColor_Green.Text = string.Format("[ {0} ]", (int)AllowSlider_P.Value);
+
+            if ((FootSettingInfo.GP_OPTION_GRANULARITY_SENSITIVITY != 0))
+                Center_BtnMakeColor_Green.Visibility = Visibility.Visible;
+            else
+                Center_BtnMakeColor_Green.Visibility = Visibility.Collapsed;
+        }
+        #endregion
+    }
+}
