@@ -69,6 +69,11 @@ namespace WelraTro
             double workWidth = SystemParameters.WorkArea.Width;
             Top = 1;
             Left = (workWidth - Width) / 2;
+
+            if (App.bCommandLine == 1 && App.InitInfo.ScanWnd == 2)
+                BtnDoubleScan_Click(BtnScan2, e);
+            else if (App.bCommandLine == 1)
+                BtnScan_Click(BtnScan, e);
         }
 
         private static string FindFile(string filename, string path)
