@@ -1,0 +1,7 @@
+namespace WelraTro
+{
+    public static class ExportFileManager
+    {
+        public static bool SaveFlag = false;
+    }
+}
