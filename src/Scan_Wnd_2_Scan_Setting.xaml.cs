@@ -25,6 +25,46 @@ namespace WelraTro
         byte selected_GP_ORTHO1 = 0;
         byte selected_GP_DIMENSION1 = 0;
 
+        byte last_GP_Scan_Mode1 = 0;
+        int D11_FootType = 0;
+        bool? Device_ST_Slave = null;
+        bool SPACE_ANGLE_SCAN = false;
+        int MAX_XPOS = 1920;
+        int MAX_YPOS = 1280;
+        int TRIGGER_SEPERATE = 0;
+        int File_Delet_Select = 0;
+        bool MitigationSlider = false;
+        Main main_;
+
+        /// <summary>
+        /// 현재 Order(File 이름, Request 정보) 초기화
+        /// </summary>
+        private void ClearOrderInformation()
+        {
+            Main.filename = "";
+            Main.List_RequestInfo_ALL.Rows.Clear();
+        }
+
+        private void ErrorHandling(StringBuilder sBuilder)
+        {
+            Program.WriteLog(sBuilder.ToString());
+
+            USOForm Message = new USOForm((App)System.Windows.Application.Current);
+            Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+            Message.MsgTextBlock.Text = sBuilder.ToString();
+            Message.ShowDialog();
+        }
+
+        private void DefaultView()
+        {
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_VIEW_MODE, 0);
+        }
+
+        private void ShoeCounterColorView()
+        {
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_VIEW_MODE, 1);
+        }
+
         #region 약식 Button, Popup, Text 이벤트 Handler
 
         /// <summary>
@@ -1511,7 +1551,7 @@ namespace WelraTro
                 AxisStr.AppendFormat("1) {0}", MultilingualClass.MultiLangClass.GetTopMsg("0109")); // "RxForm 사용 시 Medial Axis 기준을 선택하실 수 없습니다."
                 AxisStr.AppendFormat("2) {0}", MultilingualClass.MultiLangClass.GetTopMsg("0083")); // "외부 Input Device 사용/미사용 여부를 확인바랍니다.\n입력하신 외부 device Access Code를 확인하여 주시기 바랍니다."
 
-                XMessageBox.Show(AxisStr.ToString(), MultilingualClass.ErrorClass.GetErrorMsg("104"));
+                MessageBox.Show(AxisStr.ToString(), MultilingualClass.ErrorClass.GetErrorMsg("104"));
             }
         }
         #endregion

@@ -26,6 +26,101 @@ namespace WelraTro
     {
         #region Export
 
+        private bool file_Save => BtnSaveFile.IsChecked == true;
+        private FileInfo file;
+        private List<DataTable> Prescription = new List<DataTable>();
+        private string DIR => Program.prefabFolderDir;
+        private string DIR_Select => TextDecoding.GetSelectedFolderName(FootSettingInfo.SAVE_PATH);
+        private string SELECT_HOSPITAL => TextDecoding.GetSelectedFolderName(FootSettingInfo.SAVE_PATH);
+
+        private void ShowScanPage()
+        {
+            MyTab.SelectedIndex = 0;
+        }
+
+        private void ShowAnnotatePage()
+        {
+            MyTab.SelectedIndex = 1;
+        }
+
+        private void Scan_Lsideview(int ballPrintsAngle)
+        {
+            FootSettingInfo.GP_LT_FOOT_ANGLE_BALLPRINTS = ballPrintsAngle;
+            D3ViewLeft.Visibility = Visibility.Visible;
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.lateral);
+        }
+
+        private void Scan_Rsideview(int ballPrintsAngle)
+        {
+            FootSettingInfo.GP_LT_FOOT_ANGLE_BALLPRINTS = ballPrintsAngle;
+            D3ViewRight.Visibility = Visibility.Visible;
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.lateral);
+        }
+
+        private void QuickMsgPopup(string msgCode, int milliseconds)
+        {
+            var popup = new System.Windows.Controls.Primitives.Popup
+            {
+                PlacementTarget = this,
+                Placement = System.Windows.Controls.Primitives.PlacementMode.Center,
+                Child = new Border
+                {
+                    Background = System.Windows.Media.Brushes.Black,
+                    Padding = new Thickness(20),
+                    Child = new TextBlock { Text = MultilingualClass.MultiLangClass.GetTopMsg(msgCode), Foreground = System.Windows.Media.Brushes.White, FontSize = 16 }
+                },
+                IsOpen = true
+            };
+            var timer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(milliseconds) };
+            timer.Tick += (s, args) => { timer.Stop(); popup.IsOpen = false; };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// 8개 View를 화면에서 Capture하여 prefabFolderDir에 R{FixScanNo}_image_{View}.png로 저장
+        /// </summary>
+        private void prefab_download()
+        {
+            string[] names = { "Dorsal", "Plantar", "Medial", "Lateral", "Toe", "Heel", "Med45", "Lat45" };
+            Analyze_Orientation[] views = { Analyze_Orientation.top, Analyze_Orientation.sole, Analyze_Orientation.medial, Analyze_Orientation.lateral,
+                                            Analyze_Orientation.front, Analyze_Orientation.back, Analyze_Orientation.med45, Analyze_Orientation.lat45 };
+            Point origin = ThreeDLayoutRoot.PointToScreen(new Point(0, 0));
+            Point corner = ThreeDLayoutRoot.PointToScreen(new Point(ThreeDLayoutRoot.ActualWidth, ThreeDLayoutRoot.ActualHeight));
+            var size = new System.Drawing.Size((int)(corner.X - origin.X), (int)(corner.Y - origin.Y));
+
+            for (int i = 0; i < views.Length; i++)
+            {
+                App.mylsrSdk.AnalyzeViews((int)views[i]);
+                Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, new Action(() => { }));
+
+                using (var bitmap = new System.Drawing.Bitmap(size.Width, size.Height))
+                {
+                    using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                        graphics.CopyFromScreen((int)origin.X, (int)origin.Y, 0, 0, size);
+                    bitmap.Save(Program.prefabFolderDir + "\\R" + FootSettingInfo.FixScanNo + "_image_" + names[i] + ImageSourcePath.PNG_TYPE, System.Drawing.Imaging.ImageFormat.Png);
+                }
+            }
+            Program.WriteLog("prefab_download: views saved - " + Program.prefabFolderDir);
+
+            if (Program.GB_bFootSave)
+            {
+                Program.GB_bFootSave = false;
+                ShowAnnotatePage();
+            }
+        }
+
+        /// <summary>
+        /// Annotate에서 STL Save 요청(GB_bSTLSave)일 때 결과 저장
+        /// </summary>
+        private void BtnSaveFile_Click(object sender, RoutedEventArgs e)
+        {
+            if (Program.GB_bSTLSave)
+            {
+                Program.GB_bSTLSave = false;
+                BtnSave_Click(null, null);
+            }
+        }
+
         /// <summary>
         /// BtnAnnotate를 눌렀을 때 3D Point Read한다
         /// </summary>
@@ -258,7 +353,7 @@ namespace WelraTro
             if (Main.filename == "")
             {
                 Main win3 = new Main((App)System.Windows.Application.Current);
-                win3.Show();
+                win3.ShowDialog();
             }
 
             bool writableVerify = true;
