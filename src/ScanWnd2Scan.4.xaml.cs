@@ -128,6 +128,7 @@ namespace WelraTro
 
                         hScanWnd.AllBtnEnable.Has3DFileC_PURE_L = ((_nStateLeft == 2) ? true : false);
                         hScanWnd.AllBtnEnable.Has3DFileC_PURE_R = ((_nStateRight == 2) ? true : false);
+                        Main.isLoaded = Main.isanalyzed = ((_nStateLeft == 2) || (_nStateRight == 2));
                     }
                     else
                     {
