@@ -5,13 +5,11 @@ using System.Windows.Media.Imaging;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Text;
-using ScanDll;
 using Microsoft.Win32;
 using Intersoft.Client.UI.Controls;
 using Intersoft.Client.Framework;
 using Intersoft.Client.Framework.DataBinding;
 using WelraTro.Extended;
-using BusyIndicatorLocal;
 
 namespace WelraTro
 {

@@ -6,12 +6,9 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using Intersoft.Client.UI.Controls;
-using Intersoft.Client.UI.Extended;
 using WelraTro.Extended;
-using mySDK;
 using Intersoft.Client.Framework;
 using Intersoft.Client.UI.Aqua;
-using CommonFunction;
 #endregion
 
 namespace WelraTro

@@ -12,9 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 
-using TPersonnelDataManagementDbUnit;
 using LsrSdkLib;
-using BusyIndicatorLib;
 using System.Windows.Media;
 using Intersoft.Client.UI.Aqua;
 using System.Windows.Threading;

@@ -7,8 +7,6 @@ using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Diagnostics;
-using scanApi;
-using HelixToolkit.Wpf;
 using System.Xml;
 using System.Xml.XPath;
 using System.Threading;

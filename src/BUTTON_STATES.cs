@@ -1,0 +1,7 @@
+namespace WelraTro
+{
+    public enum BUTTON_STATES
+    {
+        eS04Ready = 11,
+    }
+}

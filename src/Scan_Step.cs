@@ -1,0 +1,8 @@
+namespace WelraTro
+{
+    public enum Scan_Step
+    {
+        result = 1,
+        check = 2,
+    }
+}
