@@ -25,9 +25,332 @@ namespace WelraTro
             }
         }
 
+        /// <summary>
+        /// 약식 탭 Setting Popup Window에서 오른쪽 상단 취소(X) 버튼 눌렀을 때 SettingDlg.IsOpen = false
+        /// 약식 탭 Camera 갯수에 따른 Scan Button 사용 여부와 Maker Color 설정 제외
+        /// </summary>
         private void ClosePopup_Click(object sender, RoutedEventArgs e)
         {
             SettingDlg.IsOpen = false;
+
+            OptionalSelect1.IsChecked = false;
+            OptionalSelect2.IsChecked = false;
+            OptionalSelect3.IsChecked = false;
+            OptionalSelect4.IsChecked = false;
+            OptionalSelect5.IsChecked = false;
+            OptionalSelect6.IsChecked = false;
+            OptionalSelect7.IsChecked = false;
+            OptionalSelect8.IsChecked = false;
+            OptionalSelect9.IsChecked = false;
+            OptionalSelect10.IsChecked = false;
+            NominalShoeSize.IsChecked = false;
+
+            if (FootSettingInfo.VIDEOCOUNT == 2)
+            {
+                if (FootSettingInfo.GP_VIDEO == 0)
+                {
+                    if (FootSettingInfo.GP_SCAN_MODE == 2)
+                    {
+                        last_GP_Scan_Mode1 = 0;
+                    }
+                    else
+                    {
+                        last_GP_Scan_Mode1 = FootSettingInfo.GP_SCAN_MODE;
+                    }
+
+                    BtnRight.IsEnabled = true;
+                    Center_BtnMakeColor_Red.IsEnabled = false;
+                    Center_BtnStory_Width.IsEnabled = true;
+                    Center_BtnStory_Height.IsEnabled = false;
+
+
+                    if (FootSettingInfo.GP_SCAN_MODE == 0)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 1)
+                    {
+                        if (D11_FootType > 0)
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Visible;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        else
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Collapsed;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 2)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 3)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 4)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 5)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 6)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Visible;
+                    }   
+                    else if (FootSettingInfo.GP_SCAN_MODE == 7)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 8)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }                  
+                    else
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                        FootSettingInfo.GP_SCAN_MODE = 1;
+                        last_GP_Scan_Mode1 = 1;
+                    }
+                }
+                else if (FootSettingInfo.GP_VIDEO == 1)
+                {
+                    last_GP_Scan_Mode1 = 2;
+                }
+
+                /********************* 그림자 없이 스캔, Add 2016-08-02 *********************/
+                if (FootSettingInfo.GP_DIMENSION != 2)
+                {
+                    if (Device_ST_Slave == false || Device_ST_Slave == null)
+                    {
+                        Center_BtnScan_Green.IsEnabled = false;
+
+                        last_GP_Scan_Mode1 = 1;
+                    }
+                }
+            }
+            else
+            {
+                if (FootSettingInfo.GP_VIDEO == 0)
+                {
+                    if (FootSettingInfo.GP_SCAN_MODE == 2) // Device_ST_Slave = false  LegSupport Mode = 0
+                    {
+                        last_GP_Scan_Mode1 = 0;
+                    }
+                    else
+                    {
+                        last_GP_Scan_Mode1 = FootSettingInfo.GP_SCAN_MODE;
+                    }
+
+                    Center_BtnMakeColor_Red.IsEnabled = false;
+                    Center_BtnStory_Width.IsEnabled = true;
+                    Center_BtnStory_Height.IsEnabled = false;
+
+                    if (FootSettingInfo.GP_SCAN_MODE == 0)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 1) // FootScan Only
+                    {
+                        if (D11_FootType > 0)
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Visible;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        else
+                        {
+                            Center_SlideBar.Visibility = Visibility.Collapsed;
+                            Center_SlideBar1.Visibility = Visibility.Collapsed;
+                            Center_SlideBar2.Visibility = Visibility.Collapsed;
+                            Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        }
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 2)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 3)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 4)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 5)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Visible;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 6)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Visible;
+
+
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 7)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+
+
+                    }
+                    else if (FootSettingInfo.GP_SCAN_MODE == 8)
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+
+
+                    }
+                  
+                    else
+                    {
+                        Center_SlideBar.Visibility = Visibility.Collapsed;
+                        Center_SlideBar1.Visibility = Visibility.Visible;
+                        Center_SlideBar2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar3.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser1.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser2.Visibility = Visibility.Collapsed;
+                        Center_SlideBar_Laser3.Visibility = Visibility.Collapsed;
+                    }
+                }
+            }
+
+            Main.isWheel = true;
         }
 
         private void GP_Shoe_Size_By_Checked(object sender, ISRoutedEventArgs e)
@@ -199,10 +522,50 @@ namespace WelraTro
             App.mylsrSdk.SetSetting(45, 1);
         }
 
+        /// <summary>
+        /// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Analyze 체크 박스 체크 여부
+        /// Left_Pat.Image, Right_Pat.Image
+        /// </summary>
         private void Analyze_Click(object sender, RoutedEventArgs e)
         {
             if (!_bInit)
                 return;
+
+            last_baseshoe = FootSettingInfo.GP_OPTION_BASESHOE;
+
+            if (AnalyzeSelect.IsChecked == true)
+            {
+                RxFormSelect.IsEnabled = true;
+                FootSettingInfo.GP_ANALYZE = 1;
+
+                Left_Pat.Visibility = Visibility.Visible;
+                Right_Pat.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                RxFormSelect.IsChecked = false;
+                RxFormSelect.IsEnabled = false;
+
+                FootSettingInfo.GP_ANALYZE = 0;
+                FootSettingInfo.GP_RXFORM = 0;
+
+                Left_Pat.Visibility = Visibility.Collapsed;
+                Right_Pat.Visibility = Visibility.Collapsed;
+            }
+
+            GP_Picture.IsChecked = true;
+            NominalShoeSize.IsChecked = false;
+
+            FootSettingInfo.GP_OPTION_NOMINALSHOESIZEFLAG = 0;
+
+            if (LicenseClass.Base.FOOTMARKER_LICENSE == true)
+            {
+                FootCounterBox.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                FootCounterBox.Visibility = Visibility.Collapsed;
+            }
 
             UpdateAnalyzeState();
         }
@@ -259,6 +622,8 @@ namespace WelraTro
 
             int allowance = (int)AllowSlider.Value;
             App.mylsrSdk.SetSetting(3, allowance);
+
+            FootSettingInfo.GP_SCAN_SHOE_FOOT_GAP = (byte)AllowSlider.Value;
         }
 
         private void GP_UNIT_Checked(object sender, ISRoutedEventArgs e)

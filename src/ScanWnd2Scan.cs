@@ -16,6 +16,10 @@ namespace WelraTro
 	public partial class ScanWnd2Scan : Window
 	{
 		#region 按钮事件
+		/// <summary>
+		/// 약식 탭 Setting 버튼 눌렀을 때 Popup의 pop-up window에서 Print 체크 박스 체크 여부
+		/// Orthotic License - > 유지보수 Package를 제외하고 기본 제공
+		/// </summary>
 		private void RxForm_Click(object sender, RoutedEventArgs e)
         {
             if (!_bInit)
@@ -23,6 +27,84 @@ namespace WelraTro
             if (_Busy)
                 return;
             _Busy = true;
+            main_ = new Main((App)System.Windows.Application.Current);
+
+            if (RxFormSelect.IsChecked == true)
+            {
+                bool print_option;
+
+                print_option = reference_for_app_path(System.Windows.Forms.Application.StartupPath);
+
+                // print_option = true 경우 해당
+                if (print_option == true)
+                {
+                    AnalyzeSelect.IsChecked = true;
+                    RxFormSelect.IsChecked = true;
+
+                    FootSettingInfo.GP_ANALYZE = 1;
+                    FootSettingInfo.GP_RXFORM = 1;
+
+                    FootSettingInfo.PrintModule = Main.Path_Install_OrthoReport.ToString();
+                    FootSettingInfo.PrintVersion = Convert.ToInt32(Main.VER);
+
+                    SaveFolderTxt.Text = FootSettingInfo.PrintModule;
+
+                    if (PrefabSelect.IsChecked == false)
+                    {
+                        PrefabSelect.IsChecked = true;
+                        GP_File_Folder.IsEnabled = true;
+                        GP_Shoe_Size_By.IsEnabled = true;
+                        GP_AXIS.IsEnabled = true;
+
+                        ClearOrderInformation();
+
+                        USOForm Message = new USOForm((App)System.Windows.Application.Current);
+                        Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+                        Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("109")
+                                                  + MultilingualClass.ErrorClass.GetErrorMsg("201");
+                        var DLG = Message.ShowDialog();
+                    }
+
+                    if (StorageInfo.checkUsb == StorageInfo.checkFolder)
+                    {
+                        ClearOrderInformation();
+
+                        USOForm Message = new USOForm((App)System.Windows.Application.Current);
+                        Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+                        Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("109")
+                                                  + MultilingualClass.ErrorClass.GetErrorMsg("202");
+                        var DLG = Message.ShowDialog();
+
+                        StorageInfo.checkFolder = -1;
+                    }
+
+                    if ((Program.DEFAULT_SCAN_ORDER_BASEPATH != "") && (System.IO.Directory.Exists(Program.DEFAULT_SCAN_ORDER_BASEPATH)))
+                    {
+                        GP_File_Folder.Header = MultilingualClass.ErrorClass.GetErrorMsg("110");
+                    }
+                    else
+                    {
+                        GP_File_Folder.Header = GP_File_Folder.Content;
+                    }
+                }
+                else // print_option = false 경우 해당
+                {
+                    RxFormSelect.IsChecked = false;
+                    FootSettingInfo.GP_RXFORM = 0;
+
+                    USOForm Message = new USOForm((App)System.Windows.Application.Current);
+                    Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
+                    Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("103");
+                    var DLG = Message.ShowDialog();
+                }
+            }
+            else
+            {
+                FootSettingInfo.GP_RXFORM = 0;
+                FootSettingInfo.PrintModule = "";
+                FootSettingInfo.PrintVersion = 0;
+            }
+
             if (RxFormSelect.CheckedState == true)
             {
                 _nRxForm = 1;
@@ -160,6 +242,19 @@ namespace WelraTro
                 return;
             int i32Temp = (int)AllowSlider_P.Value;
             App.mylsrSdk.SetSetting(11, 20 * i32Temp);
+
+            MitigationSlider = true;
+            int i = (int)AllowSlider_P.Value;
+            AllowSlider_P.Value = i;
+
+            FootSettingInfo.GP_OPTION_GRANULARITY_SENSITIVITY = (int)AllowSlider_P.Value;
+
+            Center_BtnMakeColor_Green.Text = string.Format("[ {0} ]", (int)AllowSlider_P.Value);
+
+            if ((FootSettingInfo.GP_OPTION_GRANULARITY_SENSITIVITY != 0))
+                Center_BtnMakeColor_Green.Visibility = Visibility.Visible;
+            else
+                Center_BtnMakeColor_Green.Visibility = Visibility.Collapsed;
         }
 
 		private void BtnFullScreen_Click(object sender, RoutedEventArgs e)
@@ -222,28 +317,9 @@ namespace WelraTro
             _Busy = false;
         }
 
-		private void DragWindow(object sender, System.Windows.Input.MouseButtonEventArgs e)
-        {
-            DragMove();
-        }
-
-		private void CloseMainWnd(object sender, RoutedEventArgs e)
-        {
-            if (_Busy)
-                return;
-            if (!_bInit)
-                return;
-            Close();
-        }
-
 		private void Window_LocationChanged(object sender, EventArgs e)
         {
             App.mylsrSdk.Update3DToolLocation();
-        }
-
-		private void MiniWnd(object sender, RoutedEventArgs e)
-        {
-            WindowState = System.Windows.WindowState.Minimized;
         }
 
 		private void GP_View_Checked(object sender, ISRoutedEventArgs e)
@@ -701,9 +777,14 @@ namespace WelraTro
 			OptionalDlg.IsOpen = !OptionalDlg.IsOpen;
 		}
 
+		/// <summary>
+		/// Annotation Pop-Up Window에서 오른쪽 상단 취소(X) 버튼 눌렀을 때 SettingDlg.IsOpen = false
+		/// </summary>
 		private void OptionalClosePopup_Click(object sender, RoutedEventArgs e)
 		{
 			OptionalDlg.IsOpen = false;
+
+            SettingDlg.IsOpen = false;
 		}
 		private void LaserExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
@@ -711,6 +792,8 @@ namespace WelraTro
                 return;
             int i32Temp = (int)PlasterCastLaserExpAllowSlider.Value;
             App.mylsrSdk.SetSetting(30, i32Temp);
+
+            FootSettingInfo.LaserPO = PlasterCastLaserExpAllowSlider.Value;
         }
         private void ColorExpAllowSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
@@ -718,6 +801,8 @@ namespace WelraTro
                 return;
             int i32Temp = (int)PlasterCastColorExpAllowSlider.Value;
             App.mylsrSdk.SetSetting(31, i32Temp);
+
+            FootSettingInfo.ColorPO = PlasterCastColorExpAllowSlider.Value;
         }
 		#endregion
 	}

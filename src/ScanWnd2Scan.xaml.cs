@@ -87,16 +87,5 @@ namespace WelraTro
 
         [DllImport("user32.dll", EntryPoint = "BlockInput", CharSet = CharSet.Auto)]
         internal static extern bool BlockInput(bool fBlockIt);
-
-        #region Constructor
-
-        public ScanWnd2Scan()
-        {
-            ScanWnd2Scan.hScanWnd = this;
-
-            this.InitializeComponent();
-        }
-
-        #endregion
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using USOLib.Caching;
 
 namespace WelraTro
 {
@@ -51,10 +50,15 @@ namespace WelraTro
         /// </summary>
         private void CloseMainWnd(object sender, RoutedEventArgs e)
         {
+            if (_Busy)
+                return;
+            if (!_bInit)
+                return;
             board = this.FindResource("close") as Storyboard;
             board.Completed += new EventHandler(Storyboard_Completed);
             if (board != null)
                 board.Begin(this);
+            Close();
         }
 
         #endregion
