@@ -9,7 +9,7 @@ namespace WelraTro
         public static readonly string ORDER_FOLDER = Folder("Order");
         public static readonly string prefabFolderDir = Folder("Prefab");
         public static readonly string DEFAULT_SCAN_ORDER_BASEPATH = ORDER_FOLDER;
-        public static string ORDER_NETWORK_DRIVE = @"Z:\";
+        public static readonly string ORDER_NETWORK_DRIVE = @"Z:\";
 
         public static bool GB_bFootSave = false;
         public static bool GB_bSTLSave = false;
