@@ -11,14 +11,6 @@ using System.Windows.Documents;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using USOLib.Caching;
-using USOLib.Controls;
-using USOLib.Database;
-using USOLib.Messages;
-using USOLib.Poses;
-using USOLib.Printing;
-using USOLib.Types;
-using USOLib.Utilities.Cultures;
 
 namespace WelraTro
 {
