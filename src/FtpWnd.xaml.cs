@@ -348,6 +348,7 @@ namespace WelraTro
                                 {
                                     FtpFile_Collection[i].SendProgress = aa.PercentComplete;
                                 }
+                                FtpFile_Collection[i].SendProgress = aa.PercentComplete;
                             }
                            aa.ReleaseUpLoad();
                            DateTime dt = DateTime.Now;
@@ -376,6 +377,7 @@ namespace WelraTro
                             {
                                 FtpFile_Collection[i].SendProgress = aa.PercentComplete;
                             }
+                            FtpFile_Collection[i].SendProgress = aa.PercentComplete;
                         }
                         aa.ReleaseUpLoad();
                         FtpFile_Collection[i].SelectSend = false;

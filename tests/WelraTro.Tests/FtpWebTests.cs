@@ -39,12 +39,14 @@ public sealed class FtpServer : IDisposable
     }
 }
 
-public class FtpWebTests : IClassFixture<FtpServer>
+public class FtpWebTests : IClassFixture<FtpServer>, IDisposable
 {
     readonly FtpServer ftp;
     readonly string local = Directory.CreateTempSubdirectory("wt_send").FullName;
 
     public FtpWebTests(FtpServer ftp) { this.ftp = ftp; }
+
+    public void Dispose() { Directory.Delete(local, true); }
 
     string MakeFile(string dir, string name, int size)
     {
