@@ -23,7 +23,9 @@ namespace BusyIndicator
             bar.SetValue(MarginProperty, new Thickness(6));
             cover.AppendChild(bar);
             grid.AppendChild(cover);
-            TemplateProperty.OverrideMetadata(typeof(BusyIndicator), new FrameworkPropertyMetadata(new ControlTemplate(typeof(BusyIndicator)) { VisualTree = grid }));
+            var template = new ControlTemplate(typeof(BusyIndicator)) { VisualTree = grid };
+            template.Seal();
+            TemplateProperty.OverrideMetadata(typeof(BusyIndicator), new FrameworkPropertyMetadata(template));
         }
 
         public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }

@@ -20,12 +20,16 @@ namespace Intersoft.Client.UI.Aqua
             var panel = new FrameworkElementFactory(typeof(StackPanel));
             panel.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
             var icon = new FrameworkElementFactory(typeof(Image));
-            icon.SetBinding(Image.SourceProperty, new Binding(nameof(Icon)) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(UXButton), 1) });
+            var button = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(UXButton), 1);
+            icon.SetBinding(Image.SourceProperty, new Binding(nameof(Icon)) { RelativeSource = button });
             var content = new FrameworkElementFactory(typeof(ContentPresenter));
+            content.SetBinding(ContentPresenter.ContentProperty, new Binding(nameof(Content)) { RelativeSource = button });
             content.SetValue(VerticalAlignmentProperty, VerticalAlignment.Center);
             panel.AppendChild(icon);
             panel.AppendChild(content);
-            ContentTemplateProperty.OverrideMetadata(typeof(UXButton), new FrameworkPropertyMetadata(new DataTemplate { VisualTree = panel }));
+            var template = new DataTemplate { VisualTree = panel };
+            template.Seal();
+            ContentTemplateProperty.OverrideMetadata(typeof(UXButton), new FrameworkPropertyMetadata(template));
         }
 
         public ImageSource Icon { get => (ImageSource)GetValue(IconProperty); set => SetValue(IconProperty, value); }

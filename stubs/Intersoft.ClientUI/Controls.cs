@@ -79,7 +79,9 @@ namespace Intersoft.Client.UI.Controls
             bar.SetValue(HeightProperty, 14.0);
             cover.AppendChild(bar);
             grid.AppendChild(cover);
-            TemplateProperty.OverrideMetadata(typeof(UXBusyIndicator), new FrameworkPropertyMetadata(new ControlTemplate(typeof(UXBusyIndicator)) { VisualTree = grid }));
+            var template = new ControlTemplate(typeof(UXBusyIndicator)) { VisualTree = grid };
+            template.Seal();
+            TemplateProperty.OverrideMetadata(typeof(UXBusyIndicator), new FrameworkPropertyMetadata(template));
         }
 
         public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
