@@ -25,6 +25,7 @@ namespace BusyIndicator
             grid.AppendChild(cover);
             var template = new ControlTemplate(typeof(BusyIndicator)) { VisualTree = grid };
             template.Seal();
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(BusyIndicator), new FrameworkPropertyMetadata(typeof(BusyIndicator)));
             TemplateProperty.OverrideMetadata(typeof(BusyIndicator), new FrameworkPropertyMetadata(template));
         }
 

@@ -15,8 +15,9 @@ namespace Intersoft.Client.UI.Controls
         public UXTextBox()
         {
             mark = new Watermark(this);
-            Loaded += (s, e) => AdornerLayer.GetAdornerLayer(this)?.Add(mark);
+            Loaded += (s, e) => { if (VisualTreeHelper.GetParent(mark) == null) AdornerLayer.GetAdornerLayer(this)?.Add(mark); };
             Unloaded += (s, e) => (VisualTreeHelper.GetParent(mark) as AdornerLayer)?.Remove(mark);
+            IsVisibleChanged += (s, e) => mark.InvalidateVisual();
         }
 
         public string WatermarkText { get => mark.Text; set { mark.Text = value; mark.InvalidateVisual(); } }
@@ -36,7 +37,7 @@ namespace Intersoft.Client.UI.Controls
             protected override void OnRender(DrawingContext dc)
             {
                 var box = (TextBox)AdornedElement;
-                if (string.IsNullOrEmpty(Text) || box.Text.Length > 0)
+                if (string.IsNullOrEmpty(Text) || box.Text.Length > 0 || !box.IsVisible)
                     return;
                 var typeface = new Typeface(box.FontFamily, box.FontStyle, box.FontWeight, box.FontStretch);
                 dc.DrawText(new FormattedText(Text, CultureInfo.CurrentCulture, box.FlowDirection, typeface, box.FontSize, Brushes.Gray, VisualTreeHelper.GetDpi(this).PixelsPerDip),
@@ -81,6 +82,7 @@ namespace Intersoft.Client.UI.Controls
             grid.AppendChild(cover);
             var template = new ControlTemplate(typeof(UXBusyIndicator)) { VisualTree = grid };
             template.Seal();
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(UXBusyIndicator), new FrameworkPropertyMetadata(typeof(UXBusyIndicator)));
             TemplateProperty.OverrideMetadata(typeof(UXBusyIndicator), new FrameworkPropertyMetadata(template));
         }
 
