@@ -8,9 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media.Media3D;
 using System.Windows.Media.Animation;
 using Intersoft.Client.Framework;
-using Intersoft.Client.Framework.Controls;
 using Intersoft.Client.UI.Controls;
-using Intersoft.Client.UI.Input;
 using Intersoft.Client.UI.Layout;
 
 namespace WelraTro

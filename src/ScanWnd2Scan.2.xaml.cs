@@ -11,7 +11,6 @@ using System.Xml;
 using System.Drawing.Imaging;
 
 
-using Intersoft.Client.UI.Controls.DataVisualization.Charting;
 
 namespace WelraTro
 {

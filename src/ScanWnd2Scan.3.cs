@@ -342,6 +342,64 @@ namespace WelraTro
 
         #endregion
 
+        #region Setting, Export
+
+        internal ISControls.StylishLabel GP_File_Folder_Name;
+        internal ISControls.StylishLabel GP_File_Folder2;
+        internal Aqua.UXCheckBox GP_PrescriptionDirectIO;
+        internal TextBlock Center_BtnDirectControl;
+        internal TextBlock Center_BtnMakeColor_Green;
+        internal Aqua.UXFlatButton Center_BtnMakeColor_Red;
+        internal Aqua.UXFlatButton Center_BtnStory_Width;
+        internal Aqua.UXFlatButton Center_BtnStory_Height;
+        internal Aqua.UXFlatButton Center_BtnScan_Green;
+        internal AquaInput.UXSliderBar Center_SlideBar;
+        internal AquaInput.UXSliderBar Center_SlideBar1;
+        internal AquaInput.UXSliderBar Center_SlideBar2;
+        internal AquaInput.UXSliderBar Center_SlideBar3;
+        internal AquaInput.UXSliderBar Center_SlideBar_Laser;
+        internal AquaInput.UXSliderBar Center_SlideBar_Laser1;
+        internal AquaInput.UXSliderBar Center_SlideBar_Laser2;
+        internal AquaInput.UXSliderBar Center_SlideBar_Laser3;
+        internal Border CD_Export;
+        internal Aqua.UXFlatToggleButton BtnSaveFile;
+        internal Image Left_Pat;
+        internal Image Right_Pat;
+        internal Border FootCounterBox;
+        internal Image IMAGE_HL_L_L;
+        internal Image IMAGE_HL_L_R;
+        internal Image IMAGE_HL_R_L;
+        internal Image IMAGE_HL_R_R;
+        internal Image IMAGE_HR_L_L;
+        internal Image IMAGE_HR_L_R;
+        internal Image IMAGE_HR_R_L;
+        internal Image IMAGE_HR_R_R;
+
+        #endregion
+
+        /// <summary>
+        /// 화면 Layout(ScanWnd2Scan.xaml)을 읽어 이름 붙은 Control을 위 Field에 연결
+        /// </summary>
+        public void InitializeComponent()
+        {
+            BeginInit();
+
+            Grid root = (Grid)Application.LoadComponent(new Uri("/WelraTro;component/ScanWnd2Scan.xaml", UriKind.Relative));
+            foreach (System.Reflection.FieldInfo field in typeof(ScanWnd2Scan).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                object element = root.FindName(field.Name);
+                if (element != null && field.FieldType.IsInstanceOfType(element))
+                    field.SetValue(this, element);
+            }
+            foreach (object key in root.Resources.Keys)
+                Resources[key] = root.Resources[key];
+
+            WindowStyle = WindowStyle.None;
+            Content = root;
+
+            EndInit();
+        }
+
         protected override void OnInitialized(EventArgs e)
         {
             base.OnInitialized(e);
@@ -358,6 +416,7 @@ namespace WelraTro
             ContentRendered += Window_ContentRendered;
             Loaded += Window_Loaded;
             LocationChanged += Window_LocationChanged;
+            MainWndTitle.MouseLeftButtonDown += DragWindow;
 
             // Title Bar, Customer Information
             ((ButtonBase)BtnMini).Click += MiniWnd;
@@ -375,7 +434,10 @@ namespace WelraTro
             ((ButtonBase)ClosePopup).Click += ClosePopup_Click;
             ((Aqua.UXToggleButton)GP_Video_1).Checked += GP_VideoCamera_Checked;
             ((Aqua.UXToggleButton)GP_Video_2).Checked += GP_VideoCamera_Checked;
+            ((Aqua.UXToggleButton)GP_Video_1).Checked += GP_Video_1_Checked;
+            ((Aqua.UXToggleButton)GP_Video_2).Checked += GP_Video_2_Checked;
             ((Aqua.UXToggleButton)GP_BareFoot).Checked += GP_SCAN_MODE_Checked;
+            ((ButtonBase)GP_BareFoot).Click += GP_BareFoot_Click;
             ((ButtonBase)GP_PositiveModel).Click += GP_PositiveModel_Clicked;
             ((Aqua.UXToggleButton)GP_FootShape).Checked += GP_SCAN_MODE_Checked;
             ((ISFramework.ISSelectionControl)cbxFootShapeExp).SelectionChanged += cbxFootShapeExp_SelectionChanged;
@@ -438,6 +500,7 @@ namespace WelraTro
 
             // Scan Tab
             ((ButtonBase)BtnLeft).Click += BtnLeft_Click;
+            ((ToggleButton)BtnLeft).Unchecked += BtnLeft_Unchecked;
             ((ButtonBase)BtnSanLeft).Click += BtnSanLeft_Click;
             ((ButtonBase)BtnBackLeft).Click += BtnBackLeft_Click;
             Scanmenu_Dorsal.Click += ScanDorsal_Click;
@@ -453,6 +516,7 @@ namespace WelraTro
             ((ButtonBase)BtnSanRight).Click += BtnSanRight_Click;
             ((ButtonBase)BtnBackRight).Click += BtnBackRight_Click;
             ((ButtonBase)BtnRight).Click += BtnRight_Click;
+            ((ToggleButton)BtnRight).Unchecked += BtnRight_Unchecked;
 
             // Analyze Tab
             ((ButtonBase)BtnMeasureLeft).Click += BtnMeasureLeft_Click;
@@ -491,6 +555,8 @@ namespace WelraTro
             ((ButtonBase)FootAngle_Visible_R).Click += Foot_RightSee_Clicked;
             gvFoot_A.SelectionChanged += gvFoot_A_SelectionChanged;
             gvLandmarker_R.SelectionChanged += gvLandmarker_R_SelectionChanged;
+
+            ((ButtonBase)BtnSaveFile).Click += BtnSaveFile_Click;
 
             // RxForm Tab
             RxFormTabItem.LoadCompleted += RxForm_LoadCompleted;

@@ -9,7 +9,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Interop;
 
 using Intersoft.Client.UI.Aqua;
-using Intersoft.Client.UI.Aqua.Data;
 
 
 using Microsoft.Win32;

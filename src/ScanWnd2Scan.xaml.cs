@@ -9,11 +9,8 @@ using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
 using Intersoft.Client.UI.Controls;
-using Intersoft.Client.UI.Controls.Primitives;
-using Intersoft.Client.UI.Media.Imaging;
 using Intersoft.Client.UI.Data;
 using Intersoft.Client.UI.Navigation;
-using Intersoft.Client.UI.Common.Theming;
 using Intersoft.Client.Framework;
 using System.Reflection.Emit;
 
@@ -68,7 +65,7 @@ namespace WelraTro
         public bool HasFrontalCamera { get; set; } = false;
 
         [DllImport("shell32.dll", EntryPoint = "ShellExecute")]
-        public static extern IntPtr ShellExecute(IntPtr hwnd, string lpszOp, string lpszFile, string lpszParams, string lpszDir, ScanWnd2Scan.ShowWindowCommands FsShowCmd);
+        public static extern IntPtr ShellExecute(IntPtr hwnd, string lpszOp, string lpszFile, string lpszParams, string lpszDir, MainWindow.ShowWindowCommands FsShowCmd);
 
         [DllImport("winInet.dll", EntryPoint = "InternetGetConnectedState")]
         private static extern bool InternetGetConnectedState(ref int dwFlag, int dwReserved);
