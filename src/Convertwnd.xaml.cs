@@ -307,6 +307,14 @@ namespace WelraTro
             }
         }   
 
+        private void btnSelect_Click(object sender, RoutedEventArgs e)
+        {
+            System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
+            dialog.SelectedPath = SavePath.Text;
+            if (dialog.ShowDialog(new OldWindow(new WindowInteropHelper(this).Handle)) == System.Windows.Forms.DialogResult.OK)
+                SavePath.Text = dialog.SelectedPath;
+        }
+
         private void ConvertProcess()
         {
             foreach(ConvertFile oneFile in ConvertFile_Collection)
@@ -331,8 +339,10 @@ namespace WelraTro
                         
                         String sTres = new String(Array.ConvertAll(Output, c => (char)c));
                         oneFile.FilePath = sTres.Substring(0, nSize);
-                        oneFile.SetConvertImageByState(2);
+                        oneFile.SetConvertImageByState(bRes == 1 ? 2 : 3);
                         oneFile.SetConvertResult(bRes);
+                        if (bRes == 1)
+                            FinishedFile_Collection.Add(oneFile);
                         return;
                     }));
             }
@@ -369,6 +379,7 @@ namespace WelraTro
 
         private void gridviewResult_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
+            gridviewResult_MouseLeftButtonDown(sender, e);
         }
 
         private void gridviewResult_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
