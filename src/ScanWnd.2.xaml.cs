@@ -8,7 +8,6 @@ using System.Text;
 using Microsoft.Win32;
 using Intersoft.Client.UI.Controls;
 using Intersoft.Client.Framework;
-using Intersoft.Client.Framework.DataBinding;
 using WelraTro.Extended;
 
 namespace WelraTro
