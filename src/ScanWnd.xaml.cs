@@ -280,10 +280,12 @@ namespace WelraTro
 
         private void Window_ContentRendered(object sender, EventArgs e)
         {
-            Control3DViewLeft = Create3DView(D3ViewLeft, 0);
-            Control3DViewRight = Create3DView(D3ViewRight, 1);
-            Control3DViewLeft_A = Create3DView(D3ViewLeft_A, 2);
-            Control3DViewRight_A = Create3DView(D3ViewRight_A, 3);
+            Control3DViewLeft = Create3DView(D3ViewLeft);
+            Control3DViewRight = Create3DView(D3ViewRight);
+            Control3DViewLeft_A = Create3DView(D3ViewLeft_A);
+            Control3DViewRight_A = Create3DView(D3ViewRight_A);
+            App.mylsrSdk.Set3DView(0, Control3DViewLeft.hwndHost);
+            App.mylsrSdk.Set3DView(1, Control3DViewRight.hwndHost);
 
             App.mylsrSdk.Advise_ScanState(scanstateSink);
 
@@ -301,13 +303,12 @@ namespace WelraTro
             }
         }
 
-        private ControlHost Create3DView(System.Windows.Controls.Border border, int nView)
+        private ControlHost Create3DView(System.Windows.Controls.Border border)
         {
             ControlHost host = new ControlHost(border.ActualHeight, border.ActualWidth);
             host.MessageHook += View3DLeftMsgFilter;
             border.Child = host;
             border.UpdateLayout();
-            App.mylsrSdk.Set3DView(nView, host.hwndHost);
             return host;
         }
 
