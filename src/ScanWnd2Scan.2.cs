@@ -5,6 +5,7 @@ using System.Windows.Media.Effects;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
+using System.Windows.Navigation;
 using System.Windows.Media.Media3D;
 using System.Windows.Media.Animation;
 using Intersoft.Client.Framework;
@@ -990,6 +991,264 @@ namespace WelraTro
             CompareAnotateWnd wnd = new CompareAnotateWnd();
             wnd.SetFather(0);
             wnd.ShowDialog();
+
+            _Busy = false;
+        }
+    
+
+        private void Process_MouseMove(System.Windows.Input.MouseEventArgs e, int nFootIndex)
+        {
+            if (_HeelAnalyzeExist[nFootIndex] == 0)
+                return;
+
+            FrameworkElement captured = Mouse.Captured as FrameworkElement;
+            Canvas canvas = GetCanvas(nFootIndex, 0);
+            if (captured == null || captured.Parent != canvas)
+                return;
+
+            _isMovingCurve = true;
+            Point position = e.GetPosition(canvas);
+            Point point = new Point(position.X - targetPoint.X + captured.Width / 2, position.Y - targetPoint.Y + captured.Height / 2);
+            _HeelPoint[nFootIndex * 3 + targetIndex] = point;
+            PlacePoints(canvas, _HeelPoint, nFootIndex, true);
+            App.mylsrSdk.SetHeelPoint(nFootIndex, targetIndex, point.X, point.Y);
+        }
+
+        private Canvas GetCanvas(int nFootIndex, int nType)
+        {
+            if (nType == 0)
+                return nFootIndex == 0 ? LeftHeelCanvas_A : RightHeelCanvas_A;
+            return nFootIndex == 0 ? LeftFrontalCanvas_A : RightFrontalCanvas_A;
+        }
+
+        private void LoadHeelPoint()
+        {
+            for (int nFootIndex = 0; nFootIndex < 2; nFootIndex++)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    double x, y;
+                    _HeelAnalyzeExist[nFootIndex] = App.mylsrSdk.GetHeelPoint(nFootIndex, i, out x, out y);
+                    _HeelPoint[nFootIndex * 3 + i] = new Point(x, y);
+                }
+                PlacePoints(GetCanvas(nFootIndex, 0), _HeelPoint, nFootIndex, _HeelAnalyzeExist[nFootIndex] != 0);
+            }
+        }
+
+        private void LoadFrontalPoint2D()
+        {
+            for (int nFootIndex = 0; nFootIndex < 2; nFootIndex++)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    double x, y;
+                    _FrontalAnalyzeExist[nFootIndex] = App.mylsrSdk.GetFrontalPoint(nFootIndex, i, out x, out y);
+                    _FrontalPoint[nFootIndex * 3 + i] = new Point(x, y);
+                }
+                PlacePoints(GetCanvas(nFootIndex, 1), _FrontalPoint, nFootIndex, _FrontalAnalyzeExist[nFootIndex] != 0);
+            }
+        }
+
+        private static void PlacePoints(Canvas canvas, Point[] points, int nFootIndex, bool bExist)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                FrameworkElement marker = (FrameworkElement)canvas.Children[i];
+                Canvas.SetLeft(marker, points[nFootIndex * 3 + i].X - marker.Width / 2);
+                Canvas.SetTop(marker, points[nFootIndex * 3 + i].Y - marker.Height / 2);
+                marker.Visibility = bExist ? Visibility.Visible : Visibility.Hidden;
+            }
+            for (int i = 0; i < 2; i++)
+            {
+                System.Windows.Shapes.Line line = (System.Windows.Shapes.Line)canvas.Children[3 + i];
+                line.X1 = points[nFootIndex * 3 + i].X;
+                line.Y1 = points[nFootIndex * 3 + i].Y;
+                line.X2 = points[nFootIndex * 3 + i + 1].X;
+                line.Y2 = points[nFootIndex * 3 + i + 1].Y;
+                line.Visibility = bExist ? Visibility.Visible : Visibility.Hidden;
+            }
+        }
+
+        /// <summary>
+        /// 두 Scan Task 중 3D 결과가 없는 발의 Heel Image를 빈 Image로 바꿈
+        /// </summary>
+        private void FreshHeelImage()
+        {
+            if (!AllBtnEnable.Has3DFileC_PURE_L)
+                FlushHeelImage(0, true);
+            if (!AllBtnEnable.Has3DFileC_PURE_R)
+                FlushHeelImage(0, false);
+            if (!AllBtnEnable.Has3DFileC2_PURE_L)
+                FlushHeelImage(1, true);
+            if (!AllBtnEnable.Has3DFileC2_PURE_R)
+                FlushHeelImage(1, false);
+        }
+
+        private void BtnSanLeft_Click(object sender, RoutedEventArgs e)
+        {
+            ScanFoot(1, 0);
+        }
+
+        private void BtnSanRight_Click(object sender, RoutedEventArgs e)
+        {
+            ScanFoot(0, 1);
+        }
+
+        private void BtnSanDuo_Click(object sender, RoutedEventArgs e)
+        {
+            ScanFoot(1, 1);
+        }
+
+        private void ScanFoot(int nLeft, int nRight)
+        {
+            if (_Busy)
+                return;
+            _Busy = true;
+
+            SettingDlg.IsOpen = false;
+            OptionalDlg.IsOpen = false;
+            App.mylsrSdk.SetScanTask(0, _ScanTaskIndex, 0);
+            App.mylsrSdk.ScanFoot(nLeft, nRight);
+            _bFileSaved = false;
+
+            _Busy = false;
+        }
+
+        private void BtnBackLeft_Click(object sender, RoutedEventArgs e)
+        {
+            App.mylsrSdk.BackToPreview(1, 0);
+        }
+
+        private void BtnBackRight_Click(object sender, RoutedEventArgs e)
+        {
+            App.mylsrSdk.BackToPreview(0, 1);
+        }
+
+        private void BtnBackDuo_Click(object sender, RoutedEventArgs e)
+        {
+            App.mylsrSdk.BackToPreview(1, 1);
+        }
+
+        private void BtnForward_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy || !AllBtnEnable.Has3DFileC)
+                return;
+            _Busy = true;
+
+            int n = 0;
+            if (AnalyzeSelect.CheckedState == true)
+                n = (int)Scan_Step.result;
+            if (RxFormSelect.CheckedState == true)
+                n = (int)Scan_Step.check;
+
+            if (n <= m_nSelectIndex)
+            {
+                SaveScan();
+            }
+            else
+            {
+                m_nSelectIndex++;
+                if (m_nSelectIndex == (int)Scan_Step.result && _nANALYZE == 0)
+                    m_nSelectIndex++;
+                GoToStep();
+            }
+            _Busy = false;
+        }
+
+        private void BtnBack_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy || m_nSelectIndex == 0)
+                return;
+            _Busy = true;
+
+            m_nSelectIndex--;
+            if (m_nSelectIndex == (int)Scan_Step.result && _nANALYZE == 0)
+                m_nSelectIndex--;
+            GoToStep();
+
+            _Busy = false;
+        }
+
+        private void GoToStep()
+        {
+            m_nSelectIndex = Math.Min(m_nSelectIndex, m_nMaxIndex);
+            App.mylsrSdk.SetStep(m_nSelectIndex);
+            MyTab.SelectedIndex = m_nSelectIndex;
+
+            if (m_nSelectIndex == (int)Scan_Step.result)
+            {
+                _bHasFootLR = AllBtnEnable.Has3DFileLR;
+                if (_bFirstInitAnalyze)
+                {
+                    UpdateLayout();
+                    App.mylsrSdk.RefreshPos(1, 1);
+                    _bFirstInitAnalyze = false;
+                }
+                App.mylsrSdk.SetScanTask(1, _ScanTaskIndex, 0);
+                LoadHeelPoint();
+                LoadFrontalPoint2D();
+            }
+            if (m_nSelectIndex == (int)Scan_Step.check && _bFirstInitRxForm)
+                RxFormTabItem.Navigate(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"Customize\RxForm\RxForm.html"));
+
+            UpdateAnalyzeState();
+        }
+
+        private void RxForm_LoadCompleted(object sender, NavigationEventArgs e)
+        {
+            _bFirstInitRxForm = false;
+            RxFormTabItem.InvokeScript("setPatient", FirstName.Text, LastName.Text, Optional.Text, ShoeSize_Collection[0].ItemLeft, ShoeSize_Collection[0].ItemRight);
+        }
+
+        private void SaveScan()
+        {
+            App.mylsrSdk.SetCustomInfo((int)CScanStateSink.AnalyzeData.FIRST_NAME, 0, FirstName.Text);
+            App.mylsrSdk.SetCustomInfo((int)CScanStateSink.AnalyzeData.LAST_NAME, 0, LastName.Text);
+            App.mylsrSdk.SetCustomInfo((int)CScanStateSink.AnalyzeData.OPTIONAL_TEXT, 0, Optional.Text);
+
+            string[] customInfo = { CustomInfo0.Text, CustomInfo1.Text, CustomInfo2.Text, CustomInfo3.Text, CustomInfo4.Text, CustomInfo5.Text, CustomInfo6.Text, CustomInfo7.Text,
+                CustomInfo8.Text, CustomInfo9.Text, CustomInfo10.Text, CustomInfo11.Text, CustomInfo12.Text, CustomInfo13.Text, CustomInfo14.Text,
+                Male.IsChecked == true ? "M" : Female.IsChecked == true ? "F" : "", DressShoe.Text, Athletic.Text, txtCasual.Text, txtHeelHeight.Text };
+            for (int i = 0; i < customInfo.Length; i++)
+                App.mylsrSdk.SetCustomInfo((int)CScanStateSink.AnalyzeData.CUSTOM_INFO, i, customInfo[i]);
+
+            App.mylsrSdk.SaveResult(0, AllBtnEnable.Has3DFileC_L ? 1 : 0, AllBtnEnable.Has3DFileC_R ? 1 : 0);
+            _bFileSaved = true;
+            filename.Text = FirstName.Text + " " + LastName.Text;
+        }
+
+        private void BtnNewScan_Click(object sender, RoutedEventArgs e)
+        {
+            if (_Busy || _bInit == false)
+                return;
+            if (!Test_FileSave())
+                return;
+            _Busy = true;
+
+            App.mylsrSdk.NewScan();
+            _bFileSaved = true;
+            filename.Text = " ";
+            FirstName.Text = "";
+            LastName.Text = "";
+            Optional.Text = "";
+            Male.IsChecked = false;
+            Female.IsChecked = false;
+            foreach (System.Windows.Controls.TextBox box in new System.Windows.Controls.TextBox[] { CustomInfo1, CustomInfo2, CustomInfo3, CustomInfo4, CustomInfo5, CustomInfo6, CustomInfo7,
+                CustomInfo8, CustomInfo9, CustomInfo10, CustomInfo11, CustomInfo12, CustomInfo13, CustomInfo14, DressShoe, Athletic, txtCasual, txtHeelHeight })
+                box.Text = "";
+            CustomInfo0.Text = "";
+            FillTables();
+            for (int nTask = 0; nTask < 2; nTask++)
+            {
+                FlushHeelImage(nTask, true);
+                FlushHeelImage(nTask, false);
+            }
+            AllBtnEnable.Has3DFileC2_L = AllBtnEnable.Has3DFileC2_R = false;
+            AllBtnEnable.Has3DFileC2_PURE_L = AllBtnEnable.Has3DFileC2_PURE_R = false;
+            _bFirstInitRxForm = true;
+
+            m_nSelectIndex = 0;
+            GoToStep();
 
             _Busy = false;
         }

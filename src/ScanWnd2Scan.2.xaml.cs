@@ -258,6 +258,183 @@ namespace WelraTro
 
         }
 
+        private void Window_ContentRendered(object sender, EventArgs e)
+        {
+            Control3DViewLeft = Create3DView(D3ViewLeft, 0);
+            Control3DViewRight = Create3DView(D3ViewRight, 1);
+            Control3DViewLeft_A = Create3DView(D3ViewLeft_A, 2);
+            Control3DViewRight_A = Create3DView(D3ViewRight_A, 3);
+            Control3DViewLeft2 = Create3DView(D3ViewLeft2, 4);
+            Control3DViewRight2 = Create3DView(D3ViewRight2, 5);
+
+            App.mylsrSdk.Advise_ScanState(scanstateSink);
+
+            FillTables();
+            ReadSettings();
+
+            _bInit = true;
+
+            UpdateModeSelection();
+            BtnSanFoot.IsChecked = true;
+            App.mylsrSdk.SetScanTask(0, _ScanTaskIndex, 0);
+        }
+
+        private ControlHost Create3DView(System.Windows.Controls.Border border, int nView)
+        {
+            ControlHost host = new ControlHost(border.ActualHeight, border.ActualWidth);
+            host.MessageHook += View3DLeftMsgFilter;
+            border.Child = host;
+            border.UpdateLayout();
+            App.mylsrSdk.Set3DView(nView, host.hwndHost);
+            return host;
+        }
+
+        private int ReadSetting(int nID)
+        {
+            int nValue = 0;
+            App.mylsrSdk.GetSetting(0, nID, out nValue);
+            return nValue;
+        }
+
+        private void ReadSettings()
+        {
+            string strPath;
+            App.mylsrSdk.GetSavePath(out strPath);
+            SaveFolderTxt.Text = strPath;
+
+            int n = ReadSetting((int)EnSetting.IDX_ACCOUNT_TYPE);
+            GP_Shoe_Size_By_1.IsChecked = n == 0;
+            GP_Shoe_Size_By_2.IsChecked = n == 1;
+            n = ReadSetting((int)EnSetting.IDX_UNIT);
+            GP_UNIT_1.IsChecked = n == 0;
+            GP_UNIT_2.IsChecked = n == 1;
+            n = ReadSetting((int)EnSetting.IDX_SHOE_SIZE);
+            GP_SHOE_SIZE_1.IsChecked = n == 0;
+            GP_SHOE_SIZE_2.IsChecked = n == 1;
+            GP_SHOE_SIZE_3.IsChecked = n == 2;
+            showSFGap.Visibility = n == 2 ? Visibility.Hidden : Visibility.Visible;
+            AllowSlider.Value = ReadSetting((int)EnSetting.IDX_ANGLE);
+            GP_PositiveModel.IsChecked = ReadSetting(5) == 1;
+
+            _nANALYZE = ReadSetting((int)EnSetting.IDX_ANALYZE);
+            AnalyzeSelect.IsChecked = _nANALYZE == 1;
+            AnalyzeLabel.Visibility = _nANALYZE == 1 ? Visibility.Visible : Visibility.Collapsed;
+            _nRxForm = ReadSetting((int)EnSetting.IDX_RxFORM);
+            RxFormSelect.IsChecked = _nRxForm == 1;
+            RxFormLabel.Visibility = _nRxForm == 1 ? Visibility.Visible : Visibility.Hidden;
+
+            n = ReadSetting((int)EnSetting.IDX_FILE_FORMAT);
+            GP_Format_1.IsChecked = n == 0;
+            GP_Format_2.IsChecked = n == 1;
+            GP_Format_3.IsChecked = n == 2;
+            n = ReadSetting((int)EnSetting.IDX_AXIX);
+            GP_AXIS_1.IsChecked = n == 0;
+            GP_AXIS_2.IsChecked = n == 1;
+            AllowSlider_P.Value = ReadSetting(11) / 20;
+            n = ReadSetting((int)EnSetting.IDX_VIEW_MODE);
+            view1.IsChecked = n == 0;
+            view2.IsChecked = n == 1;
+            n = ReadSetting((int)EnSetting.IDX_VIDEO_INPUT);
+            GP_Video_1.IsChecked = n == 0;
+            GP_Video_2.IsChecked = n == 1;
+            UploadAfterSaving.IsChecked = ReadSetting((int)EnSetting.IDX_UploadAfterSaving) == 1;
+            n = ReadSetting(17);
+            HighSpeedSelect_1.IsChecked = n == 0;
+            HighSpeedSelect_2.IsChecked = n == 1;
+
+            System.Windows.Controls.CheckBox[] optionalSelects = { OptionalSelect1, OptionalSelect2, OptionalSelect3, OptionalSelect4, OptionalSelect5, OptionalSelect6, OptionalSelect7, OptionalSelect8, OptionalSelect9, OptionalSelect10 };
+            UIElement[] optionalPanels = { Vis1, Vis2, Vis3, Vis4, Vis5, Vis6, Vis7, Vis8, Vis9, Vis10 };
+            for (int i = 0; i < optionalSelects.Length; i++)
+            {
+                optionalSelects[i].IsChecked = ReadSetting(18 + i) == 1;
+                optionalPanels[i].Visibility = optionalSelects[i].IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
+            }
+            NominalShoeSize.IsChecked = ReadSetting(28) == 1;
+            GP_Nomina_Shoe.Visibility = NominalShoeSize.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
+            GP_Picture.IsChecked = ReadSetting(29) == 1;
+
+            cbxPlasterCastExp.SelectedIndex = ReadSetting(40);
+            cbxFoamExp.SelectedIndex = ReadSetting(41);
+            cbxFootShapeExp.SelectedIndex = ReadSetting(42);
+            PlasterCastLaserExpAllowSlider.Value = ReadSetting(30);
+            PlasterCastColorExpAllowSlider.Value = ReadSetting(31);
+            FoamLaserExpAllowSlider.Value = ReadSetting(32);
+            FoamColorExpAllowSlider.Value = ReadSetting(33);
+            FootShapeLaserExpAllowSlider.Value = ReadSetting(34);
+            FootShapeColorExpAllowSlider.Value = ReadSetting(35);
+        }
+
+        private void FillTables()
+        {
+            string[] landMarkers = { "Heel center", "First metatarsal head", "Fifth metatarsal head", "Navicular", "Toe tip", "Medial malleolus", "Lateral malleolus", "Instep" };
+            LandMarkerSelect_Collection_L.Clear();
+            LandMarkerSelect_Collection_R.Clear();
+            foreach (string name in landMarkers)
+            {
+                LandMarkerSelect_Collection_L.Add(new LandMarkerSelect(name));
+                LandMarkerSelect_Collection_R.Add(new LandMarkerSelect(name));
+            }
+            if (FootShapeExpSelect_Collection.Count == 0)
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    FootShapeExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
+                    ShoeLastExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
+                    FoamExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
+                }
+            }
+            FillTable(Foot_Collection_L, "Foot length", "Ball length", "Arch length", "Heel to fifth metatarsal", "Heel to instep", "First toe length", "Fifth toe length");
+            FillTable(Foot_Collection_W, "Foot width", "Heel width", "Instep width", "Ball width");
+            FillTable(Foot_Collection_H, "Instep height");
+            FillTable(Foot_Collection_A, "Ball angle");
+            FillTable(ShoeSize_Collection, "Shoe size");
+            FillTable(ArchHeight_Collection, "Most", "Average", "Lateral");
+            FillTable(ArchIndex_Collection, "Arch index", "Type");
+            FillTable(Hallux_Collection, "Hallux angle", "Type");
+            FillTable(HeelAngle_Collection, "Heel angle", "Type");
+            FillTable(LegAngle_Collection, "Leg angle", "Type");
+            FillTable(Frontal_FootAngle_Collection, "Foot angle", "Type");
+            FillTable(Frontal_LegAngle_Collection, "Leg angle", "Type");
+            for (int i = 0; i < 4; i++)
+            {
+                Foot_Visible_Left[i] = new CAnalyzeData("");
+                Foot_Visible_Right[i] = new CAnalyzeData("");
+            }
+            FootLength_Visible_L.DataContext = Foot_Visible_Left[0];
+            FootWidth_Visible_L.DataContext = Foot_Visible_Left[1];
+            FootHeight_Visible_L.DataContext = Foot_Visible_Left[2];
+            FootAngle_Visible_L.DataContext = Foot_Visible_Left[3];
+            FootLength_Visible_R.DataContext = Foot_Visible_Right[0];
+            FootWidth_Visible_R.DataContext = Foot_Visible_Right[1];
+            FootHeight_Visible_R.DataContext = Foot_Visible_Right[2];
+            FootAngle_Visible_R.DataContext = Foot_Visible_Right[3];
+
+            gvLandmarker_L.ItemsSource = LandMarkerSelect_Collection_L;
+            gvLandmarker_R.ItemsSource = LandMarkerSelect_Collection_R;
+            cbxFootShapeExp.ItemsSource = FootShapeExpSelect_Collection;
+            cbxPlasterCastExp.ItemsSource = ShoeLastExpSelect_Collection;
+            cbxFoamExp.ItemsSource = FoamExpSelect_Collection;
+            gvFoot_L.ItemsSource = Foot_Collection_L;
+            gvFoot_W.ItemsSource = Foot_Collection_W;
+            gvFoot_H.ItemsSource = Foot_Collection_H;
+            gvFoot_A.ItemsSource = Foot_Collection_A;
+            gvShoeSize.ItemsSource = ShoeSize_Collection;
+            gvArchHeight.ItemsSource = ArchHeight_Collection;
+            gvArchIndex.ItemsSource = ArchIndex_Collection;
+            gvHallux.ItemsSource = Hallux_Collection;
+            gvHeelAngle.ItemsSource = HeelAngle_Collection;
+            gvLegAngle.ItemsSource = LegAngle_Collection;
+            gvFrontalFootAngle.ItemsSource = Frontal_FootAngle_Collection;
+            gvFrontalLegAngle.ItemsSource = Frontal_LegAngle_Collection;
+        }
+
+        private static void FillTable(System.Collections.ObjectModel.ObservableCollection<CAnalyzeData> collection, params string[] names)
+        {
+            collection.Clear();
+            foreach (string name in names)
+                collection.Add(new CAnalyzeData(name));
+        }
+
         private IntPtr View3DLeftMsgFilter(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             handled = false;

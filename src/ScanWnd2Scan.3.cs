@@ -499,7 +499,7 @@ namespace WelraTro
             ((ISFramework.ISSelectionControl)MyTab).SelectionChanged += MyTab_SelectionChanged;
 
             // Scan Tab
-            ((ButtonBase)BtnLeft).Click += BtnLeft_Click;
+            ((ButtonBase)BtnLeft).Click += BtnLeft_Checked;
             ((ToggleButton)BtnLeft).Unchecked += BtnLeft_Unchecked;
             ((ButtonBase)BtnSanLeft).Click += BtnSanLeft_Click;
             ((ButtonBase)BtnBackLeft).Click += BtnBackLeft_Click;
@@ -515,7 +515,7 @@ namespace WelraTro
             ((ButtonBase)BtnFullScreen).Click += BtnFullScreen_Click;
             ((ButtonBase)BtnSanRight).Click += BtnSanRight_Click;
             ((ButtonBase)BtnBackRight).Click += BtnBackRight_Click;
-            ((ButtonBase)BtnRight).Click += BtnRight_Click;
+            ((ButtonBase)BtnRight).Click += BtnRight_Checked;
             ((ToggleButton)BtnRight).Unchecked += BtnRight_Unchecked;
 
             // Analyze Tab
