@@ -30,7 +30,9 @@ namespace WelraTro
 
         public static BitmapImage LoadResultImage(string name)
         {
-            string filepath = AppDomain.CurrentDomain.BaseDirectory + "Result\\" + name;
+            string folder;
+            App.mylsrSdk.GetSavePath(out folder);
+            string filepath = Path.Combine(folder, name);
             if (!File.Exists(filepath))
                 return null;
 
