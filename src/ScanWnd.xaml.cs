@@ -402,7 +402,7 @@ namespace WelraTro
                 LandMarkerSelect_Collection_L.Add(new LandMarkerSelect(name));
                 LandMarkerSelect_Collection_R.Add(new LandMarkerSelect(name));
             }
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 4; i++)
             {
                 FootShapeExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
                 ShoeLastExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
