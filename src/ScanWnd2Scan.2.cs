@@ -1181,6 +1181,8 @@ namespace WelraTro
                 if (_bFirstInitAnalyze)
                 {
                     UpdateLayout();
+                    App.mylsrSdk.Set3DView(2, Control3DViewLeft_A.hwndHost);
+                    App.mylsrSdk.Set3DView(3, Control3DViewRight_A.hwndHost);
                     App.mylsrSdk.RefreshPos(1, 1);
                     _bFirstInitAnalyze = false;
                 }

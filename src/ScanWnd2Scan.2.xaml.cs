@@ -260,12 +260,16 @@ namespace WelraTro
 
         private void Window_ContentRendered(object sender, EventArgs e)
         {
-            Control3DViewLeft = Create3DView(D3ViewLeft, 0);
-            Control3DViewRight = Create3DView(D3ViewRight, 1);
-            Control3DViewLeft_A = Create3DView(D3ViewLeft_A, 2);
-            Control3DViewRight_A = Create3DView(D3ViewRight_A, 3);
-            Control3DViewLeft2 = Create3DView(D3ViewLeft2, 4);
-            Control3DViewRight2 = Create3DView(D3ViewRight2, 5);
+            Control3DViewLeft = Create3DView(D3ViewLeft);
+            Control3DViewRight = Create3DView(D3ViewRight);
+            Control3DViewLeft_A = Create3DView(D3ViewLeft_A);
+            Control3DViewRight_A = Create3DView(D3ViewRight_A);
+            Control3DViewLeft2 = Create3DView(D3ViewLeft2);
+            Control3DViewRight2 = Create3DView(D3ViewRight2);
+            App.mylsrSdk.Set3DView(0, Control3DViewLeft.hwndHost);
+            App.mylsrSdk.Set3DView(1, Control3DViewRight.hwndHost);
+            App.mylsrSdk.Set3DView(4, Control3DViewLeft2.hwndHost);
+            App.mylsrSdk.Set3DView(5, Control3DViewRight2.hwndHost);
 
             App.mylsrSdk.Advise_ScanState(scanstateSink);
 
@@ -279,13 +283,12 @@ namespace WelraTro
             App.mylsrSdk.SetScanTask(0, _ScanTaskIndex, 0);
         }
 
-        private ControlHost Create3DView(System.Windows.Controls.Border border, int nView)
+        private ControlHost Create3DView(System.Windows.Controls.Border border)
         {
             ControlHost host = new ControlHost(border.ActualHeight, border.ActualWidth);
             host.MessageHook += View3DLeftMsgFilter;
             border.Child = host;
             border.UpdateLayout();
-            App.mylsrSdk.Set3DView(nView, host.hwndHost);
             return host;
         }
 

@@ -307,6 +307,10 @@ namespace WelraTro
         internal ISNavigation.UXTabItem opentabitem2;
         internal TextBlock ShoeSizeHeader;
         internal TextBlock ShoeSizeUnit;
+        internal Aqua.UXFlatButton UpBtnLeft;
+        internal Aqua.UXFlatButton DownBtnLeft;
+        internal Aqua.UXFlatButton UpBtnRight;
+        internal Aqua.UXFlatButton DownBtnRight;
         internal ISData.UXGridView gvShoeSize;
         internal TextBlock ArchHeightHeader;
         internal TextBlock ArchHeightUnit;
@@ -555,6 +559,15 @@ namespace WelraTro
             ((ButtonBase)FootAngle_Visible_R).Click += Foot_RightSee_Clicked;
             gvFoot_A.SelectionChanged += gvFoot_A_SelectionChanged;
             gvLandmarker_R.SelectionChanged += gvLandmarker_R_SelectionChanged;
+            foreach (UIElement grid in new UIElement[] { gvFoot_L, gvFoot_W, gvFoot_H, gvFoot_A })
+            {
+                grid.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(ItemLeftSee_Clicked));
+                grid.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(ItemRightSee_Clicked));
+            }
+            ((ButtonBase)UpBtnLeft).Click += UpBtnLeft_Click;
+            ((ButtonBase)DownBtnLeft).Click += DownBtnLeft_Click;
+            ((ButtonBase)UpBtnRight).Click += UpBtnRight_Click;
+            ((ButtonBase)DownBtnRight).Click += DownBtnRight_Click;
 
             ((ButtonBase)BtnSaveFile).Click += BtnSaveFile_Click;
 

@@ -32,6 +32,7 @@ namespace WelraTro
         private void ClosePopup_Click(object sender, RoutedEventArgs e)
         {
             SettingDlg.IsOpen = false;
+            BtnSetting.IsChecked = false;
 
             OptionalSelect1.IsChecked = false;
             OptionalSelect2.IsChecked = false;
