@@ -22,7 +22,7 @@ namespace LsrSdkLib
         }
 
         const int IMAGE_WIDTH = 320, IMAGE_HEIGHT = 640;
-        const int SHOE_SIZE = 0, HEEL_IMAGE = 214, FRONTAL_IMAGE = 215, SHOE_SIZE_DELTA_INC = 200, SHOE_SIZE_DELTA_DEC = 201;
+        const int SHOE_SIZE = 0, HEEL_ANGLE = 209, HEEL_IMAGE = 214, FRONTAL_IMAGE = 215, SHOE_SIZE_DELTA_INC = 200, SHOE_SIZE_DELTA_DEC = 201;
         static readonly int[] Lengths = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 27 };
         static readonly int[] Heights = { 202, 203, 213 };
         static readonly string Dir = Path.GetDirectoryName(typeof(LSR_SDK).Assembly.Location);
@@ -37,6 +37,10 @@ namespace LsrSdkLib
         public int Mode, Display, AnalyzeDisplay, ScanView, AnalyzeView, ScanFull, AnalyzeFull, ToolMoves, HeelLaser, ForeFootLaser;
         public int Landmarker = -1, LandmarkerFoot, Measurement = -1, ScanTask, ScanType, ScanOption;
         Dictionary<int, IntPtr> Views = new Dictionary<int, IntPtr>();
+        public int Foot, Step, LandmarkerShown;
+        Dictionary<string, string> info = new Dictionary<string, string>();
+        string savePath = Path.Combine(Dir, "Result");
+        double[,,] heelPoints = new double[2, 3, 2], frontalPoints = new double[2, 3, 2];
 
         public LSR_SDK()
         {
@@ -97,6 +101,7 @@ namespace LsrSdkLib
         public void Advise_ScanState(ICallBack_ScanState callback)
         {
             sink = callback;
+            SendState();
         }
 
         public void Unadvise_ScanState()
@@ -112,14 +117,14 @@ namespace LsrSdkLib
             Views.Clear();
         }
 
-        public void Set3DView(int nView, IntPtr hWnd)
+        public void SetViewWindow(int nView, IntPtr hWnd)
         {
             Views[nView] = hWnd;
         }
 
-        public void ScanFoot(int nLeft, int nRight)
+        public void ScanFoot(int nFoot)
         {
-            int[] feet = { nLeft, nRight };
+            int[] feet = { nFoot != 1 ? 1 : 0, nFoot != 0 ? 1 : 0 };
             for (int step = 0; step < 2; step++)
             {
                 for (int f = 0; f < 2; f++)
@@ -140,11 +145,84 @@ namespace LsrSdkLib
             SendState();
         }
 
-        public void BackToPreview(int nLeft, int nRight)
+        public void BackToPreview(int nFoot)
         {
-            if (nLeft == 1) state[0] = 0;
-            if (nRight == 1) state[1] = 0;
+            if (nFoot != 1) state[0] = 0;
+            if (nFoot != 0) state[1] = 0;
             SendState();
+        }
+
+        public void SelectFoot(int nFoot)
+        {
+            Foot = nFoot;
+        }
+
+        public void SetStep(int nStep)
+        {
+            Step = nStep;
+        }
+
+        public void ShowLandMarker(int nShow)
+        {
+            LandmarkerShown = nShow;
+        }
+
+        public void NewScan()
+        {
+            state = new int[2];
+            delta = new int[2];
+            hidden = new[] { new HashSet<int>(), new HashSet<int>() };
+            info.Clear();
+            heelPoints = new double[2, 3, 2];
+            SendState();
+        }
+
+        public void SetCustomInfo(int nType, int nIndex, string sInfo)
+        {
+            info[nType + " " + nIndex] = sInfo;
+        }
+
+        public void SetSavePath(string sPath)
+        {
+            savePath = sPath;
+        }
+
+        public void GetSavePath(out string sPath)
+        {
+            sPath = savePath;
+        }
+
+        public int GetHeelPoint(int nFoot, int nIndex, out double x, out double y)
+        {
+            return GetPoint(heelPoints, Value("HeelCamera"), nFoot, nIndex, out x, out y);
+        }
+
+        public int GetFrontalPoint(int nFoot, int nIndex, out double x, out double y)
+        {
+            return GetPoint(frontalPoints, Value("FrontalCamera"), nFoot, nIndex, out x, out y);
+        }
+
+        int GetPoint(double[,,] points, int nCamera, int nFoot, int nIndex, out double x, out double y)
+        {
+            if (points[nFoot, nIndex, 1] == 0)
+            {
+                points[nFoot, nIndex, 0] = IMAGE_WIDTH / 2;
+                points[nFoot, nIndex, 1] = IMAGE_HEIGHT * (nIndex + 1) / 4;
+            }
+            x = points[nFoot, nIndex, 0];
+            y = points[nFoot, nIndex, 1];
+            return nCamera == 1 && state[nFoot] == 2 ? 1 : 0;
+        }
+
+        public void SetHeelPoint(int nFoot, int nIndex, double x, double y)
+        {
+            heelPoints[nFoot, nIndex, 0] = x;
+            heelPoints[nFoot, nIndex, 1] = y;
+            double upper = Math.Atan2(heelPoints[nFoot, 1, 0] - heelPoints[nFoot, 0, 0], heelPoints[nFoot, 1, 1] - heelPoints[nFoot, 0, 1]);
+            double lower = Math.Atan2(heelPoints[nFoot, 2, 0] - heelPoints[nFoot, 1, 0], heelPoints[nFoot, 2, 1] - heelPoints[nFoot, 1, 1]);
+            double angle = (lower - upper) * 180 / Math.PI;
+            Send(HEEL_ANGLE, nFoot, angle.ToString("0.0", CultureInfo.InvariantCulture));
+            Send(HEEL_ANGLE + 1, nFoot, Math.Abs(angle) < 4 ? "Neutral" : (angle < 0) == (nFoot == 0) ? "Varus" : "Valgus");
         }
 
         public void SetScanTask(int nTask, int nType, int nOption)
@@ -325,7 +403,7 @@ namespace LsrSdkLib
 
         public void SaveResult(int nType, int nLeft, int nRight)
         {
-            string folder = Path.Combine(Dir, "Result");
+            string folder = savePath;
             Directory.CreateDirectory(folder);
             var lines = new List<string> { "USL" };
             if (file["UslPassword"] != "")
@@ -341,6 +419,7 @@ namespace LsrSdkLib
                 using (FileStream fs = File.Create(Path.Combine(folder, nType + (f == 0 ? "_L.png" : "_R.png"))))
                     encoder.Save(fs);
             }
+            lines.AddRange(info.Select(item => "Info " + item.Key + " " + item.Value));
             File.WriteAllLines(Path.Combine(folder, nType + ".usl"), lines);
         }
 
@@ -350,7 +429,7 @@ namespace LsrSdkLib
             if (lines.Length == 0 || lines[0] != "USL")
                 return 0;
             state = new int[2];
-            foreach (string[] item in lines.Skip(1).Where(l => !l.StartsWith("Password=")).Select(l => l.Split(new[] { ' ' }, 3)))
+            foreach (string[] item in lines.Skip(1).Where(l => !l.StartsWith("Password=") && !l.StartsWith("Info ")).Select(l => l.Split(new[] { ' ' }, 3)))
             {
                 state[int.Parse(item[0])] = 2;
                 Send(int.Parse(item[1]), int.Parse(item[0]), item[2]);
