@@ -117,14 +117,14 @@ namespace LsrSdkLib
             Views.Clear();
         }
 
-        public void SetViewWindow(int nView, IntPtr hWnd)
+        public void Set3DView(int nView, IntPtr hWnd)
         {
             Views[nView] = hWnd;
         }
 
-        public void ScanFoot(int nFoot)
+        public void ScanFoot(int nLeft, int nRight)
         {
-            int[] feet = { nFoot != 1 ? 1 : 0, nFoot != 0 ? 1 : 0 };
+            int[] feet = { nLeft, nRight };
             for (int step = 0; step < 2; step++)
             {
                 for (int f = 0; f < 2; f++)
@@ -145,10 +145,10 @@ namespace LsrSdkLib
             SendState();
         }
 
-        public void BackToPreview(int nFoot)
+        public void BackToPreview(int nLeft, int nRight)
         {
-            if (nFoot != 1) state[0] = 0;
-            if (nFoot != 0) state[1] = 0;
+            if (nLeft == 1) state[0] = 0;
+            if (nRight == 1) state[1] = 0;
             SendState();
         }
 
