@@ -616,6 +616,7 @@ namespace WelraTro
                         GP_File_Folder_Name.Content = "";
                     }
                 }
+                App.mylsrSdk.SetSavePath(FootSettingInfo.SAVE_PATH);
             }
         }
         #endregion
