@@ -304,6 +304,7 @@ namespace WelraTro
             string strPath;
             App.mylsrSdk.GetSavePath(out strPath);
             SaveFolderTxt.Text = strPath;
+            FootSettingInfo.SAVE_PATH = strPath;
 
             int n = ReadSetting((int)EnSetting.IDX_ACCOUNT_TYPE);
             GP_Shoe_Size_By_1.IsChecked = n == 0;
