@@ -239,18 +239,15 @@ namespace LsrSdkLib
 
         void SendCameras(int foot)
         {
-            if (Value("HeelCamera") == 1)
-            {
-                sink?.Scan_State(106, 101);
-                sink?.Scan_State(107, 101);
+            int heel = Value("HeelCamera") == 1 ? 101 : 100, frontal = Value("FrontalCamera") == 1 ? 101 : 100;
+            sink?.Scan_State(106, heel);
+            sink?.Scan_State(107, heel);
+            if (heel == 101)
                 Send(HEEL_IMAGE, foot, BlankImage());
-            }
-            if (Value("FrontalCamera") == 1)
-            {
-                sink?.Scan_State(108, 101);
-                sink?.Scan_State(109, 101);
+            sink?.Scan_State(108, frontal);
+            sink?.Scan_State(109, frontal);
+            if (frontal == 101)
                 Send(FRONTAL_IMAGE, foot, BlankImage());
-            }
         }
 
         void Send(int nType, int nIndex, string text)
