@@ -25,6 +25,7 @@ namespace LsrSdkLib
         const int SHOE_SIZE = 0, HEEL_ANGLE = 209, HEEL_IMAGE = 214, FRONTAL_IMAGE = 215, SHOE_SIZE_DELTA_INC = 200, SHOE_SIZE_DELTA_DEC = 201;
         static readonly int[] Lengths = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 27 };
         static readonly int[] Heights = { 202, 203, 213 };
+        static readonly int[] Measurements = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 27, 11, 12 };
         static readonly string Dir = Path.GetDirectoryName(typeof(LSR_SDK).Assembly.Location);
         static readonly Dictionary<int, int> Settings = new Dictionary<int, int>();
 
@@ -298,7 +299,7 @@ namespace LsrSdkLib
             foreach (string key in file.Keys.Where(k => k.StartsWith("Result.")))
             {
                 int nType = int.Parse(key.Substring(7));
-                if (hidden[foot].Contains(nType - 1) || (nType > 27 && Setting(6) == 0))
+                if (hidden[foot].Contains(Array.IndexOf(Measurements, nType)) || (nType > 27 && Setting(6) == 0))
                     continue;
                 string text = Measured(nType, foot);
                 if (Lengths.Contains(nType) || Heights.Contains(nType))
