@@ -175,6 +175,7 @@ namespace LsrSdkLib
             hidden = new[] { new HashSet<int>(), new HashSet<int>() };
             info.Clear();
             heelPoints = new double[2, 3, 2];
+            flipped = false;
             SendState();
         }
 
