@@ -40,7 +40,7 @@ namespace LsrSdkLib
         Dictionary<int, IntPtr> Views = new Dictionary<int, IntPtr>();
         public int Foot, Step, LandmarkerShown;
         Dictionary<string, string> info = new Dictionary<string, string>();
-        string savePath = Path.Combine(Dir, "Result");
+        static string savePath = Path.Combine(Dir, "Result");
         double[,,] heelPoints = new double[2, 3, 2], frontalPoints = new double[2, 3, 2];
 
         public LSR_SDK()
