@@ -15,6 +15,11 @@ namespace Intersoft.Client.UI.Data
     {
         public new event UXGridViewSelectionChangedEventHandler SelectionChanged;
 
+        static UXGridView()
+        {
+            CanUserAddRowsProperty.OverrideMetadata(typeof(UXGridView), new System.Windows.FrameworkPropertyMetadata(false));
+        }
+
         protected override void OnSelectionChanged(System.Windows.Controls.SelectionChangedEventArgs e)
         {
             base.OnSelectionChanged(e);
