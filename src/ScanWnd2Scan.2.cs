@@ -1245,8 +1245,9 @@ namespace WelraTro
                 FlushHeelImage(nTask, true);
                 FlushHeelImage(nTask, false);
             }
-            AllBtnEnable.Has3DFileC2_L = AllBtnEnable.Has3DFileC2_R = false;
-            AllBtnEnable.Has3DFileC2_PURE_L = AllBtnEnable.Has3DFileC2_PURE_R = false;
+            AllBtnEnable.Has3DFileC_L = AllBtnEnable.Has3DFileC_R = AllBtnEnable.Has3DFileC2_L = AllBtnEnable.Has3DFileC2_R = false;
+            AllBtnEnable.Has3DFileC_PURE_L = AllBtnEnable.Has3DFileC_PURE_R = AllBtnEnable.Has3DFileC2_PURE_L = AllBtnEnable.Has3DFileC2_PURE_R = false;
+            Main.isLoaded = Main.isanalyzed = false;
             _bFirstInitRxForm = true;
 
             m_nSelectIndex = 0;
