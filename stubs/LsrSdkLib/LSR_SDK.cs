@@ -31,7 +31,8 @@ namespace LsrSdkLib
 
         Dictionary<string, string> file = new Dictionary<string, string>();
         ICallBack_ScanState sink;
-        int[] state = new int[2];
+        int[][] taskStates = { new int[2], new int[2] };
+        int[] state { get { return taskStates[ScanType]; } set { taskStates[ScanType] = value; } }
         int[] delta = new int[2];
         bool flipped;
         HashSet<int>[] hidden = { new HashSet<int>(), new HashSet<int>() };
@@ -113,7 +114,7 @@ namespace LsrSdkLib
         public void ReleaseSdk()
         {
             sink = null;
-            state = new int[2];
+            taskStates = new[] { new int[2], new int[2] };
             delta = new int[2];
             Views.Clear();
         }
@@ -170,7 +171,7 @@ namespace LsrSdkLib
 
         public void NewScan()
         {
-            state = new int[2];
+            taskStates = new[] { new int[2], new int[2] };
             delta = new int[2];
             hidden = new[] { new HashSet<int>(), new HashSet<int>() };
             info.Clear();
@@ -232,6 +233,8 @@ namespace LsrSdkLib
             ScanTask = nTask;
             ScanType = nType;
             ScanOption = nOption;
+            if (nTask == 0)
+                SendState();
         }
 
         void SendState()
