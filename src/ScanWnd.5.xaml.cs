@@ -362,6 +362,7 @@ namespace WelraTro
                     }
 
                     img.Save(msHeelImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                    msHeelImage.Position = 0;
 
                     BitmapImage bmi = new BitmapImage();
                     bmi.BeginInit();
@@ -385,6 +386,7 @@ namespace WelraTro
                     }
 
                     img.Save(msToeImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                    msToeImage.Position = 0;
 
                     BitmapImage bmi = new BitmapImage();
                     bmi.BeginInit();

@@ -271,6 +271,7 @@ namespace WelraTro
                             ptr);
                     }
                     bmp.Save(msHeelImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                    msHeelImage.Position = 0;
 
                     BitmapImage myBitmapImage = new BitmapImage();
 
@@ -319,6 +320,7 @@ namespace WelraTro
                             ptr);
                     }
                     bmp.Save(msToeImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                    msToeImage.Position = 0;
 
                     BitmapImage myBitmapImage = new BitmapImage();
 
