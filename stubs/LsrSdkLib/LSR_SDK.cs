@@ -407,6 +407,7 @@ namespace LsrSdkLib
         {
             string folder = savePath;
             Directory.CreateDirectory(folder);
+            string name = nType != 0 ? nType.ToString() : string.Join("_", new[] { "102 0", "103 0" }.Where(info.ContainsKey).Select(k => info[k]).Where(t => t != "").Concat(new[] { DateTime.Now.ToString("yyyyMMdd_HHmmss") }));
             var lines = new List<string> { "USL" };
             if (file["UslPassword"] != "")
                 lines.Add("Password=" + file["UslPassword"]);
@@ -418,11 +419,11 @@ namespace LsrSdkLib
                 lines.AddRange(Results(f).Select(item => f + " " + item.Key + " " + item.Value));
                 var encoder = new PngBitmapEncoder();
                 encoder.Frames.Add(BitmapFrame.Create(BitmapSource.Create(IMAGE_WIDTH, IMAGE_HEIGHT, 96, 96, PixelFormats.Bgra32, null, BlankImage(), IMAGE_WIDTH * 4)));
-                using (FileStream fs = File.Create(Path.Combine(folder, nType + (f == 0 ? "_L.png" : "_R.png"))))
+                using (FileStream fs = File.Create(Path.Combine(folder, name + (f == 0 ? "_L.png" : "_R.png"))))
                     encoder.Save(fs);
             }
             lines.AddRange(info.Select(item => "Info " + item.Key + " " + item.Value));
-            File.WriteAllLines(Path.Combine(folder, nType + ".usl"), lines);
+            File.WriteAllLines(Path.Combine(folder, name + ".usl"), lines);
         }
 
         public int LoadResult(string sPath)
