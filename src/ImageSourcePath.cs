@@ -7,7 +7,5 @@ namespace WelraTro
         public const string FULL_O3D_TYPE = "\\O3D";
         public const string FULL_XYZ_TYPE = "\\XYZ";
         public static readonly string PLANTAR_SAVE_PATH = Program.prefabFolderDir;
-        public const string UNIT_WEIGHT_Kg = "Kg";
-        public const string UNIT_WEIGHT_Lb = "Lb";
     }
 }

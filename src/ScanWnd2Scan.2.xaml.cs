@@ -380,7 +380,7 @@ namespace WelraTro
             }
             if (FootShapeExpSelect_Collection.Count == 0)
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < 4; i++)
                 {
                     FootShapeExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
                     ShoeLastExpSelect_Collection.Add(new ShoeLastExpSelect(i, (i + 1).ToString()));
@@ -582,6 +582,7 @@ namespace WelraTro
             }
             
             bitmap.Save(memoryStream, ImageFormat.Bmp);
+            memoryStream.Position = 0;
 
             BitmapImage bmpImg = new BitmapImage();
             bmpImg.BeginInit();
