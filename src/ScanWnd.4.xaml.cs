@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
+using System.Windows.Navigation;
 using System.Windows.Shapes;
 
 namespace WelraTro
@@ -450,6 +451,8 @@ namespace WelraTro
                 LoadHeelPoint();
                 LoadFrontalPoint2D();
             }
+            if (m_nSelectIndex == (int)Scan_Step.check && _bFirstInitRxForm)
+                RxFormTabItem.Navigate(new Uri(AppDomain.CurrentDomain.BaseDirectory + @"Customize\RxForm\RxForm.html"));
 
             int n = 0;
             if (AnalyzeSelect.CheckedState == true)
@@ -474,6 +477,12 @@ namespace WelraTro
                 NavigateName.Text = MainWindow.LanguageConverter.Convert(25);
             if (MyTab.SelectedIndex == 2)
                 NavigateName.Text = MainWindow.LanguageConverter.Convert(64);
+        }
+
+        private void RxForm_LoadCompleted(object sender, NavigationEventArgs e)
+        {
+            _bFirstInitRxForm = false;
+            RxFormTabItem.InvokeScript("setPatient", FirstName.Text, LastName.Text, Optional.Text, ShoeSize_Collection[0].ItemLeft, ShoeSize_Collection[0].ItemRight);
         }
 
         private void SaveScan()
@@ -514,6 +523,7 @@ namespace WelraTro
                 box.Text = "";
             CustomInfo0.Text = "";
             FillAnalyzeTables();
+            _bFirstInitRxForm = true;
 
             m_nSelectIndex = 0;
             GoToStep();
