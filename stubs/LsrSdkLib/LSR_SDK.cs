@@ -22,7 +22,7 @@ namespace LsrSdkLib
         }
 
         const int IMAGE_WIDTH = 320, IMAGE_HEIGHT = 640;
-        const int SHOE_SIZE = 0, HEEL_ANGLE = 209, HEEL_IMAGE = 214, FRONTAL_IMAGE = 215, SHOE_SIZE_DELTA_INC = 200, SHOE_SIZE_DELTA_DEC = 201;
+        const int SHOE_SIZE = 0, HEEL_ANGLE = 209, HEEL_IMAGE = 214, FRONTAL_IMAGE = 215, SHOE_SIZE_DELTA_INC = 200, SHOE_SIZE_DELTA_DEC = 201, CODE1_ERROR = 251;
         static readonly int[] Lengths = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 27 };
         static readonly int[] Heights = { 202, 203, 213 };
         static readonly int[] Measurements = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 27, 11, 12 };
@@ -140,8 +140,11 @@ namespace LsrSdkLib
                     delta[f] = 0;
                     hidden[f].Clear();
                     SendCameras(f);
-                    foreach (var item in Results(f))
-                        Send(item.Key, f, item.Value);
+                    if (!Measurable(f))
+                        Send(CODE1_ERROR, f, "The scan could not be measured.");
+                    else
+                        foreach (var item in Results(f))
+                            Send(item.Key, f, item.Value);
                     state[f] = 2;
                 }
             SendState();
@@ -283,6 +286,8 @@ namespace LsrSdkLib
             string[] values = file["Result." + nType].Split(' ');
             return values[(foot == 1) != flipped ? 1 : 0];
         }
+
+        bool Measurable(int foot) => file.Where(kv => kv.Key.StartsWith("Result.")).Any(kv => kv.Value.Split(' ').ElementAtOrDefault((foot == 1) != flipped ? 1 : 0) is string v && v != "");
 
         double Length(int foot) => double.Parse(Measured(1, foot), CultureInfo.InvariantCulture);
 
