@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Media;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows;
@@ -204,7 +205,7 @@ namespace WelraTro
                 string filepath = fileUri + "pwxyz.xyz";
                 fs = new FileStream(filepath, FileMode.Open);
                 StreamReader reader = new StreamReader(fs, Encoding.UTF8);
-                psword.Text = reader.ReadToEnd();
+                psword.Text = Encoding.UTF8.GetString(ProtectedData.Unprotect(System.Convert.FromBase64String(reader.ReadToEnd()), null, DataProtectionScope.CurrentUser));
                 fs.Close();
                 fs = null;
             }
@@ -281,14 +282,14 @@ namespace WelraTro
             else
             {
                 Thread convertThread = new Thread(ConvertProcess);
-                convertThread.Start();
+                convertThread.Start(ConvertFile_Collection.ToList());
                 _bEnterConvert = true;
 
                 string fileUri = AppDomain.CurrentDomain.BaseDirectory;
                 string filepath = fileUri + "pwxyz.xyz";
                 FileStream fs = new FileStream(filepath, FileMode.Create);
                 StreamWriter writer = new StreamWriter(fs, Encoding.UTF8);
-                writer.Write(this.psword.Text);
+                writer.Write(System.Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this.psword.Text), null, DataProtectionScope.CurrentUser)));
                 writer.Flush();
                 fs.Close();
             }
@@ -315,9 +316,9 @@ namespace WelraTro
                 SavePath.Text = dialog.SelectedPath;
         }
 
-        private void ConvertProcess()
+        private void ConvertProcess(object files)
         {
-            foreach(ConvertFile oneFile in ConvertFile_Collection)
+            foreach(ConvertFile oneFile in (System.Collections.Generic.List<ConvertFile>)files)
             {
                 oneFile.IsConverting = true;
                 this.Dispatcher.Invoke(
@@ -341,7 +342,7 @@ namespace WelraTro
                         oneFile.FilePath = sTres.Substring(0, nSize);
                         oneFile.SetConvertImageByState(bRes == 1 ? 2 : 3);
                         oneFile.SetConvertResult(bRes);
-                        if (bRes == 1)
+                        if (bRes == 1 && !FinishedFile_Collection.Contains(oneFile))
                             FinishedFile_Collection.Add(oneFile);
                         return;
                     }));

@@ -13,6 +13,7 @@ namespace WelraTro
         string ftpPassword;
         Thread upThread;
         volatile bool bComplete;
+        volatile bool bFailed;
 
         public long nAllContentLength;
         public double _TotalByte;
@@ -62,18 +63,22 @@ namespace WelraTro
 
         public bool Upload(string filename)
         {
-            FileStream fs;
+            FileStream fs = null;
+            FtpWebRequest reqFTP;
             try
             {
                 fs = File.OpenRead(filename);
+                reqFTP = Connect(FtpURI + Path.GetFileName(filename), WebRequestMethods.Ftp.UploadFile);
             }
             catch (Exception)
             {
+                if (fs != null)
+                    fs.Close();
                 return false;
             }
-            FtpWebRequest reqFTP = Connect(FtpURI + Path.GetFileName(filename), WebRequestMethods.Ftp.UploadFile);
             reqFTP.ContentLength = fs.Length;
             bComplete = false;
+            bFailed = false;
             upThread = new Thread(() => UploadProcess(reqFTP, fs));
             upThread.IsBackground = true;
             upThread.Start();
@@ -99,6 +104,7 @@ namespace WelraTro
             }
             catch (Exception)
             {
+                bFailed = true;
             }
             finally
             {
@@ -110,6 +116,11 @@ namespace WelraTro
         public bool UploadComplete()
         {
             return bComplete;
+        }
+
+        public bool UploadFailed()
+        {
+            return bFailed;
         }
 
         public void ReleaseUpLoad()

@@ -331,6 +331,7 @@ namespace WelraTro
                         aa.GotoDirectory(FolderName, false);
                         System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(FtpFile_Collection[i].FtpFileName);
                         System.IO.FileInfo[] fi = di.GetFiles();
+                        bool bAllSent = true;
                         aa.nAllContentLength = 0;
                         aa.PercentComplete = 0;
                         aa._TotalByte = 0.0;
@@ -351,15 +352,20 @@ namespace WelraTro
                                 FtpFile_Collection[i].SendProgress = aa.PercentComplete;
                             }
                            aa.ReleaseUpLoad();
+                           if (!upstate || aa.UploadFailed())
+                           {
+                               bAllSent = false;
+                               continue;
+                           }
                            DateTime dt = DateTime.Now;
                            DateTime newdt = dt.ToLocalTime();
-                           string MyDataTime = newdt.ToString();
+                           string MyDataTime = newdt.ToString() + "." + newdt.ToString("fff");
                            WritePrivateProfileString(@MyDataTime, "FTP Server IP", siteInfo.ServerIP, filePath);
                            WritePrivateProfileString(@MyDataTime, "User Name", siteInfo.UserName, filePath);
                            WritePrivateProfileString(@MyDataTime, "Name", f.Name, filePath);
                            WritePrivateProfileString(@MyDataTime, "==================================", "=====================================", filePath);
                         }
-                        FtpFile_Collection[i].SelectSend = false;
+                        FtpFile_Collection[i].SelectSend = !bAllSent;
                 
                         aa.GotoDirectory(null, true);
 
@@ -380,10 +386,12 @@ namespace WelraTro
                             FtpFile_Collection[i].SendProgress = aa.PercentComplete;
                         }
                         aa.ReleaseUpLoad();
+                        if (!upstate || aa.UploadFailed())
+                            continue;
                         FtpFile_Collection[i].SelectSend = false;
                         DateTime dt = DateTime.Now;
                         DateTime newdt = dt.ToLocalTime();
-                        string MyDataTime = newdt.ToString();
+                        string MyDataTime = newdt.ToString() + "." + newdt.ToString("fff");
                         WritePrivateProfileString(@MyDataTime, "FTP Server IP", siteInfo.ServerIP, filePath);
                         WritePrivateProfileString(@MyDataTime, "User Name", siteInfo.UserName, filePath);
                         WritePrivateProfileString(@MyDataTime, "Name", fi.Name, filePath);
@@ -546,6 +554,7 @@ namespace WelraTro
             MainWindow.bSendWndOpen = false;
             ScanWnd.bSendWndOpen = false;
             ScanWnd2Scan.bSendWndOpen = false;
+            NetworkChange.NetworkAvailabilityChanged -= NetworkChange_NetworkAvailabilityChanged;
             if (MyThread != null)
                 MyThread.Abort();
         }
@@ -579,11 +588,12 @@ namespace WelraTro
         {
                     //判斷ftp是否連接正常            
                     Thread.Sleep(100);
+                    bool bFtpOk = CheckFtp(siteInfo.ServerIP, siteInfo.UserName, siteInfo.PassWord);
                     this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action
                     (
                         delegate()
                         {
-                            if (CheckFtp(siteInfo.ServerIP, siteInfo.UserName, siteInfo.PassWord))
+                            if (bFtpOk)
                             {
                                 FtpLight.Source = new BitmapImage(new Uri(@"/WelraTro;component/image/greenlight.png", UriKind.RelativeOrAbsolute));
                                 Send.IsEnabled = true;

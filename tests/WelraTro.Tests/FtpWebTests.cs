@@ -72,6 +72,7 @@ public class FtpWebTests : IClassFixture<FtpServer>, IDisposable
         var aa = new FtpWeb(ftp.Address, null, "scan", "pod");
         aa.nAllContentLength = new FileInfo(file).Length;
         Send(aa, file);
+        Assert.False(aa.UploadFailed());
         Assert.Equal(100, aa.PercentComplete);
         Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(ftp.Home, "left foot.stl")));
     }
@@ -106,6 +107,7 @@ public class FtpWebTests : IClassFixture<FtpServer>, IDisposable
         var aa = new FtpWeb(ftp.Address, null, "scan", "wrong");
         aa.nAllContentLength = new FileInfo(file).Length;
         Send(aa, file);
+        Assert.True(aa.UploadFailed());
         Assert.Equal(0, aa.PercentComplete);
         Assert.False(File.Exists(Path.Combine(ftp.Home, "right foot.stl")));
     }
