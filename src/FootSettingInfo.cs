@@ -20,7 +20,7 @@ namespace WelraTro
         public static byte GP_AXIS = 0;
         public static byte GP_ATHLETIC = 0;
         public static byte GP_SCAN_SHOE_FOOT_GAP = 0;
-        public static byte GP_OPTION_BASESHOE = 0;
+        public static ushort GP_OPTION_BASESHOE = 0;
         public static ushort GP_OPTION_UNIT = 0;
         public static int GP_OPTION_UNIT_OF_WEIGHT = 0;
         public static int GP_OPTION_GRANULARITY_SENSITIVITY = 0;

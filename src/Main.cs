@@ -36,7 +36,7 @@ namespace WelraTro
         public Main(App app)
         {
             this.app = app;
-            Check_File = new[] { "C:\\Program Files\\Orthotics", "C:\\Program Files(x86)\\Orthotics" }.FirstOrDefault(Directory.Exists) ?? "";
+            Check_File = new[] { "C:\\Program Files\\Orthotics", "C:\\Program Files (x86)\\Orthotics" }.FirstOrDefault(Directory.Exists) ?? "";
 
             if (app.MainWindow != null && app.MainWindow.IsVisible)
                 Owner = app.MainWindow;

@@ -152,7 +152,7 @@ namespace WelraTro
             }
 
             DeviceInfo.IsOpen = false;
-            bScanWndOpen = true;
+            bScanWndOpen = nDeviceType >= 0 && nDeviceType <= 3;
             return true;
         }
 

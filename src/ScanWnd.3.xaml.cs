@@ -352,19 +352,19 @@ namespace WelraTro
         private void gvFoot_W_SelectionChanged(object sender, Intersoft.Client.UI.Data.UXGridViewSelectionChangedEventArgs e)
         {
             var selectedIndex = gvFoot_W.SelectedIndex;
-            App.mylsrSdk.SetMeasurementHighlight(selectedIndex + 7);
+            App.mylsrSdk.SetMeasurementHighlight(selectedIndex < 0 ? -1 : selectedIndex + 7);
         }
 
         private void gvFoot_H_SelectionChanged(object sender, Intersoft.Client.UI.Data.UXGridViewSelectionChangedEventArgs e)
         {
             var selectedIndex = gvFoot_H.SelectedIndex;
-            App.mylsrSdk.SetMeasurementHighlight(selectedIndex + 11);
+            App.mylsrSdk.SetMeasurementHighlight(selectedIndex < 0 ? -1 : selectedIndex + 11);
         }
 
         private void gvFoot_A_SelectionChanged(object sender, Intersoft.Client.UI.Data.UXGridViewSelectionChangedEventArgs e)
         {
             var selectedIndex = gvFoot_A.SelectedIndex;
-            App.mylsrSdk.SetMeasurementHighlight(selectedIndex + 12);
+            App.mylsrSdk.SetMeasurementHighlight(selectedIndex < 0 ? -1 : selectedIndex + 12);
         }
 
         private void UXGridView_LostFocus(object sender, RoutedEventArgs e)

@@ -359,9 +359,11 @@ namespace WelraTro
                     {
                         IntPtr ptr = (IntPtr)_pTextdata;
                         img = new Bitmap(HEEL_IMAGE_WIDTH, HEEL_IMAGE_HEIGHT, HEEL_IMAGE_WIDTH * 4, System.Drawing.Imaging.PixelFormat.Format32bppArgb, ptr);
+                        msHeelImage = new MemoryStream();
+                        img.Save(msHeelImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                        img.Dispose();
                     }
 
-                    img.Save(msHeelImage, System.Drawing.Imaging.ImageFormat.Bmp);
                     msHeelImage.Position = 0;
 
                     BitmapImage bmi = new BitmapImage();
@@ -383,9 +385,11 @@ namespace WelraTro
                     {
                         IntPtr ptr = (IntPtr)_pTextdata;
                         img = new Bitmap(HEEL_IMAGE_WIDTH, HEEL_IMAGE_HEIGHT, HEEL_IMAGE_WIDTH * 4, System.Drawing.Imaging.PixelFormat.Format32bppArgb, ptr);
+                        msToeImage = new MemoryStream();
+                        img.Save(msToeImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                        img.Dispose();
                     }
 
-                    img.Save(msToeImage, System.Drawing.Imaging.ImageFormat.Bmp);
                     msToeImage.Position = 0;
 
                     BitmapImage bmi = new BitmapImage();
@@ -465,8 +469,6 @@ namespace WelraTro
                         {
                             string _value = _text.Substring(0, _text.IndexOf(' '));
 
-                            hScanWnd.AllBtnEnable.StringArchHeightLeft = _value;
-
                             double _dvalue = double.Parse(_value, System.Globalization.NumberStyles.Any, ci);
 
                             if(_text.Contains("mm"))
@@ -480,6 +482,7 @@ namespace WelraTro
                                 hScanWnd._nMM = false;
                             }
 
+                            hScanWnd.AllBtnEnable.StringArchHeightLeft = _value;
                             ArchHeight_Collection[1].ItemLeft = _value;
                             hScanWnd.AllBtnEnable.ArchHeightLeft = _dvalue;
                         }
@@ -487,8 +490,6 @@ namespace WelraTro
                         {
                             string _value = _text.Substring(0, _text.IndexOf(' '));
 
-                            hScanWnd.AllBtnEnable.StringArchHeightRight = _value;
-
                             double _dvalue = double.Parse(_value, System.Globalization.NumberStyles.Any, ci);
 
                             if(_text.Contains("mm"))
@@ -501,6 +502,7 @@ namespace WelraTro
                                 _dvalue *= 76.2;
                                 hScanWnd._nMM = false;
                             }
+                            hScanWnd.AllBtnEnable.StringArchHeightRight = _value;
                             ArchHeight_Collection[1].ItemRight = _value;
                             hScanWnd.AllBtnEnable.ArchHeightRight = _dvalue;
                         }

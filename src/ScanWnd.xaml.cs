@@ -83,7 +83,7 @@ namespace WelraTro
 
             BtnDisplay.ToolTip = MainWindow.LanguageConverter.Convert(41);
             BtnFullScreen.ToolTip = MainWindow.LanguageConverter.Convert(42);
-            BtnAnnotate.ToolTip = MainWindow.LanguageConverter.Convert(44);
+            BtnAnnotate.ToolTip = MainWindow.LanguageConverter.Convert(43);
             BtnReport.ToolTip = MainWindow.LanguageConverter.Convert(44);
             BtnHeelLaser.ToolTip = MainWindow.LanguageConverter.Convert(27);
             BtnFlip.ToolTip = MainWindow.LanguageConverter.Convert(45);
@@ -544,6 +544,7 @@ namespace WelraTro
 
                 App.mylsrSdk.Unadvise_ScanState();
                 App.mylsrSdk.ReleaseSdk();
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= OnPowerChange;
 
                 MainWindow.bScanWndOpen = false;
                 _bFileSaved = false;
@@ -558,6 +559,7 @@ namespace WelraTro
             {
                 App.mylsrSdk.Unadvise_ScanState();
                 App.mylsrSdk.ReleaseSdk();
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= OnPowerChange;
 
                 MainWindow.bScanWndOpen = false;
                 _bFileSaved = false;
@@ -572,6 +574,7 @@ namespace WelraTro
             {
                 App.mylsrSdk.Unadvise_ScanState();
                 App.mylsrSdk.ReleaseSdk();
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= OnPowerChange;
 
                 MainWindow.bScanWndOpen = false;
                 _bFileSaved = false;

@@ -101,12 +101,12 @@ namespace WelraTro
 
             if (OptionalSelect1.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x01);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x01);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfE);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfffE);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -144,12 +144,12 @@ namespace WelraTro
 
             if (OptionalSelect2.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x02);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x02);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfd);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfffd);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -187,12 +187,12 @@ namespace WelraTro
 
             if (OptionalSelect3.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x04);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x04);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfb);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfffb);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -231,12 +231,12 @@ namespace WelraTro
 
             if (OptionalSelect4.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x08);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x08);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xf7);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfff7);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -275,12 +275,12 @@ namespace WelraTro
 
             if (OptionalSelect5.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x10);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x10);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xef);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xffef);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -319,12 +319,12 @@ namespace WelraTro
 
             if (OptionalSelect6.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x20);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x20);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xdf);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xffdf);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -363,12 +363,12 @@ namespace WelraTro
 
             if (OptionalSelect7.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x40);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x40);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xbf);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xffbf);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -407,12 +407,12 @@ namespace WelraTro
 
             if (OptionalSelect8.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x80);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x80);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0x7f);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xff7f);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -450,12 +450,12 @@ namespace WelraTro
 
             if (OptionalSelect9.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x100);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x100);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0xef);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfeff);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 
@@ -494,12 +494,12 @@ namespace WelraTro
 
             if (OptionalSelect10.IsChecked == true)
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE | 0x200);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE | 0x200);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
             else
             {
-                FootSettingInfo.GP_OPTION_BASESHOE = (byte)(FootSettingInfo.GP_OPTION_BASESHOE & 0x0fd);
+                FootSettingInfo.GP_OPTION_BASESHOE = (ushort)(FootSettingInfo.GP_OPTION_BASESHOE & 0xfdff);
                 GP_OptionalSetlect.Header = GP_OptionalSetlect.Content;
             }
 

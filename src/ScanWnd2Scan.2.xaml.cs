@@ -58,7 +58,7 @@ namespace WelraTro
             RxFormLabel.Content = MainWindow.LanguageConverter.Convert(26);
             BtnDisplay.ToolTip = MainWindow.LanguageConverter.Convert(41);
             BtnFullScreen.ToolTip = MainWindow.LanguageConverter.Convert(42);
-            BtnAnnotate.ToolTip = MainWindow.LanguageConverter.Convert(44);
+            BtnAnnotate.ToolTip = MainWindow.LanguageConverter.Convert(43);
             BtnReport.ToolTip = MainWindow.LanguageConverter.Convert(44);
             BtnCompareAnnotate.ToolTip = MainWindow.LanguageConverter.Convert(130);
             BtnHeelLaser.ToolTip = MainWindow.LanguageConverter.Convert(27);
@@ -518,6 +518,7 @@ namespace WelraTro
 
                 App.mylsrSdk.Unadvise_ScanState();
                 App.mylsrSdk.ReleaseSdk();
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= OnPowerChange;
 
                 MainWindow.bScanWndOpen = false;
                 _bFileSaved = false;
@@ -534,6 +535,7 @@ namespace WelraTro
 
                 App.mylsrSdk.Unadvise_ScanState();
                 App.mylsrSdk.ReleaseSdk();
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= OnPowerChange;
 
                 MainWindow.bScanWndOpen = false;
                 _bFileSaved = false;
@@ -549,6 +551,7 @@ namespace WelraTro
             {
                 App.mylsrSdk.Unadvise_ScanState();
                 App.mylsrSdk.ReleaseSdk();
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= OnPowerChange;
 
                 MainWindow.bScanWndOpen = false;
                 _bFileSaved = false;
@@ -578,10 +581,11 @@ namespace WelraTro
                 {
                     IntPtr ptr = (IntPtr)p;
                     bitmap = new System.Drawing.Bitmap(HEEL_IMAGE_WIDTH, HEEL_IMAGE_HEIGHT, 4 * HEEL_IMAGE_WIDTH, PixelFormat.Format32bppArgb,ptr);
+                    bitmap.Save(memoryStream, ImageFormat.Bmp);
+                    bitmap.Dispose();
                 }
             }
             
-            bitmap.Save(memoryStream, ImageFormat.Bmp);
             memoryStream.Position = 0;
 
             BitmapImage bmpImg = new BitmapImage();

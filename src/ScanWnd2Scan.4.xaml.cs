@@ -269,8 +269,10 @@ namespace WelraTro
                             HEEL_IMAGE_WIDTH * 4,
                             System.Drawing.Imaging.PixelFormat.Format32bppArgb,
                             ptr);
+                        msHeelImage = new MemoryStream();
+                        bmp.Save(msHeelImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                        bmp.Dispose();
                     }
-                    bmp.Save(msHeelImage, System.Drawing.Imaging.ImageFormat.Bmp);
                     msHeelImage.Position = 0;
 
                     BitmapImage myBitmapImage = new BitmapImage();
@@ -318,8 +320,10 @@ namespace WelraTro
                             HEEL_IMAGE_WIDTH * 4,
                             System.Drawing.Imaging.PixelFormat.Format32bppArgb,
                             ptr);
+                        msToeImage = new MemoryStream();
+                        bmp.Save(msToeImage, System.Drawing.Imaging.ImageFormat.Bmp);
+                        bmp.Dispose();
                     }
-                    bmp.Save(msToeImage, System.Drawing.Imaging.ImageFormat.Bmp);
                     msToeImage.Position = 0;
 
                     BitmapImage myBitmapImage = new BitmapImage();
@@ -393,8 +397,6 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             String lpszTemp = lpsz.Substring(0, lpsz.IndexOf(' '));
-                            hScanWnd.AllBtnEnable.StringArchHeightLeft = lpszTemp;
-
                             double nArchHeight = Double.Parse(lpszTemp, NumberStyles.Any, culture);
                             if (lpsz.Contains("mm"))
                             {
@@ -406,14 +408,13 @@ namespace WelraTro
                                 nArchHeight *= 76.19999999999999;
                                 hScanWnd._nMM = false;
                             }
+                            hScanWnd.AllBtnEnable.StringArchHeightLeft = lpszTemp;
                             ArchHeight_Collection[1].ItemLeft = lpszTemp;
                             hScanWnd.AllBtnEnable.ArchHeightLeft = nArchHeight;
                         }
                         else
                         {
                             String lpszTemp = lpsz.Substring(0, lpsz.IndexOf(' '));
-                            hScanWnd.AllBtnEnable.StringArchHeightRight = lpszTemp;
-
                             double nArchHeight = Double.Parse(lpszTemp, NumberStyles.Any, culture);
                             if (lpsz.Contains("mm"))
                             {
@@ -425,6 +426,7 @@ namespace WelraTro
                                 nArchHeight *= 76.19999999999999;
                                 hScanWnd._nMM = false;
                             }
+                            hScanWnd.AllBtnEnable.StringArchHeightRight = lpszTemp;
                             ArchHeight_Collection[1].ItemRight = lpszTemp;
                             hScanWnd.AllBtnEnable.ArchHeightRight = nArchHeight;
                         }

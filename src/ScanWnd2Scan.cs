@@ -650,17 +650,17 @@ namespace WelraTro
 
 		private void gvFoot_W_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
         {
-            App.mylsrSdk.SetMeasurementHighlight(gvFoot_W.SelectedIndex + 7);
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_W.SelectedIndex < 0 ? -1 : gvFoot_W.SelectedIndex + 7);
         }
 
 		private void gvFoot_H_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
         {
-            App.mylsrSdk.SetMeasurementHighlight(gvFoot_H.SelectedIndex + 11);
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_H.SelectedIndex < 0 ? -1 : gvFoot_H.SelectedIndex + 11);
         }
 
 		private void gvFoot_A_SelectionChanged(object sender, UXGridViewSelectionChangedEventArgs e)
         {
-            App.mylsrSdk.SetMeasurementHighlight(gvFoot_A.SelectedIndex + 12);
+            App.mylsrSdk.SetMeasurementHighlight(gvFoot_A.SelectedIndex < 0 ? -1 : gvFoot_A.SelectedIndex + 12);
         }
 
 		private void UXGridView_LostFocus(object sender, RoutedEventArgs e)

@@ -11,7 +11,7 @@ namespace WelraTro
 {
     public partial class ScanWnd2Scan : Window
     {
-        byte last_baseshoe = 0;
+        ushort last_baseshoe = 0;
 
         byte selected_GP_Scan_Mode1 = 0;
         byte selected_GP_Scan_Format1 = 0;
@@ -144,7 +144,7 @@ namespace WelraTro
                     str3 = path + "\\files\\ReporterOrthotics.exe";
 
                     FileInfo file = new FileInfo(str3);
-                    if (file.Length > 6000000)
+                    if (file.Exists && file.Length > 6000000)
                     {
                         result = true;
                         Main.Install_Check = 0;
@@ -190,16 +190,16 @@ namespace WelraTro
                     }
                 }
             }
-            else if (Main.Check_File == "C:\\Program Files(x86)\\Orthotics")
+            else if (Main.Check_File == "C:\\Program Files (x86)\\Orthotics")
             {
-                str1 = "C:\\Program Files(x86)\\Orthotics\\DxPrinter.exe";
-                str2 = "C:\\Program Files(x86)\\Orthotics\\OldMPD.exe";
+                str1 = "C:\\Program Files (x86)\\Orthotics\\DxPrinter.exe";
+                str2 = "C:\\Program Files (x86)\\Orthotics\\OldMPD.exe";
                 if (File.Exists(path + "\\ReporterOrthotics.exe"))
                 {
                     str3 = path + "\\files\\ReporterOrthotics.exe";
 
                     FileInfo file = new FileInfo(str3);
-                    if (file.Length > 6000000)
+                    if (file.Exists && file.Length > 6000000)
                     {
                         result = true;
                         Main.Install_Check = 0;

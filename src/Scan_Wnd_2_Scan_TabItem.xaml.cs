@@ -4,7 +4,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Security.Permissions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -226,16 +225,15 @@ namespace WelraTro
                                          "\\R" + FootSettingInfo.FixScanNo + "_image_Lat45" + ImageSourcePath.PNG_TYPE
                                        };
 
-                FileIOPermission writePermission;
                 for (int i = 0; i < directories.Count(); i++)
                 {
                     try
                     {
-                        writePermission = new FileIOPermission(FileIOPermissionAccess.Write, DEST_FORMAT + directories[i]);
-                        writePermission.Demand();
+                        string imagePath = Program.prefabFolderDir + directories[i];
+                        new FileStream(imagePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read, 1, File.Exists(imagePath) ? FileOptions.None : FileOptions.DeleteOnClose).Close();
                         writeAllow = true;
                     }
-                    catch (System.Security.SecurityException)
+                    catch (Exception)
                     {
                         return false;
                     }
@@ -296,7 +294,7 @@ namespace WelraTro
 
                 file = new FileInfo(filename);
                 FileStream fileStream = file.Create();
-                StreamWriter writer = new StreamWriter(fileStream);
+                using StreamWriter writer = new StreamWriter(fileStream);
 
                 writer.Write(file_path + "image_Dorsal.png\r\n"
                              + file_path + "image_Plantar.png\r\n"
@@ -351,7 +349,7 @@ namespace WelraTro
             bool writableVerify = true;
             if (PrefabSelect.IsChecked == true)
             {
-                if (WritableCheck(Program.prefabFolderDir + "\\R" + FootSettingInfo.FixScanNo + "_image_Dorsal" + ImageSourcePath.PNG_TYPE, 1) == false)
+                if (WritableCheck(Program.prefabFolderDir, 1) == false)
                 {
                     writableVerify = false;
                     USOForm Message = new USOForm((App)System.Windows.Application.Current);
