@@ -211,7 +211,7 @@ namespace WelraTro
                 case Microsoft.Win32.PowerModes.Resume:
                     {
                         System.Threading.Thread.Sleep(2000);
-                        App.mylsrSdk.SetSetting(usolsdksdk.SettingFlags.SF_RIGHT_LOAD_SET, 1);
+                        App.mylsrSdk.SetSetting(1000, 1);
                         break;
                     }
                 case Microsoft.Win32.PowerModes.StatusChange:
