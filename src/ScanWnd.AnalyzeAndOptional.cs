@@ -22,27 +22,27 @@ namespace WelraTro
 
         void ScanLateral_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(1);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.lateral);
         }
 
         void ScanToe_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(3);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.front);
         }
 
         void ScanHeel_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(4);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.back);
         }
 
         void ScanMed45_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(7);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.med45);
         }
 
         void ScanLat45_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(6);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.lat45);
         }
 
         private void BtnReport_Click(object sender, RoutedEventArgs e)

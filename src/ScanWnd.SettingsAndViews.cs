@@ -563,17 +563,17 @@ namespace WelraTro
 
         private void ScanPlantar_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(5);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.sole);
         }
 
         private void ScanDorsal_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(0);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.top);
         }
 
         private void ScanMedial_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(2);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.medial);
         }
     }
 }

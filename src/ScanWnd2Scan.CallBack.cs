@@ -152,8 +152,8 @@ namespace WelraTro
                 }
                 else
                 {
-                    hScanWnd.AllBtnEnable.CanMoveFoot_L = ((_nStateLeft == 11) ? true : false);
-                    hScanWnd.AllBtnEnable.CanMoveFoot_R = ((_nStateRight == 11) ? true : false);
+                    hScanWnd.AllBtnEnable.CanMoveFoot_L = ((_nStateLeft == (int)BUTTON_STATES.eS04Ready) ? true : false);
+                    hScanWnd.AllBtnEnable.CanMoveFoot_R = ((_nStateRight == (int)BUTTON_STATES.eS04Ready) ? true : false);
 
                     if (nStateLeft == 106)
                     {
@@ -255,7 +255,7 @@ namespace WelraTro
                         }
                     }
                 }
-                if (_nType == 214)
+                if (_nType == (int)AnalyzeData.HEEL_IMAGE)
                 {
                     if (hScanWnd.SettingDlg.IsOpen || hScanWnd.OptionalDlg.IsOpen)
                         return;
@@ -308,7 +308,7 @@ namespace WelraTro
                             hScanWnd.AllBtnEnable.RightHeelImage = myBitmapImage;
                     }
                 }
-                else if (_nType == 215)
+                else if (_nType == (int)AnalyzeData.FRONTAL_IMAGE)
                 {
                     System.Drawing.Bitmap bmp = null;
                     fixed (byte* p = &(sTextdata[0]))
@@ -450,10 +450,10 @@ namespace WelraTro
                     if (_nType == (int)AnalyzeData.CODE1_ERROR)
                     {
                         Code1DialogBox dlgBox = new Code1DialogBox();
-                        dlgBox._strScreenShotName = MainWindow.LanguageConverter.Convert(47);
+                        dlgBox._strScreenShotName = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_SCREEN_SHOT_NAME);
                         dlgBox.WarnText.Text = lpsz;
-                        dlgBox.WarnTipText.Text = MainWindow.LanguageConverter.Convert(6);
-                        dlgBox.BtnOk.Content = MainWindow.LanguageConverter.Convert(7);
+                        dlgBox.WarnTipText.Text = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_TIP_1);
+                        dlgBox.BtnOk.Content = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_TIP_2);
                         dlgBox.ShowDialog();
                         Environment.Exit(0);
                     }

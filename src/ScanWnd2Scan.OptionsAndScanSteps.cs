@@ -922,7 +922,7 @@ namespace WelraTro
                     FlushHeelImage(1, false);
 
                 GP_FootShape.IsEnabled = true;
-                App.mylsrSdk.SetSetting(4, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_SCAN_MODE, 1);
 
                 App.mylsrSdk.SetScanTask(0, 0, 0);
 
@@ -958,7 +958,7 @@ namespace WelraTro
 
                 GP_FootShape.IsEnabled = true;
 
-                App.mylsrSdk.SetSetting(4, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_SCAN_MODE, 1);
 
                 App.mylsrSdk.SetScanTask(0, 1, 0);
 

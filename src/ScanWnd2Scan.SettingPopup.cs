@@ -361,12 +361,12 @@ namespace WelraTro
 
             if (e.OriginalSource == GP_Shoe_Size_By_1)
             {
-                App.mylsrSdk.SetSetting(0, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_ACCOUNT_TYPE, 0);
                 return;
             }
             if (e.OriginalSource == GP_Shoe_Size_By_2)
             {
-                App.mylsrSdk.SetSetting(0, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_ACCOUNT_TYPE, 1);
             }
         }
 
@@ -386,7 +386,7 @@ namespace WelraTro
                 _ScanMode = 3;
 
             ApplyScanModeToControls();
-            App.mylsrSdk.SetSetting(4, _ScanMode);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_SCAN_MODE, _ScanMode);
             UpdateAnalyzeState();
         }
 
@@ -399,7 +399,7 @@ namespace WelraTro
             }
 
             int value = 0;
-            App.mylsrSdk.GetSetting(0, 4, out value);
+            App.mylsrSdk.GetSetting(0, (int)EnSetting.IDX_SCAN_MODE, out value);
             if (value == 0)
             {
                 GP_BareFoot.CheckedState = true;
@@ -452,7 +452,7 @@ namespace WelraTro
                     SetExposureControls(_ScanMode == 1, false, false);
                     GP_PositiveModel.IsEnabled = true;
                     AnalyzeLabel.Visibility = _nANALYZE == 1 ? Visibility.Visible : Visibility.Collapsed;
-                    App.mylsrSdk.SetSetting(6, _nANALYZE);
+                    App.mylsrSdk.SetSetting((int)EnSetting.IDX_ANALYZE, _nANALYZE);
                     break;
                 case 2:
                 case 3:
@@ -460,7 +460,7 @@ namespace WelraTro
                     GP_PositiveModel.IsEnabled = false;
                     GP_PositiveModel.CheckedState = false;
                     AnalyzeLabel.Visibility = Visibility.Collapsed;
-                    App.mylsrSdk.SetSetting(6, 0);
+                    App.mylsrSdk.SetSetting((int)EnSetting.IDX_ANALYZE, 0);
                     break;
             }
 
@@ -499,15 +499,15 @@ namespace WelraTro
 
             if (e.OriginalSource == GP_Format_1)
             {
-                App.mylsrSdk.SetSetting(8, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_FILE_FORMAT, 0);
                 return;
             }
             if (e.OriginalSource == GP_Format_2)
             {
-                App.mylsrSdk.SetSetting(8, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_FILE_FORMAT, 1);
                 return;
             }
-            App.mylsrSdk.SetSetting(8, 2);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_FILE_FORMAT, 2);
         }
 
         private void GP_VideoCamera_Checked(object sender, ISRoutedEventArgs e)
@@ -517,10 +517,10 @@ namespace WelraTro
 
             if (e.OriginalSource == GP_Video_1)
             {
-                App.mylsrSdk.SetSetting(45, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_VIDEO_INPUT, 0);
                 return;
             }
-            App.mylsrSdk.SetSetting(45, 1);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_VIDEO_INPUT, 1);
         }
 
         /// <summary>
@@ -587,9 +587,9 @@ namespace WelraTro
 
             int nextIndex = 0;
             if (AnalyzeSelect.CheckedState == true)
-                nextIndex = 1;
+                nextIndex = (int)Scan_Step.result;
             if (RxFormSelect.CheckedState == true)
-                nextIndex = 2;
+                nextIndex = (int)Scan_Step.check;
 
             if (nextIndex <= m_nSelectIndex)
             {
@@ -603,7 +603,7 @@ namespace WelraTro
             }
 
             UpdateNavigateName();
-            App.mylsrSdk.SetSetting(6, _nANALYZE);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_ANALYZE, _nANALYZE);
         }
 
         private void UpdateNavigateName()
@@ -622,7 +622,7 @@ namespace WelraTro
                 return;
 
             int allowance = (int)AllowSlider.Value;
-            App.mylsrSdk.SetSetting(3, allowance);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_ANGLE, allowance);
 
             FootSettingInfo.GP_SCAN_SHOE_FOOT_GAP = (byte)AllowSlider.Value;
         }
@@ -634,12 +634,12 @@ namespace WelraTro
 
             if (e.OriginalSource == GP_UNIT_1)
             {
-                App.mylsrSdk.SetSetting(1, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_UNIT, 0);
                 return;
             }
             if (e.OriginalSource == GP_UNIT_2)
             {
-                App.mylsrSdk.SetSetting(1, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_UNIT, 1);
             }
         }
 
@@ -651,19 +651,19 @@ namespace WelraTro
             if (e.OriginalSource == GP_SHOE_SIZE_1)
             {
                 showSFGap.Visibility = Visibility.Visible;
-                App.mylsrSdk.SetSetting(2, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_SHOE_SIZE, 0);
                 return;
             }
             if (e.OriginalSource == GP_SHOE_SIZE_2)
             {
                 showSFGap.Visibility = Visibility.Visible;
-                App.mylsrSdk.SetSetting(2, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_SHOE_SIZE, 1);
                 return;
             }
             if (e.OriginalSource == GP_SHOE_SIZE_3)
             {
                 showSFGap.Visibility = Visibility.Hidden;
-                App.mylsrSdk.SetSetting(2, 2);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_SHOE_SIZE, 2);
             }
         }
     }

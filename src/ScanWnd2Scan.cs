@@ -108,21 +108,21 @@ namespace WelraTro
             if (RxFormSelect.CheckedState == true)
             {
                 _nRxForm = 1;
-                App.mylsrSdk.SetSetting(7, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_RxFORM, 1);
                 RxFormLabel.Visibility = Visibility.Visible;
             }
             else
             {
                 _nRxForm = 0;
-                App.mylsrSdk.SetSetting(7, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_RxFORM, 0);
                 RxFormLabel.Visibility = Visibility.Hidden;
             }
 
             int nSelectIndex = 0;
             if (AnalyzeSelect.CheckedState == true)
-                nSelectIndex = 1;
+                nSelectIndex = (int)Scan_Step.result;
             if (RxFormSelect.CheckedState == true)
-                nSelectIndex = 2;
+                nSelectIndex = (int)Scan_Step.check;
             if (nSelectIndex <= m_nSelectIndex)
             {
                 BtnForward.Icon = new BitmapImage(new Uri("/WelraTro;component/image/save v2.png", UriKind.Relative));
@@ -157,11 +157,11 @@ namespace WelraTro
             _Busy = true;
             if (UploadAfterSaving.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(46, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_UploadAfterSaving, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(46, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_UploadAfterSaving, 0);
             }
             _Busy = false;
         }
@@ -184,42 +184,42 @@ namespace WelraTro
 
 		private void Plantar_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(5);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.sole);
         }
 
 		private void Dorsal_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(0);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.top);
         }
 
 		private void Medial_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(2);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.medial);
         }
 
 		private void Lateral_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(1);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.lateral);
         }
 
 		private void Toe_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(3);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.front);
         }
 
 		private void Heel_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(4);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.back);
         }
 
 		private void Med45_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(7);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.med45);
         }
 
 		private void Lat45_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.AnalyzeViews(6);
+            App.mylsrSdk.AnalyzeViews((int)Analyze_Orientation.lat45);
         }
 
 		private void GP_Axis_Checked(object sender, ISRoutedEventArgs e)
@@ -228,11 +228,11 @@ namespace WelraTro
                 return;
             if (e.OriginalSource == GP_AXIS_1)
             {
-                App.mylsrSdk.SetSetting(10, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_AXIX, 0);
             }
             else if (e.OriginalSource == GP_AXIS_2)
             {
-                App.mylsrSdk.SetSetting(10, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_AXIX, 1);
             }
         }
 
@@ -328,52 +328,52 @@ namespace WelraTro
                 return;
             if (e.OriginalSource == view1)
             {
-                App.mylsrSdk.SetSetting(12, 0);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_VIEW_MODE, 0);
             }
             else if (e.OriginalSource == view2)
             {
-                App.mylsrSdk.SetSetting(12, 1);
+                App.mylsrSdk.SetSetting((int)EnSetting.IDX_VIEW_MODE, 1);
             }
         }
 
 		private void ScanPlantar_Click(object sender, ISRoutedEventArgs e)
         {
-			App.mylsrSdk.Scan3DViews(5);
+			App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.sole);
         }
 
 		private void ScanDorsal_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(0);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.top);
         }
 
 		private void ScanMedial_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(2);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.medial);
         }
 
 		private void ScanLateral_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(1);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.lateral);
         }
 
 		private void ScanToe_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(3);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.front);
         }
 
 		private void ScanHeel_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(4);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.back);
         }
 
 		private void ScanMed45_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(7);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.med45);
         }
 
 		private void ScanLat45_Click(object sender, ISRoutedEventArgs e)
         {
-            App.mylsrSdk.Scan3DViews(6);
+            App.mylsrSdk.Scan3DViews((int)Analyze_Orientation.lat45);
         }
 
 		private void BtnReport_Click(object sender, RoutedEventArgs e)
