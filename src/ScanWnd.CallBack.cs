@@ -415,13 +415,13 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             ShoeSize_Collection[0].ItemLeft = _text;
-                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)0, (byte)0));
+                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 0, 0));
                             
                         }
                         else
                         {
                             ShoeSize_Collection[0].ItemRight = _text;
-                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)0, (byte)0));
+                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 0, 0));
                         }
                     }
                     else if (_nType == (int)AnalyzeData.SHOE_SIZE_DELTA_INC) // shoe size inc
@@ -429,12 +429,12 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             ShoeSize_Collection[0].ItemLeft = _text;
-                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)192, (byte)0));
+                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 192, 0));
                         }
                         else
                         {
                             ShoeSize_Collection[0].ItemRight = _text;
-                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)192, (byte)0));
+                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 192, 0));
                         }
                     }
                     else if (_nType == (int)AnalyzeData.SHOE_SIZE_DELTA_DEC) // shoe size dec
@@ -442,12 +442,12 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             ShoeSize_Collection[0].ItemLeft = _text;
-                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                         }
                         else
                         {
                             ShoeSize_Collection[0].ItemRight = _text;
-                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                         }
                     }
                     else if (_nType == (int)AnalyzeData.ARCH_HEIGHT_MOST) // arch height most

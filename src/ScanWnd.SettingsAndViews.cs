@@ -168,9 +168,7 @@ namespace WelraTro
                 GP_PositiveModel.CheckedState = false;
             }
 
-            EnSetting nEmSetting = EnSetting.IDX_SCAN_MODE;
-
-            App.mylsrSdk.SetSetting((int)nEmSetting, _ScanMode);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_SCAN_MODE, _ScanMode);
 
             //Naigvision label
             if (AnalyzeSelect.CheckedState == true)
@@ -293,9 +291,7 @@ namespace WelraTro
 
             int n = (int)AllowSlider.Value;
 
-            EnSetting nEmSetting = EnSetting.IDX_ANGLE;
-
-            App.mylsrSdk.SetSetting((int)nEmSetting, n);
+            App.mylsrSdk.SetSetting((int)EnSetting.IDX_ANGLE, n);
         }
 
         private void GP_UNIT_Checked(object sender, ISRoutedEventArgs e)

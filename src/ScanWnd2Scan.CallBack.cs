@@ -350,12 +350,12 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             ShoeSize_Collection[0].ItemLeft = lpsz;
-                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(Color.FromRgb((byte)0x0, (byte)0x0, (byte)0x0));
+                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(Color.FromRgb(0x0, 0x0, 0x0));
                         }
                         else
                         {
                             ShoeSize_Collection[0].ItemRight = lpsz;
-                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(Color.FromRgb((byte)0x0, (byte)0x0, (byte)0x0));
+                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(Color.FromRgb(0x0, 0x0, 0x0));
                         }
                     }
                     if (_nType == (int)AnalyzeData.SHOE_SIZE_DELTA_INC)
@@ -363,12 +363,12 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             ShoeSize_Collection[0].ItemLeft = lpsz;
-                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(Color.FromRgb((byte)0x0, (byte)192, (byte)0));
+                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(Color.FromRgb(0x0, 192, 0));
                         }
                         else
                         {
                             ShoeSize_Collection[0].ItemRight = lpsz;
-                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(Color.FromRgb((byte)0x0, (byte)192, (byte)0));
+                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(Color.FromRgb(0x0, 192, 0));
                         }
                     }
                     if (_nType == (int)AnalyzeData.SHOE_SIZE_DELTA_DEC)
@@ -376,12 +376,12 @@ namespace WelraTro
                         if (_nIndex == 0)
                         {
                             ShoeSize_Collection[0].ItemLeft = lpsz;
-                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(Color.FromRgb((byte)0xff, (byte)0x0, (byte)0x0));
+                            ShoeSize_Collection[0].ItemColorLeft = new SolidColorBrush(Color.FromRgb(0xff, 0x0, 0x0));
                         }
                         else
                         {
                             ShoeSize_Collection[0].ItemRight = lpsz;
-                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(Color.FromRgb((byte)0xff, (byte)0x0, (byte)0x0));
+                            ShoeSize_Collection[0].ItemColorRight = new SolidColorBrush(Color.FromRgb(0xff, 0x0, 0x0));
                         }
                     }
                     if (_nType == (int)AnalyzeData.ARCH_HEIGHT_MOST)
@@ -405,7 +405,7 @@ namespace WelraTro
                             }
                             else
                             {
-                                nArchHeight *= 76.19999999999999;
+                                nArchHeight *= 25.4 * 3.0;
                                 hScanWnd._nMM = false;
                             }
                             hScanWnd.AllBtnEnable.StringArchHeightLeft = lpszTemp;
@@ -423,7 +423,7 @@ namespace WelraTro
                             }
                             else
                             {
-                                nArchHeight *= 76.19999999999999;
+                                nArchHeight *= 25.4 * 3.0;
                                 hScanWnd._nMM = false;
                             }
                             hScanWnd.AllBtnEnable.StringArchHeightRight = lpszTemp;

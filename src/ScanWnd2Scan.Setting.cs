@@ -84,9 +84,7 @@ namespace WelraTro
 
                 SettingDlg.Name = "scanpage"; // PopUP에 scanpage란 Name 줌
 
-                System.Windows.Input.Cursor cur;
-                cur = System.Windows.Input.Cursors.Arrow;
-                this.Cursor = cur; // Mouse Pointer 보이게 하는 기능(Wait..)에서 원래 모양으로 변경
+                this.Cursor = System.Windows.Input.Cursors.Arrow; // Mouse Pointer 보이게 하는 기능(Wait..)에서 원래 모양으로 변경
 
                 if (String.IsNullOrEmpty(FootSettingInfo.SAVE_PATH) == false)
                 {
@@ -286,7 +284,7 @@ namespace WelraTro
             }
 
             // 1 C3 Thickness
-            RuffmaxInterface.RuffmaxThickTable = (byte)0x0;
+            RuffmaxInterface.RuffmaxThickTable = 0x0;
 
             // 2. C3 PCA Calibration Table
             RuffmaxInterface.POSout = RuffmaxInterface.UsbReadData(0x24, 2) + 1;
@@ -390,7 +388,7 @@ namespace WelraTro
             {
                 RuffmaxInterface.USB_vcom_dac = 0x1d5;
             }
-            RuffmaxInterface.writePLL((int)RuffmaxInterface.USB_vpp_dac, (int)RuffmaxInterface.USB_vcom_dac);
+            RuffmaxInterface.writePLL(RuffmaxInterface.USB_vpp_dac, RuffmaxInterface.USB_vcom_dac);
             RuffmaxInterface.RuffmaxThickTable = 0x0;
         }
         #endregion
@@ -597,11 +595,11 @@ namespace WelraTro
                     FootSettingInfo.SAVE_PATH = selectedPath;
                     GP_File_Folder2.Content = FootSettingInfo.SAVE_PATH;
 
-                    GP_File_Folder_Name.Content = TextDecoding.GetSelectedFolderName(FootSettingInfo.SAVE_PATH.ToString());
+                    GP_File_Folder_Name.Content = TextDecoding.GetSelectedFolderName(FootSettingInfo.SAVE_PATH);
 
-                    if (FootSettingInfo.SAVE_PATH.ToString() != Program.CUSTOMER_FOLDER)
+                    if (FootSettingInfo.SAVE_PATH != Program.CUSTOMER_FOLDER)
                     {
-                        if (FootSettingInfo.SAVE_PATH.ToString() == Program.ORDER_NETWORK_DRIVE)
+                        if (FootSettingInfo.SAVE_PATH == Program.ORDER_NETWORK_DRIVE)
                         {
                             Center_BtnDirectControl.Text = MultilingualClass.MultiLangClass.GetTopMsg("0049");      // "Prefab 서버 전송";
                         }
@@ -683,9 +681,9 @@ namespace WelraTro
                 FootSettingInfo.GP_MeasuringUnit = 25.4;
             }
 
-            FootSettingInfo.GP_MeasuringPitch = (Convert.ToDouble(FootSettingInfo.GP_MeasuringUnit) / Convert.ToDouble(FootSettingInfo.GP_PRODUCT_RESOLUTION_DEFAULT)); // 32.0
-            Paint3DPointCloud.PD_LeftFootGraph.SetMeasuringUnit((ushort)FootSettingInfo.GP_UNIT);
-            Paint3DPointCloud.PD_RightFootGraph.SetMeasuringUnit((ushort)FootSettingInfo.GP_UNIT);
+            FootSettingInfo.GP_MeasuringPitch = (FootSettingInfo.GP_MeasuringUnit / FootSettingInfo.GP_PRODUCT_RESOLUTION_DEFAULT); // 32.0
+            Paint3DPointCloud.PD_LeftFootGraph.SetMeasuringUnit(FootSettingInfo.GP_UNIT);
+            Paint3DPointCloud.PD_RightFootGraph.SetMeasuringUnit(FootSettingInfo.GP_UNIT);
         }
         #endregion
 

@@ -248,7 +248,7 @@ namespace WelraTro
                 Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
                 Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("116")
                                           + MultilingualClass.ErrorClass.GetErrorMsg("3107");
-                var DLG = Message.ShowDialog();
+                Message.ShowDialog();
 
                 Program.WriteLog("Writable Check Failed: " + ex.ToString());
                 return false;
@@ -356,7 +356,7 @@ namespace WelraTro
                     Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
                     Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("116")
                                               + MultilingualClass.ErrorClass.GetErrorMsg("3107");
-                    var DLG = Message.ShowDialog();
+                    Message.ShowDialog();
                     Program.WriteLog("Writable Check Failed, No Saving!! " + Program.prefabFolderDir + "\\R" + FootSettingInfo.FixScanNo + "_image_Dorsal" + ImageSourcePath.PNG_TYPE);
                 }
             }

@@ -62,7 +62,7 @@ namespace WelraTro
                         Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
                         Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("109")
                                                   + MultilingualClass.ErrorClass.GetErrorMsg("201");
-                        var DLG = Message.ShowDialog();
+                        Message.ShowDialog();
                     }
 
                     if (StorageInfo.checkUsb == StorageInfo.checkFolder)
@@ -73,7 +73,7 @@ namespace WelraTro
                         Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
                         Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("109")
                                                   + MultilingualClass.ErrorClass.GetErrorMsg("202");
-                        var DLG = Message.ShowDialog();
+                        Message.ShowDialog();
 
                         StorageInfo.checkFolder = -1;
                     }
@@ -95,7 +95,7 @@ namespace WelraTro
                     USOForm Message = new USOForm((App)System.Windows.Application.Current);
                     Message.MsgTextBlock.Visibility = System.Windows.Visibility.Visible;
                     Message.MsgTextBlock.Text = MultilingualClass.ErrorClass.GetErrorMsg("103");
-                    var DLG = Message.ShowDialog();
+                    Message.ShowDialog();
                 }
             }
             else
