@@ -90,17 +90,17 @@ namespace WelraTro
                 //Left_see
                 //Left_see
 
-                for (int header = 0; header < Foot_Collection_L.Count; header++)
-                    Foot_Collection_L[header].ItemLeftSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                    Foot_Collection_L[i].ItemLeftSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_W.Count; header++)
-                    Foot_Collection_W[header].ItemLeftSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                    Foot_Collection_W[i].ItemLeftSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_H.Count; header++)
-                    Foot_Collection_H[header].ItemLeftSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                    Foot_Collection_H[i].ItemLeftSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_A.Count; header++)
-                    Foot_Collection_A[header].ItemLeftSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                    Foot_Collection_A[i].ItemLeftSeeVisibility = true;
 
                 //測量視圖右腳點雲視角關閉
                 ((ColumnDefinitionExtended)ThreeDLayoutRoot.ColumnDefinitions[3]).Visible = false;
@@ -123,17 +123,17 @@ namespace WelraTro
                 for (int i = 0; i < 4; i++)
                     Foot_Visible_Left[i].ItemLeftSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_L.Count; header++)
-                    Foot_Collection_L[header].ItemLeftSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                    Foot_Collection_L[i].ItemLeftSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_W.Count; header++)
-                    Foot_Collection_W[header].ItemLeftSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                    Foot_Collection_W[i].ItemLeftSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_H.Count; header++)
-                    Foot_Collection_H[header].ItemLeftSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                    Foot_Collection_H[i].ItemLeftSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_A.Count; header++)
-                    Foot_Collection_A[header].ItemLeftSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                    Foot_Collection_A[i].ItemLeftSeeVisibility = false;
 
                 //測量視圖右腳點雲視角開啟
                 ((ColumnDefinitionExtended)ThreeDLayoutRoot.ColumnDefinitions[3]).Visible = true;
@@ -174,17 +174,17 @@ namespace WelraTro
                 for (int i = 0; i < 4; i++)
                     Foot_Visible_Right[i].ItemRightSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_L.Count; header++)
-                    Foot_Collection_L[header].ItemRightSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                    Foot_Collection_L[i].ItemRightSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_W.Count; header++)
-                    Foot_Collection_W[header].ItemRightSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                    Foot_Collection_W[i].ItemRightSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_H.Count; header++)
-                    Foot_Collection_H[header].ItemRightSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                    Foot_Collection_H[i].ItemRightSeeVisibility = true;
 
-                for (int header = 0; header < Foot_Collection_A.Count; header++)
-                    Foot_Collection_A[header].ItemRightSeeVisibility = true;
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                    Foot_Collection_A[i].ItemRightSeeVisibility = true;
 
                 ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = false;
 
@@ -206,17 +206,17 @@ namespace WelraTro
                 for (int i = 0; i < 4; i++)
                     Foot_Visible_Right[i].ItemRightSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_L.Count; header++)
-                    Foot_Collection_L[header].ItemRightSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_L.Count; i++)
+                    Foot_Collection_L[i].ItemRightSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_W.Count; header++)
-                    Foot_Collection_W[header].ItemRightSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_W.Count; i++)
+                    Foot_Collection_W[i].ItemRightSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_H.Count; header++)
-                    Foot_Collection_H[header].ItemRightSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_H.Count; i++)
+                    Foot_Collection_H[i].ItemRightSeeVisibility = false;
 
-                for (int header = 0; header < Foot_Collection_A.Count; header++)
-                    Foot_Collection_A[header].ItemRightSeeVisibility = false;
+                for (int i = 0; i < Foot_Collection_A.Count; i++)
+                    Foot_Collection_A[i].ItemRightSeeVisibility = false;
 
                 ((RowDefinitionExtended)LayoutRoot.RowDefinitions[0]).Visible = true;
 
@@ -257,43 +257,43 @@ namespace WelraTro
         {
 
             {
-                Boolean BL = Foot_Visible_Left[0].ItemLeftSee;
-                int M = 0;
+                Boolean bSee = Foot_Visible_Left[0].ItemLeftSee;
+                int nAllIndex = 0;
                 for (int i = 0; i < 7; i++)
                 {
-                    Foot_Collection_L[i].ItemLeftSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 0);
+                    Foot_Collection_L[i].ItemLeftSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
                 }
 
-                M = 7;
-                BL = Foot_Visible_Left[1].ItemLeftSee;
+                nAllIndex = 7;
+                bSee = Foot_Visible_Left[1].ItemLeftSee;
                 for (int i = 0; i < 4; i++)
                 {
-                    Foot_Collection_W[i].ItemLeftSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 0);
+                    Foot_Collection_W[i].ItemLeftSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
                 }
-                M = 11;
+                nAllIndex = 11;
 
-                BL = Foot_Visible_Left[2].ItemLeftSee;
+                bSee = Foot_Visible_Left[2].ItemLeftSee;
                 for (int i = 0; i < 1; i++)
                 {
-                    Foot_Collection_H[i].ItemLeftSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 0);
+                    Foot_Collection_H[i].ItemLeftSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
 
                 }
-                M = 12;
+                nAllIndex = 12;
 
-                BL = Foot_Visible_Left[3].ItemLeftSee;
+                bSee = Foot_Visible_Left[3].ItemLeftSee;
                 for (int i = 0; i < 1; i++)
                 {
-                    Foot_Collection_A[i].ItemLeftSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 1);
+                    Foot_Collection_A[i].ItemLeftSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 1);
                 }
-                M = 13;
+                nAllIndex = 13;
             
             }
 
@@ -303,43 +303,43 @@ namespace WelraTro
         {
 
             {
-                Boolean BL = Foot_Visible_Right[0].ItemRightSee;
-                int M = 0;
+                Boolean bSee = Foot_Visible_Right[0].ItemRightSee;
+                int nAllIndex = 0;
                 for (int i = 0; i < 7; i++)
                 {
-                    Foot_Collection_L[i].ItemRightSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 0);
+                    Foot_Collection_L[i].ItemRightSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
                 }
 
-                M = 7;
-                BL = Foot_Visible_Right[1].ItemRightSee;
+                nAllIndex = 7;
+                bSee = Foot_Visible_Right[1].ItemRightSee;
                 for (int i = 0; i < 4; i++)
                 {
-                    Foot_Collection_W[i].ItemRightSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 0);
+                    Foot_Collection_W[i].ItemRightSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
 
                 }
-                M = 11;
+                nAllIndex = 11;
 
-                BL = Foot_Visible_Right[2].ItemRightSee;
+                bSee = Foot_Visible_Right[2].ItemRightSee;
                 for (int i = 0; i < 1; i++)
                 {
-                    Foot_Collection_H[i].ItemRightSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 0);
+                    Foot_Collection_H[i].ItemRightSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
                 }
-                M = 12;
+                nAllIndex = 12;
 
-                BL = Foot_Visible_Right[3].ItemRightSee;
+                bSee = Foot_Visible_Right[3].ItemRightSee;
                 for (int i = 0; i < 1; i++)
                 {
-                    Foot_Collection_A[i].ItemRightSee = BL;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 1);
+                    Foot_Collection_A[i].ItemRightSee = bSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 1);
                 }
-                M = 13;
+                nAllIndex = 13;
             }
         }
 
@@ -377,39 +377,39 @@ namespace WelraTro
         {
 
             {
-                int M = 0;
+                int nAllIndex = 0;
                 for (int i = 0; i < 7; i++)
                 {
-                    Boolean BL = Foot_Collection_L[i].ItemLeftSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 0);
+                    Boolean bSee = Foot_Collection_L[i].ItemLeftSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
                 }
 
-                M = 7;
+                nAllIndex = 7;
                 for (int i = 0; i < 4; i++)
                 {
-                    Boolean BL = Foot_Collection_W[i].ItemLeftSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 0);
+                    Boolean bSee = Foot_Collection_W[i].ItemLeftSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
 
                 }
-                M = 11;
-
-                for (int i = 0; i < 1; i++)
-                {
-                    Boolean BL = Foot_Collection_H[i].ItemLeftSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 0);
-                }
-                M = 12;
+                nAllIndex = 11;
 
                 for (int i = 0; i < 1; i++)
                 {
-                    Boolean BL = Foot_Collection_A[i].ItemLeftSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 0, 1);
+                    Boolean bSee = Foot_Collection_H[i].ItemLeftSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 0);
                 }
-                M = 13;
+                nAllIndex = 12;
+
+                for (int i = 0; i < 1; i++)
+                {
+                    Boolean bSee = Foot_Collection_A[i].ItemLeftSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 0, 1);
+                }
+                nAllIndex = 13;
             
             }
 
@@ -420,38 +420,38 @@ namespace WelraTro
 
             {
 
-                int M = 0;
+                int nAllIndex = 0;
                 for (int i = 0; i < 7; i++)
                 {
-                    Boolean BL = Foot_Collection_L[i].ItemRightSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 0);
+                    Boolean bSee = Foot_Collection_L[i].ItemRightSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
                 }
 
-                M = 7;
+                nAllIndex = 7;
                 for (int i = 0; i < 4; i++)
                 {
-                    Boolean BL = Foot_Collection_W[i].ItemRightSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 0);
+                    Boolean bSee = Foot_Collection_W[i].ItemRightSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
                 }
-                M = 11;
+                nAllIndex = 11;
 
                 for (int i = 0; i < 1; i++)
                 {
-                    Boolean BL = Foot_Collection_H[i].ItemRightSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 0);
+                    Boolean bSee = Foot_Collection_H[i].ItemRightSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 0);
                 }
-                M = 12;
+                nAllIndex = 12;
 
                 for (int i = 0; i < 1; i++)
                 {
-                    Boolean BL = Foot_Collection_A[i].ItemRightSee;
-                    int BL2 = (BL == true) ? 1 : 0;
-                    App.mylsrSdk.SetMeasurementVisible(M + i, BL2, 1, 1);
+                    Boolean bSee = Foot_Collection_A[i].ItemRightSee;
+                    int nSee = (bSee == true) ? 1 : 0;
+                    App.mylsrSdk.SetMeasurementVisible(nAllIndex + i, nSee, 1, 1);
                 }
-                M = 13;
+                nAllIndex = 13;
                 
             }
         }
@@ -561,15 +561,15 @@ namespace WelraTro
 
             _Busy = true;
 
-            int nVal = 18;
+            int nKEY = 18;
             if (OptionalSelect1.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
                 
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis1.Visibility = OptionalSelect1.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -587,14 +587,14 @@ namespace WelraTro
 
             _Busy = true;
 
-            int nVal = 19;
+            int nKEY = 19;
             if (OptionalSelect2.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis2.Visibility = OptionalSelect2.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -612,14 +612,14 @@ namespace WelraTro
 
             _Busy = true;
 
-            int nVal = 20;
+            int nKEY = 20;
             if (OptionalSelect3.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis3.Visibility = OptionalSelect3.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -635,14 +635,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 21;
+            int nKEY = 21;
             if (OptionalSelect4.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis4.Visibility = OptionalSelect4.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -658,14 +658,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 22;
+            int nKEY = 22;
             if (OptionalSelect5.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis5.Visibility = OptionalSelect5.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -681,14 +681,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 23;
+            int nKEY = 23;
             if (OptionalSelect6.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1); 
+                App.mylsrSdk.SetSetting(nKEY, 1); 
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis6.Visibility = OptionalSelect6.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -704,14 +704,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 24;
+            int nKEY = 24;
             if (OptionalSelect7.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis7.Visibility = OptionalSelect7.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -727,14 +727,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 25;
+            int nKEY = 25;
             if (OptionalSelect8.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis8.Visibility = OptionalSelect8.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -750,14 +750,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 26;
+            int nKEY = 26;
             if (OptionalSelect9.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis9.Visibility = OptionalSelect9.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -773,14 +773,14 @@ namespace WelraTro
                 return;
             _Busy = true;
 
-            int nVal = 27;
+            int nKEY = 27;
             if (OptionalSelect10.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             Vis10.Visibility = OptionalSelect10.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
@@ -794,14 +794,14 @@ namespace WelraTro
                 return;
 
             _Busy = true;
-            int nVal = 17;
+            int nKEY = 17;
             if (e.OriginalSource == HighSpeedSelect_2)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else if (e.OriginalSource == HighSpeedSelect_1)
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
 
             _Busy = false;
@@ -816,14 +816,14 @@ namespace WelraTro
                 return;
 
             _Busy = true;
-            int nVal = 28;
+            int nKEY = 28;
             if (NominalShoeSize.CheckedState == true)
             {
-                App.mylsrSdk.SetSetting(nVal, 1);
+                App.mylsrSdk.SetSetting(nKEY, 1);
             }
             else
             {
-                App.mylsrSdk.SetSetting(nVal, 0);
+                App.mylsrSdk.SetSetting(nKEY, 0);
             }
             GP_Nomina_Shoe.Visibility = NominalShoeSize.CheckedState == true ? Visibility.Visible : Visibility.Collapsed;
 
