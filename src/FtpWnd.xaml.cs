@@ -226,16 +226,16 @@ namespace WelraTro
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             System.Windows.Rect workingArea = System.Windows.SystemParameters.WorkArea;
-            double HealthTop = workingArea.Height;
-            double HealthLeft = System.Windows.SystemParameters.WorkArea.Width;
+            double workHeight = workingArea.Height;
+            double workWidth = System.Windows.SystemParameters.WorkArea.Width;
             this.Top = 1;
-            this.Height = HealthTop;
-            double Width = HealthTop * 4 / 3;
-            if (HealthLeft < Width)
-                this.Width = HealthLeft;
+            this.Height = workHeight;
+            double wndWidth = workHeight * 4 / 3;
+            if (workWidth < wndWidth)
+                this.Width = workWidth;
             else
-                this.Width = Width;
-            this.Left = (HealthLeft - this.Width) / 2;
+                this.Width = wndWidth;
+            this.Left = (workWidth - this.Width) / 2;
 
             MainWindow.bSendWndOpen = true;
             ScanWnd.bSendWndOpen = true;
@@ -281,8 +281,8 @@ namespace WelraTro
                     item.SendProgress = 0.0;
                     FtpFile_Collection.Add(item);
                 }
-                var item1 = this.FindName("gridview") as Intersoft.Client.UI.Data.UXGridView;
-                item1.ItemsSource = FtpFile_Collection;
+                var grid = this.FindName("gridview") as Intersoft.Client.UI.Data.UXGridView;
+                grid.ItemsSource = FtpFile_Collection;
             }
         }
 
@@ -297,8 +297,8 @@ namespace WelraTro
                 item._IsFolder = isFolder;
                 FtpFile_Collection.Add(item);
             }
-            var item1 = this.FindName("gridview") as Intersoft.Client.UI.Data.UXGridView;
-            item1.ItemsSource = FtpFile_Collection;
+            var grid = this.FindName("gridview") as Intersoft.Client.UI.Data.UXGridView;
+            grid.ItemsSource = FtpFile_Collection;
         }
 
         Thread MyThread;
@@ -315,7 +315,7 @@ namespace WelraTro
         }
         void Transfer()
         {           
-            FtpWeb aa = new FtpWeb(siteInfo.ServerIP, null, siteInfo.UserName, siteInfo.PassWord);
+            FtpWeb ftpWeb = new FtpWeb(siteInfo.ServerIP, null, siteInfo.UserName, siteInfo.PassWord);
             String Ftppath = System.AppDomain.CurrentDomain.BaseDirectory;
             string filePath = Ftppath + "FTP_Log.ini";  
           
@@ -327,32 +327,32 @@ namespace WelraTro
                     {
                         int sIndex = FtpFile_Collection[i].FtpFileName.LastIndexOf("\\");
                         string FolderName = FtpFile_Collection[i].FtpFileName.Substring(sIndex + 1);
-                        aa.MakeDir(FolderName);
-                        aa.GotoDirectory(FolderName, false);
+                        ftpWeb.MakeDir(FolderName);
+                        ftpWeb.GotoDirectory(FolderName, false);
                         System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(FtpFile_Collection[i].FtpFileName);
                         System.IO.FileInfo[] fi = di.GetFiles();
                         bool bAllSent = true;
-                        aa.nAllContentLength = 0;
-                        aa.PercentComplete = 0;
-                        aa._TotalByte = 0.0;
+                        ftpWeb.nAllContentLength = 0;
+                        ftpWeb.PercentComplete = 0;
+                        ftpWeb._TotalByte = 0.0;
                         for (int j = 0; j < fi.Count(); j++)
                         {
-                            aa.nAllContentLength+=fi[j].Length ;
+                            ftpWeb.nAllContentLength+=fi[j].Length ;
                         }
                         foreach (System.IO.FileInfo f in fi)
                         {
                             string uFile = f.DirectoryName + "\\" + f.Name;                          
-                            bool upstate = aa.Upload(uFile);
+                            bool upstate = ftpWeb.Upload(uFile);
                             if (upstate)
                             {
-                                while(!aa.UploadComplete())
+                                while(!ftpWeb.UploadComplete())
                                 {
-                                    FtpFile_Collection[i].SendProgress = aa.PercentComplete;
+                                    FtpFile_Collection[i].SendProgress = ftpWeb.PercentComplete;
                                 }
-                                FtpFile_Collection[i].SendProgress = aa.PercentComplete;
+                                FtpFile_Collection[i].SendProgress = ftpWeb.PercentComplete;
                             }
-                           aa.ReleaseUpLoad();
-                           if (!upstate || aa.UploadFailed())
+                           ftpWeb.ReleaseUpLoad();
+                           if (!upstate || ftpWeb.UploadFailed())
                            {
                                bAllSent = false;
                                continue;
@@ -367,26 +367,26 @@ namespace WelraTro
                         }
                         FtpFile_Collection[i].SelectSend = !bAllSent;
                 
-                        aa.GotoDirectory(null, true);
+                        ftpWeb.GotoDirectory(null, true);
 
                     }
                     else
                     {
                         System.IO.FileInfo fi = new System.IO.FileInfo(FtpFile_Collection[i].FtpFileName);
-                        aa.nAllContentLength = fi.Length;
-                        aa.PercentComplete = 0;
-                        aa._TotalByte = 0.0;
-                        bool upstate = aa.Upload(FtpFile_Collection[i].FtpFileName);
+                        ftpWeb.nAllContentLength = fi.Length;
+                        ftpWeb.PercentComplete = 0;
+                        ftpWeb._TotalByte = 0.0;
+                        bool upstate = ftpWeb.Upload(FtpFile_Collection[i].FtpFileName);
                         if (upstate)
                         {
-                            while (!aa.UploadComplete())
+                            while (!ftpWeb.UploadComplete())
                             {
-                                FtpFile_Collection[i].SendProgress = aa.PercentComplete;
+                                FtpFile_Collection[i].SendProgress = ftpWeb.PercentComplete;
                             }
-                            FtpFile_Collection[i].SendProgress = aa.PercentComplete;
+                            FtpFile_Collection[i].SendProgress = ftpWeb.PercentComplete;
                         }
-                        aa.ReleaseUpLoad();
-                        if (!upstate || aa.UploadFailed())
+                        ftpWeb.ReleaseUpLoad();
+                        if (!upstate || ftpWeb.UploadFailed())
                             continue;
                         FtpFile_Collection[i].SelectSend = false;
                         DateTime dt = DateTime.Now;
@@ -538,8 +538,8 @@ namespace WelraTro
             item.SendProgress = 0.0;
             item._IsFolder = true;
             FtpFile_Collection.Add(item);
-             var item1 = this.FindName("gridview") as Intersoft.Client.UI.Data.UXGridView;
-            item1.ItemsSource = FtpFile_Collection;
+             var grid = this.FindName("gridview") as Intersoft.Client.UI.Data.UXGridView;
+            grid.ItemsSource = FtpFile_Collection;
         }
 
         private void History_Click(object sender, RoutedEventArgs e)

@@ -247,11 +247,11 @@ namespace WelraTro
 
                 fixed (byte* pDestArray = &(sTextdata[0]))
                 {
-                    fixed (byte* n = &pData)
+                    fixed (byte* pSrcArray = &pData)
                     {
                         for (int i = 0; i < ((_nCount * 2)); i++)
                         {
-                            *(pDestArray + i) = *(n + i);
+                            *(pDestArray + i) = *(pSrcArray + i);
                         }
                     }
                 }

@@ -215,7 +215,7 @@ namespace WelraTro
                 }
 
                 bool writeAllow = false;
-                string[] directories = { "\\R" + FootSettingInfo.FixScanNo + "_image_Dorsal" + ImageSourcePath.PNG_TYPE,
+                string[] imageFiles = { "\\R" + FootSettingInfo.FixScanNo + "_image_Dorsal" + ImageSourcePath.PNG_TYPE,
                                          "\\R" + FootSettingInfo.FixScanNo + "_image_Plantar" + ImageSourcePath.PNG_TYPE,
                                          "\\R" + FootSettingInfo.FixScanNo + "_image_Medial" + ImageSourcePath.PNG_TYPE,
                                          "\\R" + FootSettingInfo.FixScanNo + "_image_Lateral" + ImageSourcePath.PNG_TYPE,
@@ -225,11 +225,11 @@ namespace WelraTro
                                          "\\R" + FootSettingInfo.FixScanNo + "_image_Lat45" + ImageSourcePath.PNG_TYPE
                                        };
 
-                for (int i = 0; i < directories.Count(); i++)
+                for (int i = 0; i < imageFiles.Count(); i++)
                 {
                     try
                     {
-                        string imagePath = Program.prefabFolderDir + directories[i];
+                        string imagePath = Program.prefabFolderDir + imageFiles[i];
                         new FileStream(imagePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read, 1, File.Exists(imagePath) ? FileOptions.None : FileOptions.DeleteOnClose).Close();
                         writeAllow = true;
                     }
@@ -342,8 +342,8 @@ namespace WelraTro
             BtnSanElastic.IsChecked = false;
             if (Main.filename == "")
             {
-                Main win3 = new Main((App)System.Windows.Application.Current);
-                win3.ShowDialog();
+                Main fileNameDialog = new Main((App)System.Windows.Application.Current);
+                fileNameDialog.ShowDialog();
             }
 
             bool writableVerify = true;

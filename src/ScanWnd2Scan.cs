@@ -171,13 +171,13 @@ namespace WelraTro
             if (_Busy)
                 return;
             _Busy = true;
-            int i32Flg = 0;
-            App.mylsrSdk.AnalyzeChangeDisplay(out i32Flg);
-            if (i32Flg == 0)
+            int displayMode = 0;
+            App.mylsrSdk.AnalyzeChangeDisplay(out displayMode);
+            if (displayMode == 0)
                 BtnDisplay_A.Icon = new BitmapImage(new Uri("/WelraTro;component/image/color.png", UriKind.Relative));
-            if (i32Flg == 1)
+            if (displayMode == 1)
                 BtnDisplay_A.Icon = new BitmapImage(new Uri("/WelraTro;component/image/solid.png", UriKind.Relative));
-            if (i32Flg == 2)
+            if (displayMode == 2)
                 BtnDisplay_A.Icon = new BitmapImage(new Uri("/WelraTro;component/image/isomap2.png", UriKind.Relative));
             _Busy = false;
         }
@@ -382,9 +382,9 @@ namespace WelraTro
                 return;
             _Busy = true;
             App.mylsrSdk.SaveResult(101, 1, 1);
-            ReportWnd otherwindow = new ReportWnd();
-            otherwindow.SetFather(0);
-            otherwindow.ShowDialog();
+            ReportWnd hReportWnd = new ReportWnd();
+            hReportWnd.SetFather(0);
+            hReportWnd.ShowDialog();
             _Busy = false;
         }
 

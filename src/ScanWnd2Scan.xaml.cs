@@ -455,9 +455,9 @@ namespace WelraTro
 
             System.Xml.XmlElement xe = null;
             xe = doc1.DocumentElement;
-            System.Xml.XmlNodeList isexit = null;
-            isexit = xe.GetElementsByTagName("WebPage");
-            foreach (System.Xml.XmlNode xn in isexit)
+            System.Xml.XmlNodeList WebNode = null;
+            WebNode = xe.GetElementsByTagName("WebPage");
+            foreach (System.Xml.XmlNode xn in WebNode)
             {
                 if (xn.InnerText.Length < 1)
                 {
