@@ -338,8 +338,8 @@ namespace WelraTro
                         }
                         int bRes = mylsrSdk.ConvertFile(input, sSavePath, sPsword, out Output[0], out nSize);
                         
-                        String sTres = new String(Array.ConvertAll(Output, c => (char)c));
-                        oneFile.FilePath = sTres.Substring(0, nSize);
+                        String sFilePath = new String(Array.ConvertAll(Output, c => (char)c));
+                        oneFile.FilePath = sFilePath.Substring(0, nSize);
                         oneFile.SetConvertImageByState(bRes == 1 ? 2 : 3);
                         oneFile.SetConvertResult(bRes);
                         if (bRes == 1 && !FinishedFile_Collection.Contains(oneFile))

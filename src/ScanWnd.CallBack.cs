@@ -529,15 +529,15 @@ namespace WelraTro
                     }
                     else if(_nType == (int)AnalyzeData.CODE1_ERROR) // code1 error
                     {
-                        Code1DialogBox cd = new Code1DialogBox();
+                        Code1DialogBox dlgBox = new Code1DialogBox();
 
-                        cd._strScreenShotName = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_SCREEN_SHOT_NAME);
+                        dlgBox._strScreenShotName = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_SCREEN_SHOT_NAME);
 
-                        cd.WarnText.Text = _text;
-                        cd.WarnTipText.Text = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_TIP_1);
-                        cd.BtnOk.Content = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_TIP_2);
+                        dlgBox.WarnText.Text = _text;
+                        dlgBox.WarnTipText.Text = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_TIP_1);
+                        dlgBox.BtnOk.Content = MainWindow.LanguageConverter.Convert((int)WelraTro.Helper.LanguageConvertor.LanguageDictionaryList.CODE1_ERROR_TIP_2);
 
-                        cd.ShowDialog();
+                        dlgBox.ShowDialog();
 
                         System.Environment.Exit(0);
                     }
